@@ -1,0 +1,17 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Dralevik.Mobile.Controls.ProgressControl
+{
+    [XamlFilePath("Controls/ProgressControl/KarmaGivesProgressBar.xaml")]
+    public partial class KarmaGivesProgressBar : Grid
+    {
+        /// <summary>
+        /// Sets no BindingContext, so XAML bindings use the inherited one.
+        /// </summary>
+        public KarmaGivesProgressBar()
+        {
+            InitializeComponent();
+        }
+    }
+}

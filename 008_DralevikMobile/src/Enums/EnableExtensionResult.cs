@@ -1,0 +1,9 @@
+namespace Dralevik.Mobile.Enums
+{
+    public enum EnableExtensionResult
+    {
+        ShowMeHow,
+        IAlreadyEnabledIt,
+        Close
+    }
+}

@@ -1,0 +1,14 @@
+namespace Dralevik.Mobile.Enums
+{
+    public enum FavouriteRetailersState
+    {
+        /// <summary>
+        /// FullLoading comes first, so an unset state reads as loading.
+        /// </summary>
+        FullLoading,
+        NoRetailers,
+        NoCoupons,
+        Coupons,
+        CouponsLoading,
+    }
+}

@@ -1,0 +1,11 @@
+namespace Dralevik.Mobile.Enums
+{
+    public enum ImageCache
+    {
+        /// <summary>
+        /// None leaves an image out of local storage.
+        /// </summary>
+        None,
+        LocalSave,
+    }
+}

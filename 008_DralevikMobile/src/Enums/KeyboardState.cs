@@ -1,0 +1,13 @@
+namespace Dralevik.Mobile.Enums
+{
+    public enum KeyboardState
+    {
+        /// <summary>
+        /// Will and Did pairs tell before and after apart for show and hide.
+        /// </summary>
+        KeyboardWillShow,
+        KeyboardDidShow,
+        KeyboardWillHide,
+        KeyboardDidHide
+    }
+}

@@ -1,0 +1,10 @@
+namespace Dralevik.Mobile.Enums
+{
+    public enum OrderStatus
+    {
+        None,
+        Pending,
+        Purchased,
+        Cancelled
+    }
+}

@@ -1,0 +1,8 @@
+namespace Dralevik.Mobile.Enums
+{
+    public enum OrientationMode
+    {
+        Portrait,
+        Landscape
+    }
+}

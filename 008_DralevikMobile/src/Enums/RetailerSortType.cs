@@ -1,0 +1,25 @@
+using System.ComponentModel;
+using Newtonsoft.Json;
+using Dralevik.Mobile.Models.JsonConverters;
+
+namespace Dralevik.Mobile.Enums
+{
+    /// <summary>
+    /// No EnumMember values are set, so JSON names differ from these Description strings.
+    /// </summary>
+    [JsonConverter(typeof(StringToEnumConverter<RetailerSortType>))]
+    public enum RetailerSortType
+    {
+        [Description("name")]
+        Name,
+        
+        [Description("priority")]
+        Priority,
+        
+        [Description("cashback_stake")]
+        CashbackStake,
+        
+        [Description("tags_count")]
+        TagsCount,
+    }
+}

@@ -1,0 +1,9 @@
+namespace Dralevik.Mobile.Enums
+{
+    public enum TagListEditMode
+    {
+        Default,
+        Edit,
+        Delete
+    }
+}

@@ -1,0 +1,12 @@
+namespace Dralevik.Mobile.Enums
+{
+    public enum TagMarker
+    {
+        Default,
+        OnSale,
+        LowInStock,
+        SoldOut,
+        OutOfStock,
+        BackInStock
+    }
+}

@@ -1,0 +1,8 @@
+namespace Dralevik.Mobile.Helpers
+{
+    public enum ThemeMode
+    {
+        Dralevik = 0,
+        Karma = 1
+    }
+}

@@ -1,0 +1,10 @@
+namespace Dralevik.Mobile.Interfaces
+{
+    public interface IDependenciesRegistrator
+    {
+        /// <summary>
+        /// Registrations go into the given container before Build is called.
+        /// </summary>
+        void Initialize(IDependencyContainer container);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Dralevik.Mobile.Interfaces
+{
+    public interface IKeyboardHelper
+    {
+        void HideKeyboard();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Dralevik.Mobile.Interfaces
+{
+    public interface INSUserDefaultsService
+    {
+        void RemoveValueForKey(string key);
+    }
+}

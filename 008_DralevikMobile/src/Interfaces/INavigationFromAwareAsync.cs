@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+
+namespace Dralevik.Mobile.Interfaces
+{
+    public interface INavigationFromAwareAsync
+    {
+        Task OnNavigatingFromAsync(object navigationData);
+    }
+}

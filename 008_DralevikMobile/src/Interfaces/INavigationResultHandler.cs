@@ -1,0 +1,11 @@
+using System.Threading.Tasks;
+
+namespace Dralevik.Mobile.Interfaces
+{
+    public interface INavigationResultHandler
+    {
+        void SetCompletionSource(TaskCompletionSource<object> completionSource);
+
+        void Release();
+    }
+}

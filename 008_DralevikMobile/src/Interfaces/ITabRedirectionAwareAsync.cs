@@ -1,0 +1,7 @@
+namespace Dralevik.Mobile.Interfaces
+{
+    public interface ITabRedirectionAwareAsync
+    {
+        void OnRedirectingTo(object data);
+    }
+}

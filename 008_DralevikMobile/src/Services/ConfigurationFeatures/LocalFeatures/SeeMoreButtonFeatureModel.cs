@@ -1,0 +1,10 @@
+namespace Dralevik.Mobile.Services.ConfigurationFeatures.LocalFeatures
+{
+    /// <summary>
+    /// Empty marker decided locally; it is looked up in the local feature table.
+    /// </summary>
+    public class SeeMoreButtonFeatureModel
+    {
+        public SeeMoreButtonFeatureModel() { }
+    }
+}

@@ -1,0 +1,15 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Dralevik.Mobile.Styles
+{
+    [XamlFilePath("Styles/ApplicationStyles.xaml")]
+    public partial class ApplicationStyles : ResourceDictionary
+    {
+        public ApplicationStyles()
+        {
+            // Loads the styles from the XAML markup; without it the dictionary stays empty.
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using Dralevik.Mobile.Attributes;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Dralevik.Mobile.Tabs
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    [ScreenName("profile")]
+    public partial class ProfileTab : ScrollableTab
+    {
+    }
+}

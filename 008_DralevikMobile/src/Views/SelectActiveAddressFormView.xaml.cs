@@ -1,0 +1,23 @@
+using Dralevik.Mobile.Extensions;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Dralevik.Mobile.Views
+{
+    [XamlFilePath("Views/SelectActiveAddressFormView.xaml")]
+    public partial class SelectActiveAddressFormView : ContentView
+    {
+        public SelectActiveAddressFormView()
+        {
+            InitializeComponent();
+        }
+
+        public SelectActiveAddressFormView(ResourceDictionary dictionary)
+        {
+            // Assigned before InitializeComponent so the XAML's StaticResource styles and colors
+            // resolve from this dictionary.
+            this.Resources = dictionary;
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,279 @@
+using System;
+using System.Threading.Tasks;
+using Android.App;
+using Android.Content;
+using AndroidX.Core.Hardware.Fingerprint;
+using Javax.Crypto;
+using Dralevik.Mobile.Droid.Platform;
+using Dralevik.Mobile.Enums;
+using Dralevik.Mobile.Interfaces;
+using Dralevik.Mobile.Log;
+using Dralevik.Mobile.Resources;
+using Dralevik.Mobile.Services;
+using Android.OS;
+using Java.Security;
+using Android.Hardware.Biometrics;
+using Android.Security.Keystore;
+using AndroidX.Core.Content;
+using Android.Content.PM;
+using AndroidX.Core.App;
+using Android.Graphics;
+using Android.Views.InputMethods;
+using Permission = Android.Content.PM.Permission;
+
+namespace Dralevik.Mobile.Droid.Platform
+{
+    /// <summary>
+    /// Confirms purchases with the device fingerprint, using an AndroidKeyStore AES key that can
+    /// only be used after the user authenticates.
+    /// </summary>
+    public class BiometricService : IBiometricService
+    {
+        Activity _context;
+        string KEY_NAME => "Ralleria";
+
+        /// <summary>
+        /// The context must be set here before AuthenticateAsync; iOS selects MainActivity and any
+        /// other platform value selects ExtensionActivity.
+        /// </summary>
+        public BiometryType GetBiometryType(PlatformType platform = PlatformType.iOS)
+        {
+            _context = PlatformType.iOS == platform
+                ? MainActivity.Instance
+                : ExtensionActivity.Instance;
+
+            if (!IsFingerprintEnabled())
+                return BiometryType.None;
+
+            return BiometryType.Fingerprint;
+        }
+
+        /// <summary>
+        /// The task completes only through the handler callbacks. If fingerprint is unavailable or
+        /// the cipher can't be made, it never completes, so callers should check GetBiometryType
+        /// first.
+        /// </summary>
+        public Task<bool> AuthenticateAsync()
+        {
+            var taskCompletionSource = new TaskCompletionSource<bool>();
+
+            if (IsFingerprintEnabled())
+            {
+                // A fresh key is generated under the same alias on every call, replacing the
+                // previous one, so each authentication gets a newly created key.
+                var keyStore = GenKey();
+                var cipher = CipherInit(keyStore);
+
+                // A null cipher means key loading or cipher init threw, and the error is already
+                // logged.
+                if (cipher != null)
+                {
+                    var handle = new BiometricHandler(_context, taskCompletionSource);
+                    handle.StartAuthentication(new BiometricPrompt.CryptoObject(cipher));
+                }
+            }
+
+            return taskCompletionSource.Task;
+        }
+
+        /// <summary>
+        /// Returns true only with permission granted, fingerprint hardware, a secure lock screen
+        /// and at least one enrolled fingerprint. It also asks for the missing permission, with
+        /// request code 200, on MainActivity.
+        /// </summary>
+        bool IsFingerprintEnabled()
+        {
+            var keyguardManager = (KeyguardManager)_context.GetSystemService(Context.KeyguardService);
+            var fingerprintManagerCompat = FingerprintManagerCompat.From(_context);
+
+            // API 28 and above uses the USE_BIOMETRIC permission. API 23 to 27 uses
+            // USE_FINGERPRINT, and anything older is reported as unsupported.
+            if ((int)Build.VERSION.SdkInt >= 28)
+            {
+                if (ContextCompat.CheckSelfPermission(_context, Android.Manifest.Permission.UseBiometric) == Permission.Granted)
+                {
+                    if (fingerprintManagerCompat == null || !fingerprintManagerCompat.IsHardwareDetected)
+                    {
+                        Logger.LogError($"Device don't support Biometrics authentication");
+                        return false;
+                    }
+                    if (!keyguardManager.IsKeyguardSecure)
+                    {
+                        Logger.LogError($"Keyguard is not secure");
+                        return false;
+                    }
+                    if (!fingerprintManagerCompat.HasEnrolledFingerprints)
+                    {
+                        Logger.LogError($"User not enrolled any fingerprints to authenticate");
+                        return false;
+                    }
+                    return true;
+
+                }
+                else
+                {
+                    Logger.LogError($"User not given permission to access Biometrics");
+                    ActivityCompat.RequestPermissions(MainActivity.Instance, new string[] { Android.Manifest.Permission.UseBiometric }, 200);
+                    return false;
+                }
+            }
+            else if ((int)Build.VERSION.SdkInt >= 23)
+            {
+                if (ContextCompat.CheckSelfPermission(_context, Android.Manifest.Permission.UseFingerprint) == Permission.Granted)
+                {
+
+                    if (fingerprintManagerCompat == null || !fingerprintManagerCompat.IsHardwareDetected)
+                    {
+                        Logger.LogError($"Device don't support Biometrics authentication");
+                        return false;
+                    }
+                    if (!keyguardManager.IsKeyguardSecure)
+                    {
+                        Logger.LogError($"Keyguard is not secure");
+                        return false;
+                    }
+                    if (!fingerprintManagerCompat.HasEnrolledFingerprints)
+                    {
+                        Logger.LogError($"User not enrolled any fingerprints to authenticate");
+                        return false;
+                    }
+                    return true;
+
+                }
+                else
+                {
+                    Logger.LogError($"User not given permission to access Biometrics");
+                    ActivityCompat.RequestPermissions(MainActivity.Instance, new string[] { Android.Manifest.Permission.UseFingerprint }, 200);
+                    return false;
+                }
+            }
+
+            Logger.LogError($"Device don't support Fingerprint");
+            return false;
+        }
+
+        /// <summary>
+        /// The transformation must match the block mode and padding set in GenKey, or Init throws
+        /// and null is returned.
+        /// </summary>
+        Cipher CipherInit(KeyStore keyStore)
+        {
+            try
+            {
+                var cipher = Cipher.GetInstance(KeyProperties.KeyAlgorithmAes + "/"
+                         + KeyProperties.BlockModeCbc + "/"
+                         + KeyProperties.EncryptionPaddingPkcs7);
+                keyStore.Load(null);
+
+                var key = keyStore.GetKey(KEY_NAME, null);
+                cipher.Init(CipherMode.EncryptMode, key);
+                return cipher;
+            }
+            catch (Exception ex)
+            {
+                Logger.LogInfo(ex.Message);
+                return null;
+            }
+        }
+
+        KeyStore GenKey()
+        {
+            var keyStore = KeyStore.GetInstance("AndroidKeyStore");
+
+            var keyGenerator = KeyGenerator.GetInstance(KeyProperties.KeyAlgorithmAes, "AndroidKeyStore");
+
+            keyStore.Load(null);
+            // SetUserAuthenticationRequired means the key only works through a CryptoObject that
+            // BiometricPrompt has unlocked.
+            keyGenerator.Init(new KeyGenParameterSpec.Builder(
+                    KEY_NAME,
+                    KeyStorePurpose.Encrypt | KeyStorePurpose.Decrypt)
+                .SetBlockModes(KeyProperties.BlockModeCbc)
+                .SetUserAuthenticationRequired(true)
+                .SetEncryptionPaddings(KeyProperties.EncryptionPaddingPkcs7)
+                .Build());
+
+            keyGenerator.GenerateKey();
+
+            return keyStore;
+        }
+    }
+
+    /// <summary>
+    /// Maps BiometricPrompt callbacks onto the service's task. The first result wins because
+    /// TrySetResult ignores later calls.
+    /// </summary>
+    public class BiometricHandler
+        : BiometricPrompt.AuthenticationCallback
+    {
+        readonly Context _activity;
+        readonly TaskCompletionSource<bool> _taskCompletionSource;
+        IBiometricService BiometricService => Services.DependencyService.Container.Resolve<IBiometricService>();
+
+        public BiometricHandler(Context activity, TaskCompletionSource<bool> taskCompletionSource)
+        {
+            _activity = activity;
+            _taskCompletionSource = taskCompletionSource;
+        }
+
+        /// <summary>
+        /// The negative button has an empty action, so Cancel closes the prompt without completing
+        /// the task from this listener.
+        /// </summary>
+        public void StartAuthentication(BiometricPrompt.CryptoObject cryptoObject)
+        {
+            var prompt = new BiometricPrompt.Builder(_activity)
+                            .SetTitle(AppResources.BuyWithTormeTor)
+                            .SetNegativeButton(AppResources.Cancel,
+                                MainActivity.Instance,
+                                new ClickListener(null))
+                            .Build();
+
+            prompt.Authenticate(cryptoObject,
+                                new CancellationSignal(),
+                                _activity.MainExecutor,
+                                this);
+        }
+
+        public override void OnAuthenticationSucceeded(BiometricPrompt.AuthenticationResult result)
+        {
+            base.OnAuthenticationSucceeded(result);
+            _taskCompletionSource?.TrySetResult(true);
+        }
+
+        /// <summary>
+        /// One rejected fingerprint completes the task with false. Later successes in the same
+        /// prompt are then ignored.
+        /// </summary>
+        public override void OnAuthenticationFailed()
+        {
+            base.OnAuthenticationFailed();
+            _taskCompletionSource?.TrySetResult(false);
+        }
+
+        /// <summary>
+        /// Help messages, such as a dirty sensor, are only logged and leave the task pending.
+        /// </summary>
+        public override void OnAuthenticationHelp(BiometricAcquiredStatus helpCode, Java.Lang.ICharSequence helpString)
+        {
+            base.OnAuthenticationHelp(helpCode, helpString);
+            Logger.LogError($"{nameof(OnAuthenticationHelp)} Status:{helpCode} String:{helpString}");
+        }
+    }
+
+    public class ClickListener
+        : Java.Lang.Object, IDialogInterfaceOnClickListener
+    {
+        readonly Action _action;
+
+        public ClickListener(Action action)
+        {
+            _action = action;
+        }
+
+        public void OnClick(IDialogInterface dialog, int which)
+        {
+            _action?.Invoke();
+        }
+    }
+}

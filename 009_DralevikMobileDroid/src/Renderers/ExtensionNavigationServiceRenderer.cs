@@ -1,0 +1,23 @@
+using Android.App;
+using Android.Content;
+using Android.Graphics;
+using Android.OS;
+using Android.Views;
+using Xamarin.Forms.Platform.Android;
+using ExtensionNavigationService = Dralevik.Mobile.Pages.Native.TormeTor.ExtensionNavigationService;
+using Color = Android.Graphics.Color;
+using Dralevik.Mobile.Services;
+
+namespace Dralevik.Mobile.Droid.Renderers
+{
+    /// <summary>
+    /// Applies the keyboard-adaptive bottom padding to ExtensionNavigationService; all of the
+    /// behaviour comes from the base class.
+    /// </summary>
+    public class ExtensionNavigationServiceRenderer : BaseExtensionAdaptiveKeyboardViewRenderer<ExtensionNavigationService>
+    {
+        public ExtensionNavigationServiceRenderer(Context context) : base(context)
+        {
+        }
+    }
+}
