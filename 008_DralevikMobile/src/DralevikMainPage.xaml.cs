@@ -20,7 +20,9 @@ using Dralevik.Mobile.ViewModels.Base;
 using Dralevik.Mobile.ViewModels.Details;
 using Dralevik.Mobile.ViewModels.Tabs;
 using Xamarin.Forms;
+using Xamarin.Forms.PlatformConfiguration;
 using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
+using NavigationPage = Xamarin.Forms.NavigationPage;
 using DependencyService = Dralevik.Mobile.Services.DependencyService;
 
 namespace Dralevik.Mobile
@@ -239,7 +241,7 @@ namespace Dralevik.Mobile
                     ? "header"
                     : "footer";
                 
-		        TrackClickEvent(screenName, headerType, oldScreenName: oldScreenName);
+		        TrackClickEvent(screenName, headerType, pageName: oldScreenName);
 	        }
 
 	        ShowTab(index, true);

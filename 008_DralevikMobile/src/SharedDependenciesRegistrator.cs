@@ -13,7 +13,6 @@ using Dralevik.Mobile.Managers.Onboarding;
 using Dralevik.Mobile.Pages;
 using Dralevik.Mobile.Pages.TormeTor;
 using Dralevik.Mobile.Pages.MyAccount;
-using Dralevik.Mobile.Pages.Onboarding;
 using Dralevik.Mobile.Popups;
 using Dralevik.Mobile.Popups.BlurredPopups;
 using Dralevik.Mobile.Popups.Tormetor;
@@ -132,6 +131,7 @@ namespace Dralevik.Mobile
             container.RegisterSingle<BonusesManager, BonusesManager>();
             container.RegisterSingle<PaymentManager, PaymentManager>();
             container.RegisterSingle<TagManager, TagManager>();
+            container.RegisterSingle<RemovedTagManager, RemovedTagManager>();
             container.RegisterSingle<OrderManager, OrderManager>();
 
             //pages

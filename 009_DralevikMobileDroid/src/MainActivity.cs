@@ -10,7 +10,6 @@ using AndroidX.Preference;
 using Com.Appsflyer;
 using Java.Net;
 using Java.Util.Concurrent;
-using Mobile.Shared.Exceptions;
 using Newtonsoft.Json;
 using Dralevik.Mobile.Droid.Listeners;
 using Dralevik.Mobile.Droid.Platform;
@@ -38,7 +37,7 @@ namespace Dralevik.Mobile.Droid
         private const string APPBOY_SOURCE_KEY = "source";
 
         private ISharedPreferences _sharedPreferences;
-        private INavigationService NavigatationService => Services.DependencyService.Container.Resolve<INavigationService>();
+        private INavigationService NavigatationService => global::Dralevik.Mobile.Services.DependencyService.Container.Resolve<INavigationService>();
 
         public static MainActivity Instance { get; private set; }
 
@@ -79,12 +78,12 @@ namespace Dralevik.Mobile.Droid
         {
             base.OnActivityResult(requestCode, resultCode, data);
 
-            if (Services.DependencyService.Container.Resolve<IFacebookAuthenticator>() is FacebookAuthenticator facebookAuthenticator)
+            if (global::Dralevik.Mobile.Services.DependencyService.Container.Resolve<IFacebookAuthenticator>() is FacebookAuthenticator facebookAuthenticator)
             {
                 facebookAuthenticator.OnActivityResult(requestCode, (int)resultCode, data);
             }
 
-            if (Services.DependencyService.Container.Resolve<IGoogleAuthenticator>() is GoogleAuthenticator googleAuthenticator)
+            if (global::Dralevik.Mobile.Services.DependencyService.Container.Resolve<IGoogleAuthenticator>() is GoogleAuthenticator googleAuthenticator)
             {
                 googleAuthenticator.OnActivityResult(requestCode, (int)resultCode, data);
             }
@@ -106,7 +105,7 @@ namespace Dralevik.Mobile.Droid
         {
             base.OnResume();
 
-            var inbuiltBrowserLauncher = Services.DependencyService.Container.Resolve<IInbuiltBrowserLauncher>() as InbuiltBrowserLauncher;
+            var inbuiltBrowserLauncher = global::Dralevik.Mobile.Services.DependencyService.Container.Resolve<IInbuiltBrowserLauncher>() as InbuiltBrowserLauncher;
             inbuiltBrowserLauncher.Finish();
 
             if (!App.IsAppRun)
@@ -173,7 +172,7 @@ namespace Dralevik.Mobile.Droid
 
                                 if (action?.Equals("local.notification.externalbrowser.cashbacktag") == true)
                                 {
-                                    await Services.DependencyService.Container.Resolve<NotificationResponseHandler>().HandleCashbackSavedTagUrlAsync(message);
+                                    await global::Dralevik.Mobile.Services.DependencyService.Container.Resolve<NotificationResponseHandler>().HandleCashbackSavedTagUrlAsync(message);
                                     return;
                                 }
                             }
@@ -181,7 +180,7 @@ namespace Dralevik.Mobile.Droid
                             {
                                 if (message == "syravo")
                                 {
-                                    await Services.DependencyService.Container.Resolve<ISyravoService>().OpenChatPageAsync();
+                                    await global::Dralevik.Mobile.Services.DependencyService.Container.Resolve<ISyravoService>().OpenChatPageAsync();
                                     return;
                                 }
 
@@ -195,7 +194,7 @@ namespace Dralevik.Mobile.Droid
                                         if (!schemeUrlHandled)
                                         {
                                             var useWebView = messageData.ContainsKey("ab_use_webview");
-                                            var webBrowserLauncher = Services.DependencyService.Container.Resolve<WebBrowserLauncher>();
+                                            var webBrowserLauncher = global::Dralevik.Mobile.Services.DependencyService.Container.Resolve<WebBrowserLauncher>();
 
                                             if (useWebView)
                                             {
@@ -210,7 +209,7 @@ namespace Dralevik.Mobile.Droid
                                 }
                                 else
                                 {
-                                    await Services.DependencyService.Container.Resolve<NotificationResponseHandler>().HandleTagAsync(message);
+                                    await global::Dralevik.Mobile.Services.DependencyService.Container.Resolve<NotificationResponseHandler>().HandleTagAsync(message);
                                 }
                             }
                         }

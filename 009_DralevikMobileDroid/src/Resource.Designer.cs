@@ -26,6 +26,44 @@ namespace Dralevik.Mobile.Droid {
         static Resource() {
             Android.Runtime.ResourceIdManager.UpdateIdValues();
         }
+        
+        public partial class Drawable {
+            
+            // aapt resource value: 0x7F070060
+            public const int app_icon_notify = 2131165280;
+        }
+        
+        public partial class Id {
+            
+            // aapt resource value: 0x7F0801B6
+            public const int VideoPlayer = 2131231158;
+            
+            static Id() {
+                global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+            }
+            
+            private Id() {
+            }
+        }
+        
+        public partial class Layout {
+            
+            // aapt resource value: 0x7F0B001C
+            public const int activity_extension = 2131427356;
+            
+            // aapt resource value: 0x7F0B0070
+            public const int progress_placeholder = 2131427440;
+            
+            // aapt resource value: 0x7F0B0089
+            public const int videoPlayer = 2131427465;
+            
+            static Layout() {
+                global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+            }
+            
+            private Layout() {
+            }
+        }
     }
 }
 #pragma warning restore 1591

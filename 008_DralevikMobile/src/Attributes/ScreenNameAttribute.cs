@@ -6,11 +6,11 @@ namespace Dralevik.Mobile.Attributes
     [ExcludeFromCodeCoverage]
     public class ScreenNameAttribute : Attribute
     {
-        public string Value { get; }
+        public string Name { get; }
 
         public ScreenNameAttribute(string value)
         {
-            Value = value;
+            Name = value;
         }
     }
 }

@@ -66,7 +66,7 @@ namespace Dralevik.Mobile.Controls
 
         public static readonly BindableProperty CommandProperty =
             BindableProperty.Create(nameof(Command),
-                typeof(ICommand), typeof(CashbackPlusButton));
+                typeof(ICommand), typeof(CollapsedView));
 
         public ICommand Command
         {
@@ -76,7 +76,7 @@ namespace Dralevik.Mobile.Controls
 
         public static readonly BindableProperty CommandParameterProperty =
             BindableProperty.Create(nameof(CommandParameter),
-                typeof(object), typeof(CashbackPlusButton));
+                typeof(object), typeof(CollapsedView));
 
         public object CommandParameter
         {

@@ -17,7 +17,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Dralevik.Mobile.Controls
 {
-    [XamlFilePath("Controls/HorizontalCollectionView.xaml")]
     public partial class HorizontalCollectionView : Grid
     {
         public static readonly BindableProperty TitleProperty = BindableExtensions.Create<string, HorizontalCollectionView>(nameof(Title), propertyChanged: null, bindingMode: BindingMode.OneWay);

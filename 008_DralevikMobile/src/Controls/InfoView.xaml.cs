@@ -6,7 +6,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Dralevik.Mobile.Controls
 {
-    [XamlFilePath("Controls/InfoView.xaml")]
     public partial class InfoView
     {
         /// <summary>

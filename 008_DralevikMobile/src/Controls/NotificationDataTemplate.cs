@@ -1,20 +1,21 @@
 using Xamarin.Forms;
+using Dralevik.Mobile.ViewModels;
 
 namespace Dralevik.Mobile.Controls
 {
     /// <summary>
-    /// Row template whose switch properties bind by name to NotificationDataItem members, so
+    /// Row template whose switch properties bind by name to NotificationPreferencesViewModel members, so
     /// renaming those members must keep these bindings in step.
     /// </summary>
     public class NotificationDataTemplate : LabeledSwitch
     {
         public NotificationDataTemplate()
         {
-            SetBinding(TextProperty, nameof(NotificationDataItem.NotificationName));
-            SetBinding(IsToggledProperty, nameof(NotificationDataItem.IsOn));
-            SetBinding(IsAvailableProperty, nameof(NotificationDataItem.IsEnabled));
+            SetBinding(TextProperty, nameof(NotificationPreferencesViewModel.NotificationName));
+            SetBinding(IsToggledProperty, nameof(NotificationPreferencesViewModel.IsOn));
+            SetBinding(IsAvailableProperty, nameof(NotificationPreferencesViewModel.IsEnabled));
             // Toggling runs the item's StateChangedCommand.
-            SetBinding(SwitchToggledCommandProperty, nameof(NotificationDataItem.StateChangedCommand));
+            SetBinding(SwitchToggledCommandProperty, nameof(NotificationPreferencesViewModel.StateChangedCommand));
         }
     }
 }

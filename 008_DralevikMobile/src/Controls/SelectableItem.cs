@@ -1,12 +1,13 @@
 using System.Windows.Input;
 using Dralevik.Mobile.Helpers;
 using Xamarin.Forms;
+using Dralevik.Mobile.ViewModels.Items;
 
 namespace Dralevik.Mobile.Controls
 {
     /// <summary>
     /// A horizontal row with the bound item's text and a check mark. Tapping anywhere on the row
-    /// toggles the check and then runs SelectCommand. The bindings use TagItem's Text and
+    /// toggles the check and then runs SelectCommand. The bindings use ExtendedSelectableItemViewModel's Text and
     /// IsSelected names, so the BindingContext is expected to expose those properties.
     /// </summary>
     public class SelectableItem : StackLayout
@@ -63,7 +64,7 @@ namespace Dralevik.Mobile.Controls
                 HorizontalOptions = LayoutOptions.FillAndExpand
             };
 
-            mainTextLabel.SetBinding(Xamarin.Forms.Label.TextProperty, nameof(TagItem.Text));
+            mainTextLabel.SetBinding(Xamarin.Forms.Label.TextProperty, nameof(ExtendedSelectableItemViewModel.Text));
             Children.Add(mainTextLabel);
 
             // InputTransparent lets taps on the check box reach the row's tap recognizer, so the
@@ -79,7 +80,7 @@ namespace Dralevik.Mobile.Controls
 
             // Two-way, so the toggle in OnSelectCheckBoxCommand writes IsSelected back to the
             // bound item.
-            _checkBox.SetBinding(CustomCheckBox.IsCheckedProperty, nameof(TagItem.IsSelected), BindingMode.TwoWay);
+            _checkBox.SetBinding(CustomCheckBox.IsCheckedProperty, nameof(ExtendedSelectableItemViewModel.IsSelected), BindingMode.TwoWay);
             Children.Add(_checkBox);
         }
 

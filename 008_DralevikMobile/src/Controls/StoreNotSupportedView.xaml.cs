@@ -132,7 +132,7 @@ namespace Dralevik.Mobile.Controls
 
             ClosePopup();
 
-            var popularStoreUrl = RedirectHelper.GetRelativeShopUrl(_sharedPreferences.UserId == -1 ? null : (int?)_sharedPreferences.UserId, ruleId, storeName, "mobile_store_not_supported");
+            var popularStoreUrl = RedirectHelper.GetRelativeShopUrl(_sharedPreferences.UserId == -1 ? null : (int?)_sharedPreferences.UserId, ruleId, storeName, "mobile_store_not_supported", false);
 
             if (_isInAppBrowser)
             {

@@ -2,7 +2,6 @@ using SkiaSharp;
 using SkiaSharp.Views.Forms;
 using System;
 using System.Threading.Tasks;
-using Xamarin.Auth;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -10,7 +9,6 @@ using Dralevik.Mobile.Effects;
 using Dralevik.Mobile.Enums;
 using Dralevik.Mobile.Extensions;
 using Dralevik.Mobile.Interfaces.Services;
-using Dralevik.Mobile.Localization;
 using Dralevik.Mobile.Models;
 using Dralevik.Mobile.Services;
 using Dralevik.Mobile.Styles;
@@ -133,7 +131,7 @@ namespace Dralevik.Mobile.Controls
             TooltipLayout.TranslationY = (_highlightedArea?.Y ?? 0) + (_highlightedArea?.Height ?? 0) + _settings.TooltipDeltaTranslationY;
             TooltipHolder.HorizontalOptions = _settings.TooltipHorizontalOptions;
 
-            if (_settings.TooltipLocation == ViewPopoverLocationClass.BeforeView)
+            if (_settings.TooltipLocation == TooltipLocation.Top)
             {
                 var tooltipArrow = TooltipArrow;
                 // Removing and re-adding the arrow moves it below the bubble in the vertical
@@ -201,7 +199,7 @@ namespace Dralevik.Mobile.Controls
             }
 
             //Correct the position of the Tooltip layout relative to the actual size when the tooltip location is before the view
-            if (_settings.TooltipLocation == ViewPopoverLocationClass.BeforeView && TooltipHolder.Height > 0)
+            if (_settings.TooltipLocation == TooltipLocation.Top && TooltipHolder.Height > 0)
             {
                 TooltipLayout.TranslationY = (_highlightedArea?.Y ?? 0) - TooltipHolder.Height + _settings.TooltipDeltaTranslationY;
             }

@@ -86,7 +86,7 @@ namespace Dralevik.Mobile.Effects
 
                 // Animation 
                 progressBar.Animate(
-                    title: "Progress",
+                    name: "Progress",
                     animation: d => progressBar.Progress = (float)d,
                     start: progressBar.Progress,
                     end: value,

@@ -88,7 +88,7 @@ namespace Dralevik.Mobile.Effects
 
                 // Animation 
                 progressBar.Animate(
-                    title: "Percentage",
+                    name: "Percentage",
                     animation: d => progressBar.Percentage = (float)d,
                     start: progressBar.Percentage,
                     end: value,

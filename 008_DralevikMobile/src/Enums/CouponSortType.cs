@@ -25,5 +25,11 @@ namespace Dralevik.Mobile.Enums
         [Description("newest")]
         [EnumMember(Value = "newest")]
         Newest,
+
+        /// <summary>
+        /// The same unset value as None, under the name the request builders compare with.
+        /// </summary>
+        [Description("")]
+        Nothing = None,
     }
 }

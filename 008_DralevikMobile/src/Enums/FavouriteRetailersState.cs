@@ -10,5 +10,9 @@ namespace Dralevik.Mobile.Enums
         NoCoupons,
         Coupons,
         CouponsLoading,
+        Empty,
+        RetailerAdding,
+        SelectedRetailerWithCoupons,
+        SelectedRetailerWithoutCoupons,
     }
 }

@@ -7,6 +7,7 @@ namespace Dralevik.Mobile.Enums
         /// </summary>
         None,
         Redirect,
-        InApp
+        InApp,
+        Show
     }
 }

@@ -8,6 +8,11 @@ namespace Dralevik.Mobile.Enums
         KeyboardWillShow,
         KeyboardDidShow,
         KeyboardWillHide,
-        KeyboardDidHide
+        KeyboardDidHide,
+
+        /// <summary>
+        /// The keyboard has finished hiding: the same value as KeyboardDidHide.
+        /// </summary>
+        Closed = KeyboardDidHide
     }
 }

@@ -14,6 +14,18 @@ namespace Dralevik.Mobile.Enums
         InApp,
 
         [Description("mobile_extension")]
-        Extension
+        Extension,
+
+        /// <summary>
+        /// The same values under the names the analytics code uses.
+        /// </summary>
+        [Description("mobile_app")]
+        Application = App,
+
+        [Description("mobile_inapp")]
+        InAppApplication = InApp,
+
+        [Description("mobile_extension")]
+        ShareExtension = Extension
     }
 }

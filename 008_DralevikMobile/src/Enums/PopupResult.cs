@@ -28,6 +28,12 @@ namespace Dralevik.Mobile.Enums
         /// <summary>
         /// No Description, so this value has no text form.
         /// </summary>
-        SecondaryAction
+        SecondaryAction,
+
+        [Description("skip")]
+        Skip,
+
+        [Description("confirm")]
+        Confirm
     }
 }

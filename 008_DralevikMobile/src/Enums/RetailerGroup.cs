@@ -57,5 +57,11 @@ namespace Dralevik.Mobile.Enums
         [Description("tormetor")]
         [EnumMember(Value = "tormetor")]
         TormeTor,
+
+        /// <summary>
+        /// No group: the unset value, for which no group filter is sent.
+        /// </summary>
+        [Description("unknown")]
+        All = Unknown,
     }
 }

@@ -21,5 +21,14 @@ namespace Dralevik.Mobile.Enums
         
         [Description("tags_count")]
         TagsCount,
+
+        [Description("total_popularity")]
+        TotalPopularity,
+
+        /// <summary>
+        /// The commission is the cashback stake, so this is the same value under its other name.
+        /// </summary>
+        [Description("cashback_stake")]
+        Commission = CashbackStake,
     }
 }

@@ -30,5 +30,11 @@ namespace Dralevik.Mobile.Enums
         [Description("none")]
         [EnumMember(Value = "none")]
         CashbackPicksNone,
+
+        /// <summary>
+        /// The same unset value as None, under the name the request builders compare with.
+        /// </summary>
+        [Description("")]
+        Nothing = None,
     }
 }

@@ -45,5 +45,11 @@ namespace Dralevik.Mobile.Enums
         
         [EnumMember(Value = "marked_fulfilled")]
         MarkFulfilled,
+
+        [EnumMember(Value = "future_used_coupon")]
+        FutureUseCoupon,
+
+        [EnumMember(Value = "future_shopping")]
+        FutureShopping,
     }
 }

@@ -33,6 +33,11 @@ namespace Dralevik.Mobile.Enums
         LowToHigh = 5,
         
         [Description("High to Low")]
-        HighToLow = 6
+        HighToLow = 6,
+
+        /// <summary>
+        /// Neither a flag filter nor a price sort: the server's own order.
+        /// </summary>
+        NoFilter = 7
     }
 }

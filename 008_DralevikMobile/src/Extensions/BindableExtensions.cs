@@ -9,12 +9,12 @@ namespace Dralevik.Mobile.Extensions
         /// </summary>
         public static BindableProperty Create<TPropertyType, TDeclaringType>(string propertyName, 
             object defaultValue = null,
-            BindingMode defaultBindingMode = BindingMode.OneWay, 
+            BindingMode bindingMode = BindingMode.OneWay, 
             BindableProperty.BindingPropertyChangedDelegate propertyChanged = null) 
         { 
             // A null default falls back to default(TPropertyType), so value-type properties start
             // at zero or false rather than null.
-            return BindableProperty.Create(propertyName, typeof(TPropertyType), typeof(TDeclaringType), defaultValue ?? default(TPropertyType), defaultBindingMode, propertyChanged: propertyChanged); 
+            return BindableProperty.Create(propertyName, typeof(TPropertyType), typeof(TDeclaringType), defaultValue ?? default(TPropertyType), bindingMode, propertyChanged: propertyChanged); 
         }
     }
 }

@@ -52,6 +52,6 @@ namespace Dralevik.Mobile.Extensions
         /// </summary>
         public static string ToSaleString(this double stakeValue, string stringTemplate) => string.Format(stringTemplate, stakeValue.ToString("0.##").Replace(',', '.'));
 
-        public static string ToEventName(this CashbackType cashbackType) => cashbackType == CashbackType.CashbackPlus ? "cashback_plus" : "cashback";
+        public static string ToEventName(this CashbackType cashbackType) => cashbackType == CashbackType.Plus ? "cashback_plus" : "cashback";
     }
 }

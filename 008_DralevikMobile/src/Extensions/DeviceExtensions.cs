@@ -77,7 +77,7 @@ namespace Dralevik.Mobile.Extensions
         /// Anything that is not a tablet, including desktop or unknown idioms, gets the phone
         /// value.
         /// </summary>
-        public static T OnDevice<T>(T phone = default, T tablet = default) =>
+        public static T OnDevice<T>(this T phone, T tablet = default) =>
         Device.Idiom == TargetIdiom.Tablet ? tablet : phone;
 
         public static void OnDevice(Action phone = null, Action tablet = null)
@@ -103,7 +103,7 @@ namespace Dralevik.Mobile.Extensions
         /// <summary>
         /// Every platform other than Android, not just iOS, gets the iOS value.
         /// </summary>
-        public static T OnPlatform<T>(T iOS = default, T Android = default) =>
+        public static T OnPlatform<T>(this T iOS, T Android = default) =>
                 Device.RuntimePlatform == Device.Android ? Android : iOS;
 
         public static void OnPlatform(Action iOS = null, Action Android = null)

@@ -54,7 +54,7 @@ namespace Dralevik.Mobile.Extensions
         /// Reverse lookup by Description text, compared exactly and case-sensitively; the first
         /// match in declaration order wins and no match returns defaultValue.
         /// </summary>
-        public static T GetValue<T>(string description, T defaultValue = default) where T : struct
+        public static T GetValue<T>(this string description, T defaultValue = default) where T : struct
         {
             foreach (var value in Enum.GetValues(typeof(T)).Cast<T>())
             {

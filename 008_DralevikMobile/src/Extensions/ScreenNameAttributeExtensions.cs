@@ -12,16 +12,16 @@ namespace Dralevik.Mobile.Extensions
         /// name_attribute_type, leaving out the type part for ScreenType.Screen. Returns null when
         /// both the property and the override are empty.
         /// </summary>
-        public static string GetScreenName(this VisualElement page, ScreenType screenType, string attribute = null, string screenNameOverride = null)
+        public static string GetScreenName(this VisualElement page, ScreenType screenType, string attribute = null, string pageName = null)
         {
             var screenName = (string)page.GetType().GetProperty("ScreenName")?.GetValue(page);
-            if (!string.IsNullOrEmpty(screenName) || !string.IsNullOrEmpty(screenNameOverride))
+            if (!string.IsNullOrEmpty(screenName) || !string.IsNullOrEmpty(pageName))
             {
                 var fullAttribute = string.IsNullOrEmpty(attribute) ? string.Empty : $"_{attribute}";
                 var fullScreenType = screenType == ScreenType.Screen ? string.Empty : $"_{screenType}";
                 // A non-null override wins over the page's ScreenName even when the override is
                 // empty.
-                var finalScreenName = $"{screenNameOverride ?? screenName}{fullAttribute}{fullScreenType}";
+                var finalScreenName = $"{pageName ?? screenName}{fullAttribute}{fullScreenType}";
 
                 return finalScreenName.ToLower();
             }
@@ -29,9 +29,9 @@ namespace Dralevik.Mobile.Extensions
             return default;
         }
 
-        public static void TrackScreenName(this VisualElement page, ScreenType screenType, string attribute = null, string screenNameOverride = null)
+        public static void TrackScreenName(this VisualElement page, ScreenType screenType, string attribute = null, string pageName = null)
         {
-            var screenName = page.GetScreenName(screenType, attribute, screenNameOverride);
+            var screenName = page.GetScreenName(screenType, attribute, pageName);
 
             // Pages without a usable screen name are not tracked.
             if (!string.IsNullOrEmpty(screenName))

@@ -138,5 +138,14 @@ namespace Dralevik.Mobile.Extensions
                 return text;
             }
         }
+
+        /// <summary>
+        /// string.Format with the invariant culture, for paths and queries such as
+        /// "v2/tags/{0}".FormatWith(tagId).
+        /// </summary>
+        public static string FormatWith(this string format, params object[] args)
+        {
+            return string.Format(System.Globalization.CultureInfo.InvariantCulture, format, args);
+        }
     }
 }

@@ -6,7 +6,7 @@ using Dralevik.Mobile.ViewModels.Items;
 
 namespace Dralevik.Mobile.Helpers
 {
-    public class CouponHelpers
+    public static class CouponHelpers
     {
         public static ICouponStrategy BuildCouponViewModel(BaseCouponTextAdvertisementResponseModel model)
         {
@@ -29,7 +29,7 @@ namespace Dralevik.Mobile.Helpers
         /// <summary>
         /// This overload passes the CouponResponseModel as it is to both view models.
         /// </summary>
-        public static ICouponStrategy BuildCouponViewModel(CouponResponseModel model)
+        public static ICouponStrategy BuildCouponViewModel(this CouponResponseModel model)
         {
             ICouponStrategy viewModel = null;
             if (model.EntityType == CouponTextAdEntity.Coupon)

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 
 using Dralevik.Mobile.Models;
-using Dralevik.Mobile.Models.ResponseModel.Offers.Items;
 using Dralevik.Mobile.Models.ResponseModel.Tags;
 
 namespace Dralevik.Mobile.Helpers
@@ -12,7 +11,7 @@ namespace Dralevik.Mobile.Helpers
 
     public static class DictionaryHelper
     {
-        public static string GetValuesAsString(Dictionary<string, string> dictionary, string separator = " ")
+        public static string GetValuesAsString(this Dictionary<string, string> dictionary, string separator = " ")
         {
             var stringBuilder = new StringBuilder();
 
@@ -49,7 +48,7 @@ namespace Dralevik.Mobile.Helpers
                 ? ""
                 : stringBuilder.Remove(stringBuilder.Length - separator.Length, separator.Length).ToString();
         }
-        public static string GetKeysAsString(IEnumerable<TagPropertyModel> list, string separator = " ", string firstWord = "")
+        public static string GetKeysAsString(this IEnumerable<TagPropertyModel> list, string separator = " ", string firstWord = "")
         {
 
             var dictionary = list.ToDictionary(key => key.PropertyName, val => "");

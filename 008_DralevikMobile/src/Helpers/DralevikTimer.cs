@@ -22,9 +22,9 @@ namespace Dralevik.Mobile.Helpers
         public string Id { get; }
         
         /// <summary>
-        /// Starts at once. The stopwatch measures time since the start, for Resume.
+        /// Starts at once; without a period it fires once. The stopwatch measures time since the start, for Resume.
         /// </summary>
-        public DralevikTimer(TimerCallback callback, int dueTime, int period, bool needPause = false)
+        public DralevikTimer(TimerCallback callback, int dueTime, int period = Timeout.Infinite, bool needPause = false)
         {
             _dueTime = dueTime;
             _callback = callback;

@@ -163,7 +163,7 @@ namespace Dralevik.Mobile.Helpers
 
                 // Every exception that reaches the generic catch is returned with only its message
                 // and the default error type.
-                response = DataResponseWrapper<T>.Error(ex.Message);
+                response = DataResponseWrapper<T>.Error(ex.Message, ResponseErrorType.General);
                 Logger.LogError("ExtensionExecutionStrategy.ExecuteAsync: " + ex.Message);
             }
 

@@ -1,4 +1,3 @@
-using Dralevik.Mobile.Configuration;
 using Dralevik.Mobile.Enums;
 using Dralevik.Mobile.Interfaces;
 using Dralevik.Mobile.Interfaces.Native;
@@ -160,8 +159,8 @@ namespace Dralevik.Mobile.Helpers
                 {
                     ScreenName = "kp_general_error",
                     BindingContext = snrtResult.Status == NRTStatus.StoreNotSupported ?
-                         (BaseNativeViewModel)new CartBrokenGotItViewModel(navigationService) :
-                         (BaseNativeViewModel)new CartBrokenRetryViewModel(navigationService, webPageUrl)
+                         (BaseNativeBottomSheetViewModel)new CartBrokenGotItViewModel(navigationService) :
+                         (BaseNativeBottomSheetViewModel)new CartBrokenRetryViewModel(navigationService, webPageUrl)
                 };
                 return childView;
             }

@@ -6,7 +6,6 @@ using Dralevik.Mobile.Models.ResponseModel;
 using Dralevik.Mobile.Models.ResponseModel.Retailers;
 using Dralevik.Mobile.Models.ResponseModel.Tags;
 using Dralevik.Mobile.Models.ResponseModels.Authorization;
-using Dralevik.Mobile.Models.ResponseModels.Retailers;
 
 namespace Dralevik.Mobile.Interfaces
 {

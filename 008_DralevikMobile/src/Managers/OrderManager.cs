@@ -41,7 +41,7 @@ namespace Dralevik.Mobile.Managers
         /// Page and perPage go straight to the API. On any failure, orders is null rather than
         /// empty.
         /// </summary>
-        public async Task<(bool success, List<PurchaseResponseModel> orders)> GetOrdersAsync(int page, int perPage)
+        public async Task<(bool isSuccess, List<PurchaseResponseModel> orders)> GetOrdersAsync(int page, int perPage)
         {
             var resp = await OrderApiService.GetOrdersAsync(page, perPage);
             return resp.Success && resp.Data != null && resp.Data.IsSuccess && resp.Data.Data != null ? (true, resp.Data.Data) : (false, null);

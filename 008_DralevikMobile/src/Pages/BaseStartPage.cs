@@ -13,6 +13,7 @@ using Xamarin.Forms.Internals;
 using Xamarin.Forms.PlatformConfiguration;
 using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
 using Page = Xamarin.Forms.PlatformConfiguration.iOSSpecific.Page;
+using DependencyService = Dralevik.Mobile.Services.DependencyService;
 
 namespace Dralevik.Mobile.Pages
 {

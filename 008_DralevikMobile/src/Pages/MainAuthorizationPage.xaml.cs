@@ -1,13 +1,10 @@
 using Dralevik.Mobile.Attributes;
-using Dralevik.Mobile.Configurations;
 using Dralevik.Mobile.Controls;
 using Dralevik.Mobile.Enums;
 using Dralevik.Mobile.Extensions;
 using Dralevik.Mobile.Helpers;
 using Dralevik.Mobile.Resources;
-using Dralevik.Mobile.Services.Common;
 using Lottie.Forms;
-using Dralevik.Mobile.Services.Interfaces;
 using Dralevik.Mobile.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

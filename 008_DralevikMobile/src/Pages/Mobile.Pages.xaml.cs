@@ -1,7 +1,5 @@
 using Dralevik.Mobile.Attributes;
-using Dralevik.Mobile.Common;
 using Dralevik.Mobile.Controls;
-using Dralevik.Mobile.Data.Models;
 using Dralevik.Mobile.Enums;
 using Dralevik.Mobile.ViewModels;
 using Xamarin.Essentials;

@@ -6,6 +6,7 @@ using Dralevik.Mobile.Enums;
 using Dralevik.Mobile.Extensions;
 using Dralevik.Mobile.Interfaces.Services;
 using Dralevik.Mobile.Services;
+using Dralevik.Mobile.TemplateSelectors;
 using Xamarin.Forms;
 
 namespace Dralevik.Mobile.Pages
@@ -25,6 +26,15 @@ namespace Dralevik.Mobile.Pages
         public RetailerInfoPage() : base(RuntimeContext.Application, SaveAreaType.JustTop)
         {
             InitializeComponent();
+
+            // The item layouts come from the template factories of this page.
+            OffersCollection.ItemTemplate = new CouponTemplateSelector
+            {
+                CouponTemplate = CreateCouponTemplate(),
+                AdvertisementTemplate = CreateTextAdvertisementTemplate()
+            };
+            RelatedRetailersCollection.ItemTemplate = CreateCashbackRetailerTemplate();
+            BindableLayout.SetItemTemplate(QuestionsLayout, CreateQuestionTemplate());
 
             MainSrcoll.VerticalScrollBarVisibility = ScrollBarVisibility.Never;
             

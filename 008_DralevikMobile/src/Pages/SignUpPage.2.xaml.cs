@@ -1,7 +1,6 @@
 using System;
 using Microsoft.AppCenter.Crashes;
 using Dralevik.Mobile.Attributes;
-using Dralevik.Mobile.ViewModels.Pages;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -9,7 +9,7 @@ namespace Dralevik.Mobile.Pages
     {
         public override bool TrackLockScreenState => true;
 
-        public SignUpPage() : base(context: RuntimeContext.Application, safeArea: SaveAreaType.AllSides)
+        public SignUpPage() : base(context: RuntimeContext.Application, saveAreaType: SaveAreaType.AllSides)
         {
             InitializeComponent();
         }

@@ -4,7 +4,6 @@ using Dralevik.Mobile.Attributes;
 using Dralevik.Mobile.Controls;
 using Dralevik.Mobile.Enums;
 using Dralevik.Mobile.Popups.Base;
-using Dralevik.Mobile.Popups.ViewModels;
 using Dralevik.Mobile.Resources;
 using Xamarin.Forms;
 using Plugin.Settings;

@@ -1,7 +1,6 @@
 using Dralevik.Mobile.Attributes;
 using Dralevik.Mobile.Enums;
 using Dralevik.Mobile.Popups.Base;
-using Dralevik.Mobile.Services.Interfaces;
 using Xamarin.Forms;
 
 namespace Dralevik.Mobile.Popups

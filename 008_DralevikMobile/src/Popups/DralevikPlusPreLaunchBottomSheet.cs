@@ -7,11 +7,11 @@ using Dralevik.Mobile.Services;
 using Dralevik.Mobile.ViewModels.Popups;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using DependencyService = Dralevik.Mobile.Services.DependencyService;
 
 namespace Dralevik.Mobile.Popups
 {
     [ScreenName("plus_pre_launch")]
-    [XamlFilePath("Popups/DralevikPlusPreLaunchBottomSheet.xaml")]
     public partial class DralevikPlusPreLaunchBottomSheet : BasePopup<PopupResult>
     {
         /// <summary>

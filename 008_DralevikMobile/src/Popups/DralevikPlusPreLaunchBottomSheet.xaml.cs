@@ -1,5 +1,6 @@
 using Dralevik.Mobile.Enums;
 using Dralevik.Mobile.Popups.Base;
+using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace Dralevik.Mobile.Popups

@@ -5,17 +5,18 @@ using Dralevik.Mobile.Popups.Base;
 using Dralevik.Mobile.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using DependencyService = Dralevik.Mobile.Services.DependencyService;
 
 namespace Dralevik.Mobile.Popups {
     [ScreenName("plus_pre_launch_thanks")]
     public partial class DralevikPlusThanksBottomSheet : BasePopup<PopupResult> {
         /// <summary>
-        /// Opens from the bottom at 90% height and 70% width, with a 10 ms animation.
+        /// Opens from the bottom at 90% of a short screen's height and 70% of a tall one's, with
+        /// corners of radius 10.
         /// </summary>
         public DralevikPlusThanksBottomSheet() : base(PopupResult.None,
-                                                      new BottomPopupStrategy(popupHeightPercentage: 0.9,
-                                                                              popupWidthPercentage: 0.7),
-                                                      animationDurationMS: 10) {
+                                                      new BottomPopupStrategy(0.9, 0.7),
+                                                      10) {
             InitializeComponent();
 
             var currentPage = DependencyService.Container.Resolve<INavigationService>().CurrentPage;

@@ -1,16 +1,10 @@
 using System.Collections.Generic;
 using Dralevik.Mobile.Attributes;
 using Dralevik.Mobile.Popups.Base;
-using Dralevik.Mobile.Entities;
 using Dralevik.Mobile.Enums;
 using Dralevik.Mobile.Controls;
-using Dralevik.Mobile.Entities.DbModels;
 using Dralevik.Mobile.Helpers;
 using Dralevik.Mobile.Resources;
-using Dralevik.Mobile.Services.DatabaseService;
-using Dralevik.Mobile.Services.HTTPClient;
-using Dralevik.Mobile.Services.UserDialog;
-using Dralevik.Mobile.Tools;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using ListEntity = Dralevik.Mobile.Entities.DbModels.ListEntity;

@@ -27,7 +27,7 @@ namespace Dralevik.Mobile.Popups
         /// The popup height depends on the platform, and a bottom margin of 10 is applied.
         /// </summary>
         public EditTagSavingPopup() : 
-            base(PopupResult.Close, new BottomPopupStrategy(DeviceExtensions.OnPlatform(280, 310), 0), marginBottom: 10)
+            base(PopupResult.Close, new BottomPopupStrategy(DeviceExtensions.OnPlatform(280, 310), 0), 10)
         {
             InitializeComponent();
 

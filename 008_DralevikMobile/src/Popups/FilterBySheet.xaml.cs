@@ -1,12 +1,10 @@
 using System;
 using Autofac;
 using Dralevik.Mobile.Attributes;
-using Dralevik.Mobile.Behaviours;
 using Dralevik.Mobile.Controls;
 using Dralevik.Mobile.Enums;
 using Dralevik.Mobile.Extensions;
 using Dralevik.Mobile.Interfaces.Services;
-using Dralevik.Mobile.Models.Domain;
 using Dralevik.Mobile.Popups.Base;
 using Dralevik.Mobile.Resources;
 using Xamarin.Forms;
@@ -24,7 +22,7 @@ namespace Dralevik.Mobile.Popups
         /// Opens at the default close result; Close(PopupResult.Ok) on Apply is the only path shown
         /// that reports Ok. Strategy must be a BottomPopupStrategy, as the casts below assume.
         /// </summary>
-        public FilterBySheet() : base(PopupResult.Close, strategy: new BottomPopupStrategy(0.9, 0.7), maxScreenCount: 10)
+        public FilterBySheet() : base(PopupResult.Close, strategy: new BottomPopupStrategy(0.9, 0.7), cornerRadius: 10)
         {
             InitializeComponent();
             

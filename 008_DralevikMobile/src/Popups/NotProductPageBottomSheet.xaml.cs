@@ -6,6 +6,7 @@ using Dralevik.Mobile.Services;
 using Dralevik.Mobile.Views;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using DependencyService = Dralevik.Mobile.Services.DependencyService;
 
 namespace Dralevik.Mobile.Popups
 {

@@ -4,15 +4,11 @@ using Dralevik.Mobile.Popups.Base;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Dralevik.Mobile.Enums;
-using Dralevik.Mobile.Constants;
 using Dralevik.Mobile.Controls;
-using Dralevik.Mobile.Models.Api;
-using Dralevik.Mobile.Services.StatusManager;
 
 namespace Dralevik.Mobile.Popups
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    [ScreenName( "edit_item" )]
     public partial class ProductSettingsPopup : BasePopup<PopupResult>
     {
         private static DataTemplate CreateSpacerTemplate()

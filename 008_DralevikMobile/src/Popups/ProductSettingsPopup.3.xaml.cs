@@ -2,7 +2,6 @@ using Autofac;
 using Dralevik.Mobile.Attributes;
 using Dralevik.Mobile.Enums;
 using Dralevik.Mobile.Popups.Base;
-using Dralevik.Mobile.Repositories;
 using Dralevik.Mobile.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

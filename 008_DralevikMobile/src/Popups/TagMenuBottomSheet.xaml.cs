@@ -1,11 +1,11 @@
 using System.CodeDom.Compiler;
 
 using Dralevik.Mobile.Attributes;
-using Dralevik.Mobile.Base;
 using Dralevik.Mobile.Enums;
 using Dralevik.Mobile.Popups.Base;
 
 using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
 
 using MenuItem = Dralevik.Mobile.Enums.MenuItem;
 

@@ -7,7 +7,7 @@ namespace Dralevik.Mobile.Services
         public void HandleNotification(IPushModel data)
         {
             // Every silent push logs the same event. The payload is not read.
-            AnalyticsService.Instance.LogAloomaEvent("heartbeat");
+            AnalyticsService.Instance.LogAloomaEvent("heartbeat", "mobile_app");
         }
     }
 }

@@ -41,7 +41,7 @@ namespace Dralevik.Mobile.Services
             SetupRootPageAsync(viewModel);
         }
 
-        public async Task NavigateToAsync<TViewModel>(TViewModel viewModel, bool animated = true) where TViewModel : BaseViewModel
+        public async Task NavigateToAsync<TViewModel>(TViewModel viewModel, bool needShowAnimation = true) where TViewModel : BaseViewModel
         {
             // Find our registered page
             var page = await DependencyService.Container.ResolvePageForViewModelAsync<TViewModel>();
@@ -54,7 +54,7 @@ namespace Dralevik.Mobile.Services
             // Set the Viewmodel as the page's BindingContext
             page.BindingContext = viewModel;
 
-            await DeviceExtensions.InvokeOnMainThreadAsync(async () => await _nativeNavigation.PushAsync(page, animated));
+            await DeviceExtensions.InvokeOnMainThreadAsync(async () => await _nativeNavigation.PushAsync(page, needShowAnimation));
         }
 
         public async Task<object> NavigateToAsyncWithResult<TViewModel>(TViewModel viewModel, bool animated = true) where TViewModel : BaseViewModel
@@ -106,7 +106,7 @@ namespace Dralevik.Mobile.Services
             });
         }
 
-        public async Task NavigateBackOrReplaceAsync<TViewModel>(bool animated = true)
+        public async Task NavigateBackOrReplaceAsync<TViewModel>(bool needShowAnimation = true)
             where TViewModel : BaseViewModel
         {
             // Finds the first, lowest page in the stack bound to this view model type, and the
@@ -120,7 +120,7 @@ namespace Dralevik.Mobile.Services
                 // because the target page is known to be in the stack.
                 while (CurrentPage != pageInStack)
                 {
-                    await PopAsync(animated);
+                    await PopAsync(needShowAnimation);
                 }
             }
             else
@@ -131,17 +131,17 @@ namespace Dralevik.Mobile.Services
             }
         }
 
-        public async Task NavigateBackAsync(object backNavigationData, bool animated = true)
+        public async Task NavigateBackAsync(object backNavigationData, bool needShowAnimation = true)
         {
             //if we are poping from a Modal, use right POP method
             if (_nativeNavigation.ModalStack.Any())
             {
                 await DeviceExtensions.InvokeOnMainThreadAsync(async () =>
-                    await _nativeNavigation.PopModalAsync(animated));
+                    await _nativeNavigation.PopModalAsync(needShowAnimation));
             }
             else
             {
-                await PopAsync(animated);
+                await PopAsync(needShowAnimation);
             }
 
             //if we have a completion source it means some API call was awaiting for a result so lets return it

@@ -10,7 +10,6 @@ using Dralevik.Mobile.Models;
 using Dralevik.Mobile.Models.RequestModels;
 using Dralevik.Mobile.Models.ResponseModel.Retailers;
 using Dralevik.Mobile.Models.ResponseModels.Authorization;
-using Dralevik.Mobile.Services.RequestProvider;
 
 namespace Dralevik.Mobile.Services
 {

@@ -1,6 +1,5 @@
 using Dralevik.Mobile.Enums;
 using Dralevik.Mobile.Interfaces.SocialAuthenticators;
-using Dralevik.Mobile.SocialAuthenticators;
 
 namespace Dralevik.Mobile.Services
 {

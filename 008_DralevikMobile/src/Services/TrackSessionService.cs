@@ -1,7 +1,6 @@
 using System.Threading.Tasks;
 using Dralevik.Mobile.Enums;
 using Dralevik.Mobile.Services.API;
-using Dralevik.Mobile.State;
 
 namespace Dralevik.Mobile.Services
 {

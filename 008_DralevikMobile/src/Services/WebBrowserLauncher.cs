@@ -113,7 +113,9 @@ namespace Dralevik.Mobile.Services
         {
             if (!url.StartsWith("http://") && !url.StartsWith("https://"))
             {
-                url = $"https://www.storefront.example/{url}";
+                // DRALEVIK_BACKEND_URL, when set, serves the web pages instead.
+                var backendUrl = Environment.GetEnvironmentVariable("DRALEVIK_BACKEND_URL");
+                url = string.IsNullOrEmpty(backendUrl) ? $"https://www.storefront.example/{url}" : $"{backendUrl.TrimEnd('/')}/{url}";
             }
 
 #pragma warning disable CS0618 // Type or member is obsolete

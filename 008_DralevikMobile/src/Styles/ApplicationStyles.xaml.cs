@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Dralevik.Mobile.Styles
 {
-    [XamlFilePath("Styles/ApplicationStyles.xaml")]
     public partial class ApplicationStyles : ResourceDictionary
     {
         public ApplicationStyles()

@@ -5,7 +5,6 @@ using Xamarin.Forms;
 using Dralevik.Mobile.ViewModels;
 using Dralevik.Mobile.ViewModels.Base;
 using Dralevik.Mobile.Enums;
-using Dralevik.Mobile.Interfaces.States;
 using Dralevik.Mobile.Attributes;
 using System.Reflection;
 using Dralevik.Mobile.Extensions;

@@ -1,4 +1,3 @@
-using App.Platform.Utils;
 using Lottie.Forms;
 using Dralevik.Mobile.Attributes;
 using Dralevik.Mobile.Collections;

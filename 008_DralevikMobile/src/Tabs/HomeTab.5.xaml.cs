@@ -2,17 +2,10 @@ using Autofac;
 using Dralevik.Mobile.Attributes;
 using Dralevik.Mobile.Enums;
 using Dralevik.Mobile.Helpers;
-using Dralevik.Mobile.Messages;
 using Dralevik.Mobile.Models;
-using Dralevik.Mobile.Models.Retailers;
 using Dralevik.Mobile.Services;
-using Dralevik.Mobile.Services.ApiService;
-using Dralevik.Mobile.Services.Helpers;
-using Dralevik.Mobile.Services.Navigation;
-using Dralevik.Mobile.Services.Resources;
 using Dralevik.Mobile.ViewModels.Tabs;
 using Dralevik.Mobile.Views;
-using Plugin.Connectivity;
 using Xamarin.Forms;
 
 namespace Dralevik.Mobile.Tabs

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using Dralevik.Mobile.Attributes;
 using Dralevik.Mobile.Controls;
 using Dralevik.Mobile.Extensions;
-using Dralevik.Mobile.Utilities.GlobalEvents.Implementations;
 using Dralevik.Mobile.ViewModels.Items;
 using Dralevik.Mobile.ViewModels.Tabs;
 using Xamarin.Forms;

@@ -1,13 +1,11 @@
 namespace Dralevik.Mobile.Tabs
 {
 	using System;
-	using FunctionalFun.Option;
 	using Microsoft.AppCenter.Crashes;
 	using Dralevik.Mobile.Attributes;
 	using Dralevik.Mobile.Controls;
 	using Dralevik.Mobile.Enums;
 	using Dralevik.Mobile.Helpers;
-	using Dralevik.Mobile.Helpers.Constants;
 	using Dralevik.Mobile.Models;
 	using Dralevik.Mobile.Pages;
 	using Dralevik.Mobile.Services;
@@ -25,6 +23,8 @@ namespace Dralevik.Mobile.Tabs
 			try
 			{
 				this.InitializeComponent();
+
+				SimilarItemsCollection.ItemTemplate = new DataTemplate(LoadSimilarItemTemplate);
 			}
 			catch (Exception ex)
 			{

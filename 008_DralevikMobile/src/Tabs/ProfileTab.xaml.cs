@@ -8,5 +8,11 @@ namespace Dralevik.Mobile.Tabs
     [ScreenName("profile")]
     public partial class ProfileTab : ScrollableTab
     {
+        public ProfileTab()
+        {
+            InitializeComponent();
+        }
+
+        protected override void ScrollContentToTop() => MainScroll.ScrollToAsync(0, 0, true);
     }
 }

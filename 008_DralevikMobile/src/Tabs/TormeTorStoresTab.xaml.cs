@@ -1,6 +1,5 @@
 using Dralevik.Mobile.Attributes;
 using Dralevik.Mobile.Enums;
-using Dralevik.Mobile.Services.Navigation;
 using Dralevik.Mobile.ViewModels.Tabs;
 using Dralevik.Mobile.Views;
 using Xamarin.Forms;

@@ -32,21 +32,5 @@ namespace Dralevik.Mobile.Tabs
         }
 
         protected override void ScrollContentToTop() => MainScrollView.ScrollToAsync(0, 0, true);
-
-        #region Forms UI
-
-        [System.CodeDom.Compiler.GeneratedCode("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
-        private global::Dralevik.Mobile.Tabs.ScrollableTab RootTab;
-
-        [System.CodeDom.Compiler.GeneratedCode("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
-        private global::Xamarin.Forms.ScrollView MainScrollView;
-
-        [System.CodeDom.Compiler.GeneratedCode("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
-        private global::Xamarin.Forms.StackLayout MainContainer;
-
-        [System.CodeDom.Compiler.GeneratedCode("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
-        private global::Dralevik.Mobile.Controls.CustomActivityIndicator RefreshAnimation;
-
-        #endregion
     }
 }

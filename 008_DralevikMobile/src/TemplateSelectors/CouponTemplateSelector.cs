@@ -2,6 +2,7 @@ using Dralevik.Mobile.Enums;
 using Dralevik.Mobile.Interfaces;
 using Dralevik.Mobile.ViewModels.Items;
 using Xamarin.Forms;
+using Dralevik.Mobile.Models.ResponseModels.BaseModels;
 
 namespace Dralevik.Mobile.TemplateSelectors
 {
@@ -17,7 +18,7 @@ namespace Dralevik.Mobile.TemplateSelectors
             var coupon = (ICouponStrategy) item;
             switch (coupon.EntityType)
             {
-                case CouponEntity.Coupon:
+                case CouponTextAdEntity.Coupon:
                     return CouponTemplate;
                 // Any entity type other than Coupon gets the advertisement template.
                 default:

@@ -14,6 +14,7 @@ using Dralevik.Mobile.Validations.Rules;
 using Dralevik.Mobile.ViewModels.Popups;
 using Dralevik.Mobile.Resources;
 using Dralevik.Mobile.Models.Results;
+using DependencyService = Dralevik.Mobile.Services.DependencyService;
 
 namespace Dralevik.Mobile.ViewModels
 {

@@ -41,7 +41,7 @@ namespace Dralevik.Mobile.ViewModels
                 var featuresConfigurationService =
                     DependencyService.Container.Resolve<FeaturesConfigurationService>();
                 var newOnboardingFeature =
-                    await featuresConfigurationService.GetFeatureAsync<NewOnboardingFeatureModel>();
+                    await featuresConfigurationService.GetFeatureAsync<GetStartedFeatureModel>();
                 var isNewOnboardingFeatureEnabled = newOnboardingFeature != null;
                 await NavigationService.NavigateToAsync<WalkthroughViewModel>(
                     new WalkthroughViewModel(isNewOnboardingFeatureEnabled));

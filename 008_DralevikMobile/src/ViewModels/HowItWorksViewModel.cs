@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using App.Platform.Utils;
+using Dralevik.Mobile.Collections;
 using Dralevik.Mobile.Enums;
 using Dralevik.Mobile.Extensions;
 using Dralevik.Mobile.Helpers;
@@ -32,7 +32,7 @@ namespace Dralevik.Mobile.ViewModels
         private ICommand _loadMoreQuestionsCommand;
         private const int PREVIEW_QUESTIONS_COUNT = 3;
         private bool _isNeedToShowLoadMoreQuestions;
-        private ObservableCollection<QuestionModel> _questions;
+        private ObservableRangeCollection<QuestionModel> _questions;
         /// <summary>
         /// Stays null until the feature config loads, so a load-more before that would fail on
         /// Skip.
@@ -47,7 +47,7 @@ namespace Dralevik.Mobile.ViewModels
 
         public ICommand LoadMoreQuestionsCommand => _loadMoreQuestionsCommand ?? (_loadMoreQuestionsCommand = new Command(OnLoadMoreQuestions));
         
-        public ObservableCollection<QuestionModel> Questions
+        public ObservableRangeCollection<QuestionModel> Questions
         {
             get => _questions;
             set => SetField(ref _questions, value);
@@ -64,7 +64,7 @@ namespace Dralevik.Mobile.ViewModels
             Title = AppResources.HowItWorks;
             CanGoBack = true;
             
-            Questions = new ObservableCollection<QuestionModel>();
+            Questions = new ObservableRangeCollection<QuestionModel>();
         }
         
         protected override async Task InitializeAsync()

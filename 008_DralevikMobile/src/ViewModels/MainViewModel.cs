@@ -4,7 +4,6 @@ using System.Linq;
 using System.Net;
 using System.Threading.Tasks;
 using Autofac;
-using FormsExtendedClassLibrary.ViewModels;
 using Dralevik.Mobile.Controllers.Onboarding;
 using Dralevik.Mobile.Enums;
 using Dralevik.Mobile.Extensions;
@@ -17,7 +16,6 @@ using Dralevik.Mobile.Interfaces.Managers;
 using Dralevik.Mobile.Interfaces.Platform;
 using Dralevik.Mobile.Interfaces.Services;
 using Dralevik.Mobile.Managers;
-using Dralevik.Mobile.Managers.Karma;
 using Dralevik.Mobile.Managers.Onboarding;
 using Dralevik.Mobile.Models.ResponseModel;
 using Dralevik.Mobile.Models.ResponseModels.Authorization;
@@ -160,7 +158,7 @@ namespace Dralevik.Mobile.ViewModels
                 // Retailers load in the background so that tab display is not held up.
                 BackgroundTaskService.RunAsync(Task.Run(() => RetailerService.LoadAvailableRetailersAsync()), nameof(IBackgroundTaskService));
                 
-                bool isNewOnboardingFeatureEnabled = (await DependencyService.Container.Resolve<FeaturesConfigurationService>().GetFeatureAsync<NewOnboardingFeatureModel>()) != null;
+                bool isNewOnboardingFeatureEnabled = (await DependencyService.Container.Resolve<FeaturesConfigurationService>().GetFeatureAsync<GetStartedFeatureModel>()) != null;
                 
                 if (!isNewOnboardingFeatureEnabled)
                 {
@@ -646,7 +644,7 @@ namespace Dralevik.Mobile.ViewModels
             LifecycleHandler.SubscribeOnAppResume(AdvertisementPopupManager);
             // Refreshes the notification count every 5 minutes through the system scheduler.
             // Unsubscribe clears it on logout with UnscheduleAllTasks.
-            ScheduleService.ScheduleAsyncTask(_myNotificationsTabViewModel.UpdateNotificationsCount, TimeSpan.FromMinutes(5), useSystemScheduler: true, isRecurring: true);
+            ScheduleService.ScheduleAsyncTask(_myNotificationsTabViewModel.UpdateNotificationsCount, TimeSpan.FromMinutes(5), useRetries: true, shouldExecuteImmediately: false);
 
             // A currency change re-fetches prices only in tabs that have already loaded. Tabs not
             // yet opened will load with the new currency anyway.

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Xamarin.Forms;
-using App.Platform.Utils;
+using Dralevik.Mobile.Collections;
 using Dralevik.Mobile.Enums;
 using Dralevik.Mobile.Extensions;
 using Dralevik.Mobile.Interfaces;
@@ -15,12 +15,10 @@ using Dralevik.Mobile.Models;
 using Dralevik.Mobile.Models.ResponseModel.Retailers;
 using Dralevik.Mobile.Resources;
 using Dralevik.Mobile.Services;
-using Dralevik.Mobile.Services.Analytics;
 using Dralevik.Mobile.Services.ConfigurationFeatures;
 using Dralevik.Mobile.Services.Data;
 using Dralevik.Mobile.ViewModels.Base;
 using Dralevik.Mobile.ViewModels.Items.Retailers;
-using Dralevik.Mobile.Views.Base;
 using Dralevik.Mobile.Managers;
 using Dralevik.Mobile.Storage.Models;
 using DependencyService = Dralevik.Mobile.Services.DependencyService;
@@ -39,7 +37,7 @@ namespace Dralevik.Mobile.ViewModels
 
         private List<CashbackRetailerViewModel> _relatedRetailers;
         private List<QuestionModel> _allQuestions = new List<QuestionModel>();
-        private ObservableCollection<QuestionModel> _questions;
+        private ObservableRangeCollection<QuestionModel> _questions;
         private List<ICouponStrategy> _shopOffers;
         private bool _hasRelatedStores;
         private bool _hasCouponsOrDeals;
@@ -142,7 +140,7 @@ namespace Dralevik.Mobile.ViewModels
             set => SetField(ref _relatedRetailers, value);
         }
 
-        public ObservableCollection<QuestionModel> Questions
+        public ObservableRangeCollection<QuestionModel> Questions
         {
             get => _questions;
             set => SetField(ref _questions, value);
@@ -203,7 +201,7 @@ namespace Dralevik.Mobile.ViewModels
         public RetailerInfoViewModel(RetailerResponseModel retailerModel)
         {
             CanGoBack = true;
-            Questions = new ObservableCollection<QuestionModel>();
+            Questions = new ObservableRangeCollection<QuestionModel>();
             _retailerModel = retailerModel;
 
             Title = retailerModel.Name;
@@ -222,7 +220,7 @@ namespace Dralevik.Mobile.ViewModels
         {
             _retailerEntity = retailerEntity;
             CanGoBack = true;
-            Questions = new ObservableCollection<QuestionModel>();
+            Questions = new ObservableRangeCollection<QuestionModel>();
 
             Title = retailerEntity.Name;
             StoreLogo = retailerEntity.LogoImageUri;
@@ -430,7 +428,7 @@ namespace Dralevik.Mobile.ViewModels
             IsNeedToShowLoadMoreQuestions = _allQuestions.Count > PREVIEW_QUESTIONS_COUNT;
             // Questions is replaced with a new collection, not cleared, so a refresh also drops
             // any questions that load-more had appended.
-            Questions = new ObservableCollection<QuestionModel>(_allQuestions.Take(PREVIEW_QUESTIONS_COUNT));
+            Questions = new ObservableRangeCollection<QuestionModel>(_allQuestions.Take(PREVIEW_QUESTIONS_COUNT));
         }
 
         private void UpdateShopOffersAndRetailers(List<CouponResponseModel> shopOffers, List<RetailerResponseModel> relatedRetailers)

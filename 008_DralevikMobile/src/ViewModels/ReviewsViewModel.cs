@@ -5,9 +5,7 @@ using Dralevik.Mobile.Interfaces;
 using Dralevik.Mobile.Models.ResponseModels.Reviews;
 using Dralevik.Mobile.Resources;
 using Dralevik.Mobile.Services;
-using Dralevik.Mobile.Services.Analytics;
 using Dralevik.Mobile.ViewModels.Base;
-using Dralevik.Mobile.Views.Base;
 using Xamarin.Forms;
 using DependencyService = Dralevik.Mobile.Services.DependencyService;
 

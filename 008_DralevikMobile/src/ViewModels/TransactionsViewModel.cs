@@ -14,6 +14,7 @@ using Dralevik.Mobile.ViewModels.Base;
 using Dralevik.Mobile.ViewModels.Items;
 using Dralevik.Mobile.ViewModels.Popups;
 using Xamarin.Forms;
+using DependencyService = Dralevik.Mobile.Services.DependencyService;
 
 namespace Dralevik.Mobile.ViewModels
 {

@@ -296,7 +296,7 @@ namespace Dralevik.Mobile.ViewModels
                         {
                             Message = AppResources.UnauthorizedMessage,
                             ButtonText = AppResources.Ok
-                        }, isConfigHandled: true, waitForResult: true);
+                        });
 
 
                         // User state is cleared before navigating, and the back stack is cleared
@@ -309,7 +309,7 @@ namespace Dralevik.Mobile.ViewModels
             }
         }
 
-        public void ShowBusyProcess() => DialogService.ShowPleaseWaitView(isInappWeb: true);
+        public void ShowBusyProcess() => DialogService.ShowPleaseWaitView(indicatorVisibility: true);
         public void HideBusyProcess() => DialogService.ClosePleaseWaitView();
 
         /// <summary>
@@ -359,7 +359,7 @@ namespace Dralevik.Mobile.ViewModels
                 Message = message,
                 ButtonText = AppResources.Ok,
                 PageName = "tag_not_saved"
-            }, isConfigHandled: true, waitForResult: true);
+            });
             // Stops the timeout and hides the busy view after the user dismisses the popup.
             HideSavingUIProcess();
         }
@@ -381,20 +381,20 @@ namespace Dralevik.Mobile.ViewModels
                     NegativeButtonText = string.IsNullOrEmpty(negativeButtonText) ? AppResources.Cancel.ToUpper() : negativeButtonText,
                     PositiveButtonText = string.IsNullOrEmpty(positiveButtonText) ? AppResources.Ok : positiveButtonText,
                     PageName = "googleauth_error"
-                }, isConfigHandled: true, waitForResult: true).ConfigureAwait(false);
+                }).ConfigureAwait(false);
                 return result;
             });
         }
 
         public Task ShowStoreNotSupportedPopup(string url)
         {
-            // showPopupImmediately is false, so the popup may still be pending when the returned
+            // ShowViewPopup adds the view later on the main thread, so the popup may still be pending when the returned
             // task completes.
-            DialogService.ShowViewPopup(new StoreNotSupportedView(ApplicationLauncher, SharedPreferences, url, true), showPopupImmediately: false);
+            DialogService.ShowViewPopup(new StoreNotSupportedView(ApplicationLauncher, SharedPreferences, url, true));
             return Task.CompletedTask;
         }
 
-        public async Task ShowNotProductPopupAsync() => await DialogService.ShowPopup<PopupResult, NotProductPageBottomSheetViewModel>(new NotProductPageBottomSheetViewModel(), isConfigHandled: true, waitForResult: true);
+        public async Task ShowNotProductPopupAsync() => await DialogService.ShowPopup<PopupResult, NotProductPageBottomSheetViewModel>(new NotProductPageBottomSheetViewModel());
 
         private void OnOverlayCommand()
         {
@@ -490,7 +490,7 @@ namespace Dralevik.Mobile.ViewModels
             // _picker is kept so load-state changes can update IsOpenNativeBrowserEnabled while
             // the menu is open.
             _picker = new InappToolbarPickerViewModel { IsOpenNativeBrowserEnabled = !IsLoading };
-            var result = await DialogService.ShowPopup<PopupResult, InappToolbarPickerViewModel>(_picker, isConfigHandled: true, waitForResult: true);
+            var result = await DialogService.ShowPopup<PopupResult, InappToolbarPickerViewModel>(_picker);
             
             if (result == PopupResult.Ok)
             {
@@ -592,7 +592,7 @@ namespace Dralevik.Mobile.ViewModels
             _snrtService = new SNRTService(CurrentUrl, tcs);
             _snrtService.Launch();
 
-            var res = await DialogService.ShowPopup<PopupResult, SnrtLoadingBottomSheetViewModel>(new SnrtLoadingBottomSheetViewModel(tcs, OnSaveLater, CurrentUrl), isConfigHandled: true, waitForResult: true);
+            var res = await DialogService.ShowPopup<PopupResult, SnrtLoadingBottomSheetViewModel>(new SnrtLoadingBottomSheetViewModel(tcs, OnSaveLater, CurrentUrl));
             // Close means the user dismissed the sheet, so the running purchase is cancelled.
             if (res == PopupResult.Close)
             {

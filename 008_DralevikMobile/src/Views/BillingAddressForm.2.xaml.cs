@@ -1,7 +1,5 @@
 using System.Timers;
-using Dralevik.Mobile.Common.Enums;
 using Dralevik.Mobile.Controls;
-using Dralevik.Mobile.Common.Constants;
 using Dralevik.Mobile.Extensions;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,6 +1,4 @@
-using Dralevik.Mobile.Constant;
 using Dralevik.Mobile.Controls;
-using Dralevik.Mobile.Services.Translate;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -5,6 +5,7 @@ using Dralevik.Mobile.Controls;
 
 namespace Dralevik.Mobile.Views
 {
+    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CashbackTransactionView : PancakeView
     {
         public CashbackTransactionView()

@@ -1,14 +1,11 @@
 using Autofac;
 using Lottie.Forms;
 using Plugin.Settings.Abstractions;
-using Dralevik.Mobile.Analytics.Services.Interface;
 using Dralevik.Mobile.Attributes;
 using Dralevik.Mobile.Controls;
 using Dralevik.Mobile.Converters;
 using Dralevik.Mobile.Extensions;
 using Dralevik.Mobile.Helpers;
-using Dralevik.Mobile.Services.Implementation;
-using Dralevik.Mobile.Services.Interface;
 using Dralevik.Mobile.ViewModels;
 using Dralevik.Mobile.ViewModels.Base;
 using Xamarin.Forms;

@@ -10,11 +10,5 @@ namespace Dralevik.Mobile.Views
         /// Bindable flag, default false and one-way; this view's code and XAML never read it.
         /// </summary>
         public static readonly BindableProperty IsSmallViewProperty = BindableExtensions.Create<bool, TagView>(nameof(IsSmallView), false, BindingMode.OneWay, null);
-
-        public TagView()
-        {
-            // Must run before any named element (TagGrid, TagImage) is touched.
-            InitializeComponent();
-        }
     }
 }

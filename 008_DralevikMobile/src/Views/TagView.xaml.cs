@@ -1,4 +1,3 @@
-using Dralevik.Mobile.Base.ViewModels;
 using Dralevik.Mobile.Controls;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -72,7 +72,9 @@ namespace Dralevik.Mobile.WebClients
 			_httpClient = new HttpClient(timeoutHandler);
 
 			//There is no potential to change this during live application run
-			_httpClient.BaseAddress = new Uri("https://www.shop-api.example/ws/");
+			// DRALEVIK_BACKEND_URL, when set, points the client at a replacement backend.
+			var backendUrl = Environment.GetEnvironmentVariable("DRALEVIK_BACKEND_URL");
+			_httpClient.BaseAddress = new Uri(string.IsNullOrEmpty(backendUrl) ? "https://www.shop-api.example/ws/" : $"{backendUrl.TrimEnd('/')}/ws/");
 
 			// Any exception is retried, not only network errors. Two retries after 1 s and then 2
 			// s give at most three attempts and about 3 s of added waiting.

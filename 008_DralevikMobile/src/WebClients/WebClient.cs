@@ -56,9 +56,11 @@ namespace Dralevik.Mobile.WebClients
             // The trailing slash on the base address matters. A relative requestUri such as
             // "orders/5" resolves to .../api/orders/5, while a leading "/" in requestUri would
             // drop the "api/" segment.
+            // DRALEVIK_BACKEND_URL, when set, points the client at a replacement backend.
+            var backendUrl = Environment.GetEnvironmentVariable("DRALEVIK_BACKEND_URL");
             _httpClient = new HttpClient(new TimeoutHandler(TIMEOUT))
             {
-                BaseAddress = new Uri("https://www.storefront.example/api/")
+                BaseAddress = new Uri(string.IsNullOrEmpty(backendUrl) ? "https://www.storefront.example/api/" : $"{backendUrl.TrimEnd('/')}/api/")
             };
 
             // Or<Exception> makes every exception retryable, with up to three attempts in all,

@@ -8,7 +8,7 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using Android.Views;
-using Platform = Xamarin.Forms.Platform.Android.Platform;
+using FormsPlatform = Xamarin.Forms.Platform.Android.Platform;
 
 namespace Dralevik.Mobile.Droid.Adapters
 {
@@ -109,7 +109,7 @@ namespace Dralevik.Mobile.Droid.Adapters
                 const int xMargin = 10;
                 const int bottomMargin = 15;
 
-                var itemRenderer = Platform.CreateRendererWithContext(tagView, viewGroup.Context);
+                var itemRenderer = FormsPlatform.CreateRendererWithContext(tagView, viewGroup.Context);
                 itemRenderer.Tracker.UpdateLayout();
                 var lp = new RecyclerView.LayoutParams(-1, height);
                 lp.SetMargins((int)(xMargin * scale), 0, (int)(xMargin * scale), (int)(bottomMargin * scale));
@@ -121,7 +121,7 @@ namespace Dralevik.Mobile.Droid.Adapters
                 tagView.Layout(new Rectangle(0, 0, ((viewGroup.Width) / _span) / scale - xMargin * 2, heightBase));
                 itemRenderer.View.Layout(0, 0, (int)tagView.Width, (int)tagView.Height);
 
-                Platform.SetRenderer(tagView, itemRenderer);
+                FormsPlatform.SetRenderer(tagView, itemRenderer);
 
                 // Created views are never taken out of this list, so it grows with every holder
                 // the recycler creates.

@@ -54,7 +54,7 @@ namespace Dralevik.Mobile.Droid.DependenciesRegistrators
             container.RegisterSingle<IGoogleAuthenticator, GoogleAuthenticator>();
             container.RegisterSingle<IInbuiltBrowserLauncher, InbuiltBrowserLauncher>();
             container.RegisterSingle<IToastsService, ToastsService>();
-            container.RegisterSingle<IStoreReviewService, StoreReviewService>();
+            container.RegisterSingle<IStoreReviewService, Platform.StoreReviewService>();
             container.RegisterSingle<IAppsFlyerAnalyticService, AppsFlyerAnalyticService>();
             container.RegisterSingle<IFontHelper, FontHelper>();
             container.RegisterSingle<ISharingService, SharingService>();

@@ -7,7 +7,6 @@ using Xamarin.Forms.Platform.Android;
 using PlatformEffectAlias = Xamarin.Forms.Platform.Android.PlatformEffect;
 using View = Android.Views.View;
 
-[assembly: ResolutionGroupName("Dralevik")]
 [assembly: ExportEffect(typeof(PressEffect), nameof(PressEffect))]
 namespace Dralevik.Mobile.Droid.Effects
 {

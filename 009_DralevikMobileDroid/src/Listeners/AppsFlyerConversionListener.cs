@@ -22,11 +22,11 @@ namespace Dralevik.Mobile.Droid.Listeners
 
                 // Flattens the pairs, for example {a:1, b:2} becomes "a=1; b=2".
                 var message = string.Join("; ", p0.Select(kv => $"{kv.Key}={kv.Value}"));
-                Services.AnalyticsService.Instance.LogEvent("apps_flyer_open_attribution", new Dictionary<string, string> { { "data", message } });
+                global::Dralevik.Mobile.Services.AnalyticsService.Instance.LogEvent("apps_flyer_open_attribution", new Dictionary<string, string> { { "data", message } });
             }
             catch (Exception ex)
             {
-                Services.AnalyticsService.TrackException(new LogException($"AppsFlyerConversionListener.OnAppOpenAttribution issue p0 == null ? {p0 == null}", ex));
+                global::Dralevik.Mobile.Services.AnalyticsService.TrackException(new LogException($"AppsFlyerConversionListener.OnAppOpenAttribution issue p0 == null ? {p0 == null}", ex));
             }
         }
 
@@ -35,7 +35,7 @@ namespace Dralevik.Mobile.Droid.Listeners
         /// </summary>
         public void OnAttributionFailure(string p0)
         {
-            Services.AnalyticsService.Instance.LogEvent("apps_flyer_open_attribution_failure", new Dictionary<string, string> { { "error", p0 } });
+            global::Dralevik.Mobile.Services.AnalyticsService.Instance.LogEvent("apps_flyer_open_attribution_failure", new Dictionary<string, string> { { "error", p0 } });
         }
 
         [SuppressMessage("Potential Code Quality Issues", "RECS0002:Convert anonymous method to method group", Justification = "<Pending>")]
@@ -55,33 +55,33 @@ namespace Dralevik.Mobile.Droid.Listeners
                         // unchanged.
                         if (p0.TryGetValue("campaign", out var campaign))
                         {
-                            Services.AnalyticsService.AppsFlyerCampaign = campaign?.ToString();
+                            global::Dralevik.Mobile.Services.AnalyticsService.AppsFlyerCampaign = campaign?.ToString();
                         }
                         if (p0.TryGetValue("media_source", out var mediaSource))
                         {
-                            Services.AnalyticsService.AppsFlyerMediaSource = mediaSource?.ToString();
+                            global::Dralevik.Mobile.Services.AnalyticsService.AppsFlyerMediaSource = mediaSource?.ToString();
                         }
                         var message = string.Join("; ", p0.Select(kv => $"{kv.Key}={kv.Value}"));
-                        Services.AnalyticsService.Instance.LogEvent("apps_flyer_non_organic_install", new Dictionary<string, string> { { "data", message } });
+                        global::Dralevik.Mobile.Services.AnalyticsService.Instance.LogEvent("apps_flyer_non_organic_install", new Dictionary<string, string> { { "data", message } });
                     }
                     else
                     {
                         if (status?.ToString() == "Organic")
                         {
-                            Services.AnalyticsService.Instance.LogEvent("apps_flyer_organic_install");
+                            global::Dralevik.Mobile.Services.AnalyticsService.Instance.LogEvent("apps_flyer_organic_install");
                         }
                     }
                 }
             }
             catch (Exception ex)
             {
-                Services.AnalyticsService.TrackException(new LogException($"AppsFlyerConversionListener.OnConversionDataSuccess issue p0 == null ? {p0 == null}", ex));
+                global::Dralevik.Mobile.Services.AnalyticsService.TrackException(new LogException($"AppsFlyerConversionListener.OnConversionDataSuccess issue p0 == null ? {p0 == null}", ex));
             }
         }
 
         public void OnConversionDataFail(string p0)
         {
-            Services.AnalyticsService.Instance.LogEvent("apps_flyer_conversion_data_request_failure", new Dictionary<string, string> { { "error", p0 } });
+            global::Dralevik.Mobile.Services.AnalyticsService.Instance.LogEvent("apps_flyer_conversion_data_request_failure", new Dictionary<string, string> { { "error", p0 } });
         }
     }
 }

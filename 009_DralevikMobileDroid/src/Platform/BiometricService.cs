@@ -208,7 +208,7 @@ namespace Dralevik.Mobile.Droid.Platform
     {
         readonly Context _activity;
         readonly TaskCompletionSource<bool> _taskCompletionSource;
-        IBiometricService BiometricService => Services.DependencyService.Container.Resolve<IBiometricService>();
+        IBiometricService BiometricService => global::Dralevik.Mobile.Services.DependencyService.Container.Resolve<IBiometricService>();
 
         public BiometricHandler(Context activity, TaskCompletionSource<bool> taskCompletionSource)
         {

@@ -7,6 +7,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Dralevik.Mobile.Interfaces.Platform;
 using Xamarin.Forms;
+using WebView = Android.Webkit.WebView;
 
 namespace Dralevik.Mobile.Droid.Platform
 {

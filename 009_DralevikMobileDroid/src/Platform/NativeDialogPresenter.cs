@@ -10,7 +10,6 @@ using Android.Views;
 using Xamarin.Forms;
 using System.Threading.Tasks;
 using Dralevik.Mobile.Droid.Dialogs;
-using Dralevik.Mobile.Droid.Enums;
 using Dralevik.Mobile.Enums;
 using Dralevik.Mobile.Interfaces.Platform;
 using Dralevik.Mobile.Models.Native;

@@ -10,6 +10,8 @@ using Dralevik.Mobile.Pages.Native;
 using Xamarin.Forms.Internals;
 using Thickness = Xamarin.Forms.Thickness;
 
+[assembly: global::Xamarin.Forms.ExportRenderer(typeof(global::Dralevik.Mobile.Pages.BaseContentPage), typeof(global::Dralevik.Mobile.Droid.Renderers.BaseContentPageRenderer))]
+
 namespace Dralevik.Mobile.Droid.Renderers
 {
     /// <summary>

@@ -6,6 +6,8 @@ using SwitchRenderer = Xamarin.Forms.Platform.Android.SwitchRenderer;
 using Android.Widget;
 using Android.Graphics;
 
+[assembly: global::Xamarin.Forms.ExportRenderer(typeof(global::Xamarin.Forms.Switch), typeof(global::Dralevik.Mobile.Droid.Renderers.BaseSwitchRenderer))]
+
 namespace Dralevik.Mobile.Droid.Renderers
 {
     public class BaseSwitchRenderer : SwitchRenderer

@@ -10,6 +10,8 @@ using GradientDrawable = Android.Graphics.Drawables.GradientDrawable;
 using ShapeDrawable = Android.Graphics.Drawables.ShapeDrawable;
 using Button = Xamarin.Forms.Button;
 
+[assembly: global::Xamarin.Forms.ExportRenderer(typeof(global::Xamarin.Forms.Button), typeof(global::Dralevik.Mobile.Droid.Renderers.ButtonRenderer))]
+
 namespace Dralevik.Mobile.Droid.Renderers
 {
     /// <summary>

@@ -3,6 +3,8 @@ using Dralevik.Mobile.Controls;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: global::Xamarin.Forms.ExportRenderer(typeof(global::Dralevik.Mobile.Controls.CustomDatePicker), typeof(global::Dralevik.Mobile.Droid.Renderers.CustomDatePickerRenderer))]
+
 namespace Dralevik.Mobile.Droid.Renderers
 {
     /// <summary>

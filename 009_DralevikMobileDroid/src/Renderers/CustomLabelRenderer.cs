@@ -2,6 +2,8 @@ using Android.Content;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: global::Xamarin.Forms.ExportRenderer(typeof(global::Xamarin.Forms.Label), typeof(global::Dralevik.Mobile.Droid.Renderers.CustomLabelRenderer))]
+
 namespace Dralevik.Mobile.Droid.Renderers
 {
     public class CustomLabelRenderer : LabelRenderer

@@ -3,6 +3,8 @@ using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android.AppCompat;
 
+[assembly: global::Xamarin.Forms.ExportRenderer(typeof(global::Xamarin.Forms.NavigationPage), typeof(global::Dralevik.Mobile.Droid.Renderers.CustomNavigationPageRenderer))]
+
 namespace Dralevik.Mobile.Droid.Renderers
 {
     /// <summary>

@@ -2,6 +2,8 @@ using Android.Content;
 using Android.Widget;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: global::Xamarin.Forms.ExportRenderer(typeof(global::Xamarin.Forms.RefreshView), typeof(global::Dralevik.Mobile.Droid.Renderers.CustomRefreshViewRenderer))]
+
 namespace Dralevik.Mobile.Droid.Renderers
 {
     public class CustomRefreshViewRenderer : RefreshViewRenderer

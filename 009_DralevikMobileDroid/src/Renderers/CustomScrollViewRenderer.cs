@@ -3,6 +3,8 @@ using Android.Views;
 using Dralevik.Mobile.Controls;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: global::Xamarin.Forms.ExportRenderer(typeof(global::Dralevik.Mobile.Controls.CustomScrollView), typeof(global::Dralevik.Mobile.Droid.Renderers.CustomScrollViewRenderer))]
+
 namespace Dralevik.Mobile.Droid.Renderers
 {
     public class CustomScrollViewRenderer : ScrollViewRenderer

@@ -3,6 +3,8 @@ using Android.Graphics;
 using Dralevik.Mobile.Controls;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: global::Xamarin.Forms.ExportRenderer(typeof(global::Dralevik.Mobile.Controls.DralevikEntry), typeof(global::Dralevik.Mobile.Droid.Renderers.DralevikEntryRenderer))]
+
 namespace Dralevik.Mobile.Droid.Renderers
 {
     /// <summary>

@@ -7,6 +7,8 @@ using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using EditTagSavingBottomSheet = Dralevik.Mobile.Pages.Native.EditTagSavingBottomSheet;
 
+[assembly: global::Xamarin.Forms.ExportRenderer(typeof(global::Dralevik.Mobile.Pages.Native.EditTagSavingBottomSheet), typeof(global::Dralevik.Mobile.Droid.Renderers.EditTagSavingBottomSheetRenderer))]
+
 namespace Dralevik.Mobile.Droid.Renderers
 {
     /// <summary>

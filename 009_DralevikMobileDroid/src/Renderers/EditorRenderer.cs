@@ -4,6 +4,8 @@ using Android.Graphics.Drawables;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: global::Xamarin.Forms.ExportRenderer(typeof(global::Xamarin.Forms.Editor), typeof(global::Dralevik.Mobile.Droid.Renderers.EditorRenderer))]
+
 namespace Dralevik.Mobile.Droid.Renderers
 {
     public class EditorRenderer : Xamarin.Forms.Platform.Android.EditorRenderer

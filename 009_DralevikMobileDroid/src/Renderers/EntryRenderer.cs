@@ -5,6 +5,8 @@ using System.ComponentModel;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: global::Xamarin.Forms.ExportRenderer(typeof(global::Xamarin.Forms.Entry), typeof(global::Dralevik.Mobile.Droid.Renderers.EntryRenderer))]
+
 namespace Dralevik.Mobile.Droid.Renderers
 {
     /// <summary>

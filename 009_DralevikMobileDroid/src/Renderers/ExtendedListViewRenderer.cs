@@ -5,6 +5,8 @@ using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using static Android.Widget.AdapterView;
 
+[assembly: global::Xamarin.Forms.ExportRenderer(typeof(global::Xamarin.Forms.ListView), typeof(global::Dralevik.Mobile.Droid.Renderers.ExtendedListViewRenderer))]
+
 namespace Dralevik.Mobile.Droid.Renderers
 {
     public class ExtendedListViewRenderer : Xamarin.Forms.Platform.Android.ListViewRenderer

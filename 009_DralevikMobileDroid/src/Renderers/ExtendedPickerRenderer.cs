@@ -7,6 +7,8 @@ using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using AUtil = Android.Util;
 
+[assembly: global::Xamarin.Forms.ExportRenderer(typeof(global::Dralevik.Mobile.Controls.ExtendedPicker), typeof(global::Dralevik.Mobile.Droid.Renderers.ExtendedPickerRenderer))]
+
 namespace Dralevik.Mobile.Droid.Renderers
 {
     public class ExtendedPickerRenderer : PickerRenderer

@@ -8,6 +8,8 @@ using ExtensionNavigationService = Dralevik.Mobile.Pages.Native.TormeTor.Extensi
 using Color = Android.Graphics.Color;
 using Dralevik.Mobile.Services;
 
+[assembly: global::Xamarin.Forms.ExportRenderer(typeof(global::Dralevik.Mobile.Pages.Native.TormeTor.ExtensionNavigationService), typeof(global::Dralevik.Mobile.Droid.Renderers.ExtensionNavigationServiceRenderer))]
+
 namespace Dralevik.Mobile.Droid.Renderers
 {
     /// <summary>

@@ -14,6 +14,8 @@ using System.ComponentModel;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: global::Xamarin.Forms.ExportRenderer(typeof(global::Dralevik.Mobile.Controls.MyItemsCollectionView), typeof(global::Dralevik.Mobile.Droid.Renderers.MyItemsRecyclerViewRenderer))]
+
 namespace Dralevik.Mobile.Droid.Renderers
 {
     /// <summary>

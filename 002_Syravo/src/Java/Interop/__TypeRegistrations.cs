@@ -11,12 +11,12 @@ namespace Java.Interop
 		{
 			// The two arrays are paired by index and both are empty here, so no package mappings
 			// are added.
-			Android.Runtime.TypeManager.RegisterPackages (new string[]{ }, new System.Converter<string, Type>[]{ });
+			TypeManager.RegisterPackages (new string[]{ }, new System.Converter<string, Type>[]{ });
 		}
 
 		static Type Lookup (string[] mappings, string javaType)
 		{
-			var type = Android.Runtime.TypeManager.LookupTypeMapping (mappings, javaType);
+			var type = TypeManager.LookupTypeMapping (mappings, javaType);
 			// Returns null when the Java type has no mapping, without calling Type.GetType.
 			return type == null ? null : Type.GetType (type);
 		}

@@ -10,6 +10,7 @@ using Dralevik.Mobile.Interfaces.Handlers;
 using Dralevik.Mobile.Services;
 using Dralevik.Mobile.Storage.Interfaces;
 using Xamarin.Forms;
+using DependencyService = Dralevik.Mobile.Services.DependencyService;
 
 namespace Dralevik.Mobile.Controllers.Onboarding
 {

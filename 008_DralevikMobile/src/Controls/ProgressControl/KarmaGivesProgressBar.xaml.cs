@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Dralevik.Mobile.Controls.ProgressControl
 {
-    [XamlFilePath("Controls/ProgressControl/KarmaGivesProgressBar.xaml")]
     public partial class KarmaGivesProgressBar : Grid
     {
         /// <summary>

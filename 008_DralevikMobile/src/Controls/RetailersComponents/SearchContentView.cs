@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Autofac.Core;
-using Dralevik.Mobile.Delegates;
 using Dralevik.Mobile.Resources;
 using Dralevik.Mobile.Services;
 using Dralevik.Mobile.Services.Data;

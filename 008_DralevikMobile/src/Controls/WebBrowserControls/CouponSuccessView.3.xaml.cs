@@ -1,14 +1,10 @@
 using Dralevik.Mobile.Interfaces;
-using Dralevik.Mobile.Localization;
-using Dralevik.Mobile.Services.Features;
-using Dralevik.Utils.Constants;
 
 using Xamarin.Essentials;
 using Xamarin.Forms;
 
 using SkiaSharp.Extended.Svg;
 using SkiaSharp;
-using Dralevik.Mobile.Models.Javascripts;
 using Dralevik.Mobile.Helpers;
 
 namespace Dralevik.Mobile.Controls.WebBrowserControls

@@ -15,7 +15,7 @@ namespace Dralevik.Mobile.Helpers.StartPageStrategies
         public override async void Init()
         {
             var feature = await DependencyService.Container.Resolve<FeaturesConfigurationService>()
-                .GetFeatureAsync<NewOnboardingFeatureModel>();
+                .GetFeatureAsync<GetStartedFeatureModel>();
 
             // The new onboarding is chosen only when the feature model exists.
             var isNewOnboarding = feature != null;

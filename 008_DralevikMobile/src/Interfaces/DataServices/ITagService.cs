@@ -32,9 +32,9 @@ namespace Dralevik.Mobile.Interfaces.DataServices
         Task<List<SimilarTag>> GetSimilarTagsAsync(int tagId);
         
         /// <summary>
-        /// The tuple's flag tells whether another page follows pageIndex.
+        /// The tuple's flag tells whether the request succeeded.
         /// </summary>
-        Task<(BaseResponseModel<List<ExtendedTagResponseModel>> response, bool isNextPageExist)> GetTagsInSectionAsync(
+        Task<(BaseResponseModel<List<ExtendedTagResponseModel>> Response, bool IsSuccess)> GetTagsInSectionAsync(
             int pageIndex,
             TagFilterType filterType,
             FilterSettingsModel filterSettings,
@@ -43,7 +43,7 @@ namespace Dralevik.Mobile.Interfaces.DataServices
         /// <summary>
         /// perPage defaults to 20; the response also carries TagsMetaModel meta data.
         /// </summary>
-        Task<(BaseResponseModelWithMeta<List<ExtendedTagResponseModel>, TagsMetaModel> response, bool isNextPageExist)> GetTagsByFilterTypeAsync(
+        Task<(BaseResponseModelWithMeta<List<ExtendedTagResponseModel>, TagsMetaModel> Response, bool IsSuccess)> GetTagsByFilterTypeAsync(
             int pageIndex, 
             TagFilterType filterType, 
             FilterSettingsModel filterSettings,

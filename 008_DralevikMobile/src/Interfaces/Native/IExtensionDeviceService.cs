@@ -11,5 +11,7 @@ namespace Dralevik.Mobile.Interfaces.Native
         Thickness GetSafeArea();
 
         bool IsXFamily();
+
+        Size GetScreenSize();
     }
 }

@@ -13,7 +13,7 @@ namespace Dralevik.Mobile.Interfaces.Services
 
         int PagesCount { get; }
 
-        Task NavigateToAsync<TViewModel>(TViewModel viewModel, bool animated = true)
+        Task NavigateToAsync<TViewModel>(TViewModel viewModel, bool needShowAnimation = true)
             where TViewModel : BaseViewModel;
 
         /// <summary>
@@ -29,14 +29,14 @@ namespace Dralevik.Mobile.Interfaces.Services
         /// </summary>
         Task HardwarePopAsync();
 
-        Task NavigateBackAsync(object backNavigationData = null, bool animated = true);
+        Task NavigateBackAsync(object backNavigationData = null, bool needShowAnimation = true);
 
         Task NavigateToRootAsync();
 
         /// <summary>
         /// Goes back when a TViewModel page can be reached, otherwise replaces the current page.
         /// </summary>
-        Task NavigateBackOrReplaceAsync<TViewModel>(bool animated = true)
+        Task NavigateBackOrReplaceAsync<TViewModel>(bool needShowAnimation = true)
             where TViewModel : BaseViewModel;
 
         Task PushAndReplaceAsync<TViewModel>(TViewModel view)

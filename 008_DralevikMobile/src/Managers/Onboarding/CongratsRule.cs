@@ -13,6 +13,7 @@ using Dralevik.Mobile.ViewModels.Authorizations;
 using Dralevik.Mobile.ViewModels.Popups;
 using System.Threading.Tasks;
 using Xamarin.Forms;
+using DependencyService = Dralevik.Mobile.Services.DependencyService;
 
 namespace Dralevik.Mobile.Managers.Onboarding
 {

@@ -77,6 +77,11 @@ namespace Dralevik.Mobile.Models.Native
             _completionSource = completionSource;
         }
 
+        public void Release()
+        {
+            _completionSource?.TrySetResult(null);
+        }
+
         public override void OnBackButtonPressed()
         {
             base.OnBackButtonPressed();

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using App.Platform.Utils;
+using Dralevik.Mobile.Collections;
 using Dralevik.Mobile.Extensions;
 using Dralevik.Mobile.Helpers;
 using Dralevik.Mobile.Interfaces;
@@ -42,7 +42,7 @@ namespace Dralevik.Mobile.Models.Native
         private ICommand _selectCommand;
         private ICommand _manageListsCommand;
         private ICommand _selectNotifyWhenCommand;
-        private ObservableCollection<ExtensionListSelectableItemViewModel> _items;
+        private ObservableRangeCollection<ExtensionListSelectableItemViewModel> _items;
 
         private ValidatableObject<string> _listName;
         /// <summary>
@@ -66,7 +66,7 @@ namespace Dralevik.Mobile.Models.Native
             new SelectableDataViewModel<string> { Text = string.Format(AppResources.Percentage, 50), Data = "50" }
         };
 
-        public ObservableCollection<ExtensionListSelectableItemViewModel> Items
+        public ObservableRangeCollection<ExtensionListSelectableItemViewModel> Items
         {
             get => _items;
             set => SetField(ref _items, value);
@@ -134,7 +134,7 @@ namespace Dralevik.Mobile.Models.Native
             _applicationLauncher = applicationLauncher;
             _listService = listService;
 
-            Items = new ObservableCollection<ExtensionListSelectableItemViewModel>();
+            Items = new ObservableRangeCollection<ExtensionListSelectableItemViewModel>();
 
             _listName = new ValidatableObject<string>
             {

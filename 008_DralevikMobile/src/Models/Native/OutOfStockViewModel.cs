@@ -8,14 +8,14 @@ namespace Dralevik.Mobile.Models.Native
 {
     public class OutOfStockViewModel : BaseNativeBottomSheetViewModel
     {
-        public BaseSnrtLoadingErrorViewModel Context { get; }
+        public ViewModels.TormeTor.BaseSnrtLoadingErrorViewModel Context { get; }
 
         public OutOfStockViewModel(IExtensionNavigationService navigationService, string imageUrl) : base(navigationService)
         {
             // The handlers are passed in before the out-of-stock content is applied. The main
             // action closes with Ok and the secondary with Close, each passing Context's event
             // name for tracking.
-            Context = new BaseSnrtLoadingErrorViewModel(OnMainActionCommand, OnSecondaryActionCommand);
+            Context = new ViewModels.TormeTor.BaseSnrtLoadingErrorViewModel(OnMainActionCommand, OnSecondaryActionCommand);
             Context.SetBaseSnrtLoadingErrorOutOfStock(imageUrl);
         }
 

@@ -1,4 +1,4 @@
-using App.Platform.Utils;
+using Dralevik.Mobile.Collections;
 using Dralevik.Mobile.Interfaces;
 using Dralevik.Mobile.Resources;
 using Dralevik.Mobile.ViewModels.Base;
@@ -36,12 +36,12 @@ namespace Dralevik.Mobile.Models.Native
         private bool _isEntryVisible;
         private ICommand _createNewListCommand;
         private ICommand _showEntryCommand;
-        private ObservableCollection<ExtendedSelectableItemViewModel> _myLists;
+        private ObservableRangeCollection<ExtendedSelectableItemViewModel> _myLists;
         private ValidatableObject<string> _listName;
 
         public ICommand CreateNewListCommand => _createNewListCommand ??= new AsyncCommand(OnCreateNewListCommand);
         public ICommand ShowEntryCommand => _showEntryCommand ??= new Command(OnShowEntryCommand);
-        public ObservableCollection<ExtendedSelectableItemViewModel> MyLists
+        public ObservableRangeCollection<ExtendedSelectableItemViewModel> MyLists
         {
             get => _myLists;
             set => SetField(ref _myLists, value);
@@ -65,7 +65,7 @@ namespace Dralevik.Mobile.Models.Native
         public SelectListsNativeBottomSheetViewModel(IListService listService)
         {
             _listService = listService;
-            MyLists = new ObservableCollection<ExtendedSelectableItemViewModel>();
+            MyLists = new ObservableRangeCollection<ExtendedSelectableItemViewModel>();
             _listName = new ValidatableObject<string>
             {
                 Validations =

@@ -1,7 +1,7 @@
 using Dralevik.Mobile.Extensions;
 using Dralevik.Mobile.Helpers;
 using Dralevik.Mobile.Interfaces.Native;
-using Dralevik.Mobile.Services.TormeTor.SNRTService;
+using static Dralevik.Mobile.Services.TormeTor.SNRTService;
 using Dralevik.Mobile.ViewModels.TormeTor;
 using System.Threading.Tasks;
 

@@ -1,4 +1,3 @@
-using Dralevik.Base.Models.Services.SNRT;
 using Dralevik.Mobile.Helpers;
 using Dralevik.Mobile.Interfaces.Native;
 using Dralevik.Mobile.Pages.Native.TormeTor;

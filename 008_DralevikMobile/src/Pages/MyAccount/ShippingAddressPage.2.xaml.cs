@@ -3,7 +3,6 @@ using System.Linq;
 using Lottie.Forms;
 using Dralevik.Mobile.Attributes;
 using Dralevik.Mobile.Controls;
-using Dralevik.Mobile.CustomRenderer;
 using Dralevik.Mobile.Extensions;
 using Dralevik.Mobile.Helpers;
 using Xamarin.Forms;

@@ -2,10 +2,7 @@ using System;
 using Dralevik.Mobile.Attributes;
 using Dralevik.Mobile.Controls;
 using Dralevik.Mobile.Extensions;
-using Dralevik.Mobile.Models.BindingModels;
-using Dralevik.Mobile.Models.ViewModels;
 using Dralevik.Mobile.Services;
-using Dralevik.Mobile.ViewModels.SharedViewModels;
 using Xamarin.Forms;
 
 namespace Dralevik.Mobile.Pages.MyAccount

@@ -1,6 +1,5 @@
 using Dralevik.Mobile.Attributes;
 using Dralevik.Mobile.Enums;
-using Dralevik.Mobile.Models.Account;
 
 using Xamarin.Forms;
 

@@ -4,7 +4,6 @@ using System.Linq;
 using Dralevik.Mobile.Attributes;
 using Dralevik.Mobile.Controls;
 using Dralevik.Mobile.Resources;
-using Dralevik.Mobile.ViewModels.EditTagSaving;
 using Xamarin.Forms;
 
 namespace Dralevik.Mobile.Pages.Native

@@ -1,6 +1,5 @@
 using Dralevik.Mobile.Controls;
 using Dralevik.Mobile.Extensions;
-using Dralevik.Mobile.Models.ShoppingList;
 using Dralevik.Mobile.Resources;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

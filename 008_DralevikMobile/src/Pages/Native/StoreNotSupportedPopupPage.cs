@@ -2,10 +2,8 @@ using Autofac;
 using Dralevik.Mobile.Controls;
 using Dralevik.Mobile.Extensions;
 using Dralevik.Mobile.Interfaces;
-using Dralevik.Mobile.Interfaces.Factories;
 using Dralevik.Mobile.Interfaces.Platform;
 using Dralevik.Mobile.Services;
-using Dralevik.Mobile.Services.Analytics;
 using System.Net.Http;
 using Xamarin.Forms;
 

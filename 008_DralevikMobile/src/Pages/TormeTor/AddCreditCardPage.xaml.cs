@@ -47,7 +47,7 @@ namespace Dralevik.Mobile.Pages.TormeTor
 
         async Task ChangeBillingAddressCardToCardFormAsync()
         {
-            this.TrackScreenName(ScreenType.Screen, screenNameSecondary: "add_card");
+            this.TrackScreenName(ScreenType.Screen, attribute: "add_card");
 
             // The outgoing form finishes fading before it is hidden, so the two forms never show
             // at once; both sit in the same grid cell.
@@ -65,7 +65,7 @@ namespace Dralevik.Mobile.Pages.TormeTor
 
         async Task ChangeCardToBillingAddressCardFormAsync()
         {
-            this.TrackScreenName(ScreenType.Screen, screenNameSecondary: "billing_address");
+            this.TrackScreenName(ScreenType.Screen, attribute: "billing_address");
 
             await CreditCardView.FadeTo(0, 175);
             CreditCardView.IsVisible = false;

@@ -1,5 +1,4 @@
 using Dralevik.Mobile.Attributes;
-using Dralevik.Mobile.DataAccess.Connection;
 using Dralevik.Mobile.Enums;
 using Dralevik.Mobile.ViewModels;
 using Dralevik.Mobile.ViewModels.TormeTor;

@@ -81,7 +81,7 @@ namespace Dralevik.Mobile.Popups.Base
                 }
                 // PageName is rewritten to the popup-formatted screen name, using the old value as
                 // an argument.
-                ViewModel.PageName = this.GetScreenName(ScreenType.Popup, args: ViewModel.PageName);
+                ViewModel.PageName = this.GetScreenName(ScreenType.Popup, pageName: ViewModel.PageName);
             }
         }
 
@@ -154,7 +154,7 @@ namespace Dralevik.Mobile.Popups.Base
         /// The disappear animation finishes before the view is removed. Only then does the awaiting
         /// ShowAsync resume.
         /// </summary>
-        private async void Close(T result)
+        protected virtual async void Close(T result)
         {
             OnDisappearing();
             await Strategy.StartDisappearingAsync();

@@ -125,7 +125,7 @@ namespace Dralevik.Mobile.Popups.BlurredPopups
             }
 
             // Every Type other than Notification gets the wallet layout.
-            if (ViewModel.Type == GuestLimitationType.Notification)
+            if (ViewModel.Type == GuestLimitationViewType.Notification)
             {
                 InitializeNotificationUI();
             }

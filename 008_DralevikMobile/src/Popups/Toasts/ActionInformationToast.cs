@@ -7,6 +7,7 @@ using Dralevik.Mobile.Interfaces.Services;
 
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using DependencyService = Dralevik.Mobile.Services.DependencyService;
 
 namespace Dralevik.Mobile.Popups.Toasts
 {

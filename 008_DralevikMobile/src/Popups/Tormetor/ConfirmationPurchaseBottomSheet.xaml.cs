@@ -12,7 +12,7 @@ namespace Dralevik.Mobile.Popups.Tormetor
     public partial class ConfirmationPurchaseBottomSheet : BasePopup<PopupResult>
     {
         public ConfirmationPurchaseBottomSheet()
-            : base(PopupResult.None, new BottomPopupStrategy(0, 0), 10.0)
+            : base(PopupResult.None, new BottomPopupStrategy(0, 0), 10)
         {
             InitializeComponent();
         }

@@ -13,7 +13,7 @@ namespace Dralevik.Mobile.Popups.Tormetor
 		/// Unlike the confirmation sheet, this sheet adds no safe-area padding of its own.
 		/// </summary>
 		public SnrtLoadingBottomSheet()
-			: base(PopupResult.None, new BottomPopupStrategy(0.8), 10.0)
+			: base(PopupResult.None, new BottomPopupStrategy(0.8), 10)
 		{
 			InitializeComponent();
 		}

@@ -1,9 +1,13 @@
 using System.Threading.Tasks;
 
+using Dralevik.Mobile.Enums;
 using Dralevik.Mobile.Interfaces;
+using Dralevik.Mobile.Interfaces.Services;
 using Dralevik.Mobile.Models;
 using Dralevik.Mobile.Models.RequestModels.Authorization;
+using Dralevik.Mobile.Models.RequestModels.Sessions;
 using Dralevik.Mobile.Models.ResponseModels.Authorization;
+using Dralevik.Mobile.Models.ResponseModels.Sessions;
 using Dralevik.Mobile.WebClients;
 using Dralevik.Mobile.Extensions;
 using Dralevik.Mobile.WebClients.ResponseWrappers;
@@ -32,6 +36,7 @@ namespace Dralevik.Mobile.Services.API
         private const string SIGN_UP_GUEST_PATH = "v2/guest_sign_up";
         private const string CONVERT_GUEST_TO_USER_PATH = "v2/user/convert_from_guest";
         private const string RESET_PASSWORD_PATH = "v2/user/reset_password";
+        private const string TRACK_SESSION_PATH = "v2/sessions/track";
 
         #endregion
         
@@ -236,6 +241,23 @@ namespace Dralevik.Mobile.Services.API
             };
 
             return _webClient.PutAsync<SignUpResponseModel, ResetPasswordRequestModel>(RESET_PASSWORD_PATH, request);
+        }
+
+        /// <summary>
+        /// Reports an app launch; isMobileApplicationLaunched asks the backend to open a new session
+        /// rather than continue the current one.
+        /// </summary>
+        public Task<DataResponseWrapper<SessionResponseModel>> TrackSessionAsync(LaunchAppType source, bool isMobileApplicationLaunched)
+        {
+            var screenSize = DependencyService.Container.Resolve<IDeviceInfoService>().GetScreenSize();
+            var request = new TrackSessionRequestModel()
+            {
+                ScreenResolution = $"{screenSize.Width}x{screenSize.Height}",
+                Source = source,
+                IsMobileApplicationLaunched = isMobileApplicationLaunched
+            };
+
+            return _webClient.PostAsync<SessionResponseModel, TrackSessionRequestModel>(TRACK_SESSION_PATH, request);
         }
 
         /// <summary>

@@ -56,7 +56,7 @@ namespace Dralevik.Mobile.Services.ConfigurationFeatures
         private readonly Dictionary<Type, LocalFeatureService> _localFeaturesKeys = new Dictionary<Type, LocalFeatureService>()
         {
             { typeof(SeeMoreButtonFeatureModel), new SeeMoreButtonLocalFeatureService() },
-            { typeof(LocalFeatures.Models.NewOnboardingFeatureModel), new NewOnboardingFeatureService() }
+            { typeof(LocalFeatures.Models.GetStartedFeatureModel), new GetStartedFeatureService() }
         };
 
         public FeaturesConfigurationService(

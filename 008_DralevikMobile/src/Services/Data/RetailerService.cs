@@ -170,7 +170,7 @@ namespace Dralevik.Mobile.Services.Data
         /// Three groups always use local resource names; other groups use the server name when
         /// present, else defaultName.
         /// </summary>
-        public string GetNameByRetailerGroup(List<RetailerGroupResponseModel> groups, RetailerGroup group, string defaultName)
+        public string GetNameByRetailerGroup(List<RetailerGroupResponseModel> groups, RetailerGroup group, string defaultName = null)
         {
             var name = defaultName;
             switch (group)

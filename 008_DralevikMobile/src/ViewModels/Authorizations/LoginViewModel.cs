@@ -12,14 +12,11 @@ using Dralevik.Mobile.Models.ResponseModels;
 using Dralevik.Mobile.Models.ResponseModels.Authorization;
 using Dralevik.Mobile.Resources;
 using Dralevik.Mobile.Services;
-using Dralevik.Mobile.Services.Authorization;
 using Dralevik.Mobile.ViewModels;
 using Dralevik.Mobile.ViewModels.Popups;
 using Dralevik.Mobile.Validations;
 using Dralevik.Mobile.Validations.Rules;
 using Dralevik.Mobile.WebClients.ResponseWrappers;
-using Dralevik.Mobile.Services.Api;
-using Dralevik.Mobile.Controls.Popups;
 using Device = Xamarin.Forms.Device;
 using Dralevik.Mobile.Interfaces.Managers;
 

@@ -4,23 +4,18 @@ using System.Diagnostics.CodeAnalysis;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using Dralevik.Mobile.Common;
-using Dralevik.Mobile.Controls.Popups;
 using Dralevik.Mobile.Enums;
 using Dralevik.Mobile.Handlers;
 using Dralevik.Mobile.Helpers;
 using Dralevik.Mobile.Interfaces.Handlers;
 using Dralevik.Mobile.Interfaces.Services;
 using Dralevik.Mobile.Models.ResponseModels.Authorization;
-using Dralevik.Mobile.Pages.Tabs;
 using Dralevik.Mobile.Resources;
 using Dralevik.Mobile.Services;
-using Dralevik.Mobile.Services.Authorization;
 using Dralevik.Mobile.ViewModels.Popups;
 using Dralevik.Mobile.Validations;
 using Dralevik.Mobile.Validations.Rules;
 using Dralevik.Mobile.WebClients.ResponseWrappers;
-using Dralevik.Mobile.Services.Api;
 using Dralevik.Mobile.Extensions;
 
 namespace Dralevik.Mobile.ViewModels.Authorizations
@@ -134,7 +129,7 @@ namespace Dralevik.Mobile.ViewModels.Authorizations
                         Message = AppResources.ContinueAsGuestPopupMessage,
                         OkButtonText = AppResources.ContinueAsGuestPopupCreateAccountButton,
                         CancelButtonText = AppResources.NoThanks
-                    }, needShowAnimation: true);
+                    });
 
             // Any other popup result, such as a dismissal, does nothing.
             switch (popupResult)

@@ -8,8 +8,6 @@ using Dralevik.Mobile.Handlers;
 using Dralevik.Mobile.Models.ResponseModels;
 using Dralevik.Mobile.Models.ResponseModels.Authorization;
 using Dralevik.Mobile.Resources;
-using Dralevik.Mobile.Services.Authorization;
-using Dralevik.Mobile.Pages.Tabs;
 using Dralevik.Mobile.ViewModels;
 using Dralevik.Mobile.ViewModels.Popups;
 using Dralevik.Mobile.Validations.Rules;

@@ -12,6 +12,7 @@ using Dralevik.Mobile.Resources;
 using Dralevik.Mobile.Services;
 using Dralevik.Mobile.ViewModels.Popups;
 using Xamarin.Forms;
+using DependencyService = Dralevik.Mobile.Services.DependencyService;
 
 namespace Dralevik.Mobile.ViewModels.Base
 {

@@ -2,7 +2,6 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using Dralevik.Mobile.Interfaces.Handlers;
 using Dralevik.Mobile.Services;
-using Xamarin.CommunityToolkit.ObjectModel;
 using Xamarin.Forms;
 
 namespace Dralevik.Mobile.ViewModels.Base

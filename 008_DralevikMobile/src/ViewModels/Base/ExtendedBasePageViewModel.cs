@@ -3,7 +3,6 @@ using System.Windows.Input;
 using Dralevik.Mobile.Interfaces.Handlers;
 using Dralevik.Mobile.Services;
 using Dralevik.Mobile.ViewModels.Items.Retailers;
-using Xamarin.CommunityToolkit.ObjectModel;
 
 namespace Dralevik.Mobile.ViewModels.Base
 {

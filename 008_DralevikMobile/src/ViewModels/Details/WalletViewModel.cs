@@ -279,11 +279,14 @@ namespace Dralevik.Mobile.ViewModels.Details
                 if (!string.IsNullOrEmpty(featureModel?.ButtonText))
                 {
                     _walletLimitationPopup = new GuestLimitationViewModel(featureModel.ButtonText,
-                                                     GuestLimitationViewType.Wallet);
+                                                     GuestLimitationViewType.Wallet)
+                    {
+                        CloseWhenOverlayIsClicked = false
+                    };
                     if (IsAppeared)
                     {
                         await DialogService
-                            .ShowPopup<PopupResult, GuestLimitationViewModel>(_walletLimitationPopup, closeWhenOverlayIsClicked: false);
+                            .ShowPopup<PopupResult, GuestLimitationViewModel>(_walletLimitationPopup);
                     }
                 }
             }
@@ -345,7 +348,7 @@ namespace Dralevik.Mobile.ViewModels.Details
             if (_walletLimitationPopup != null)
             {
                 await DialogService
-                                .ShowPopup<PopupResult, GuestLimitationViewModel>(_walletLimitationPopup, closeWhenOverlayIsClicked: false);
+                                .ShowPopup<PopupResult, GuestLimitationViewModel>(_walletLimitationPopup);
             }
 
             var user = await UserProfileManager.GetUserProfileAsync(false, false);
@@ -420,7 +423,7 @@ namespace Dralevik.Mobile.ViewModels.Details
         private void OnBrowseStoresCommand()
         {
             TrackClickEvent("browse_stores");
-            TabbedPageHelper.SetSelectedTab(TabType.Stores, withAnimation: true);
+            TabbedPageHelper.SetSelectedTab(TabType.Stores, true);
         }
 
         private async Task OnWithdrawCommand()

@@ -172,7 +172,7 @@ namespace Dralevik.Mobile.ViewModels.Items
             // Kept so UndoRemoving can cancel and close this toast.
             _toast = toast;
             // An Undo result restores the row here as well as through the toast's undo callback.
-            if (await DialogService.ShowPopup<PopupResult, InformationToastViewModel>(toast, autoClose: true, finishCurrentNavigation: true) == PopupResult.Undo)
+            if (await DialogService.ShowPopup<PopupResult, InformationToastViewModel>(toast) == PopupResult.Undo)
             {
                 RestoreNotificationItem.Invoke(removedModel);
             }
@@ -192,7 +192,7 @@ namespace Dralevik.Mobile.ViewModels.Items
                 {
                     ButtonText = AppResources.Close,
                     Title = AppResources.GeneralErrorOccurredTitle
-                }, autoClose: true, finishCurrentNavigation: true);
+                });
             }
         }
 
@@ -267,7 +267,7 @@ namespace Dralevik.Mobile.ViewModels.Items
                         {
                             ButtonText = AppResources.Close,
                             Title = _isMuted ? AppResources.ItemMuted : AppResources.ItemUnMuted
-                        }, autoClose: true, finishCurrentNavigation: true);
+                        });
                         break;
                     default:
                         break;

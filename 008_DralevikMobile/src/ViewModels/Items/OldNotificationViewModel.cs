@@ -113,7 +113,7 @@ namespace Dralevik.Mobile.ViewModels.Items
                 // creation time.
                 if (parentModel.Coupon.LastSuccessUse != null)
                 {
-                    NotificationTimeText = parentModel.Coupon.LastSuccessUse.Value.ToRelativeTimeString(forceTodayString: false);
+                    NotificationTimeText = parentModel.Coupon.LastSuccessUse.Value.ToRelativeTimeString();
                 }
                 else
                 {

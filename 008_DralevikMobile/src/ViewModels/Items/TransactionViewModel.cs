@@ -13,6 +13,7 @@ using Dralevik.Mobile.ViewModels.Base;
 using Xamarin.Forms;
 
 using TransactionStatusType = Dralevik.Mobile.Enums.TransactionStatus;
+using DependencyService = Dralevik.Mobile.Services.DependencyService;
 
 namespace Dralevik.Mobile.ViewModels.Items
 {
@@ -147,8 +148,8 @@ namespace Dralevik.Mobile.ViewModels.Items
                 };
                 TrackClickEvent("store", parameters);
 
-                var url = RedirectHelper.GetRelativeShopUrl(SharedPreferences.UserId, _ruleId, StoreName, "mobile_wallet_page");
-                await WebBrowserLauncher.OpenLinkAsync(url, StoreName, rule_id: _ruleId);
+                var url = RedirectHelper.GetRelativeShopUrl(SharedPreferences.UserId, _ruleId, StoreName, "mobile_wallet_page", false);
+                await WebBrowserLauncher.OpenLinkAsync(url, StoreName, ruleId: _ruleId);
             }
         }
 

@@ -8,7 +8,6 @@ using Dralevik.Mobile.Interfaces.Services;
 using Dralevik.Mobile.Services;
 using Dralevik.Mobile.Interfaces.Managers;
 using Dralevik.Mobile.Models.ResponseModels.Authorization;
-using Dralevik.Mobile.Enums.Analytics;
 using Dralevik.Mobile.Resources;
 
 namespace Dralevik.Mobile.ViewModels.Limitations

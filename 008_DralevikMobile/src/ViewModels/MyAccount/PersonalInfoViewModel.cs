@@ -346,7 +346,7 @@ namespace Dralevik.Mobile.ViewModels.MyAccount
                 try
                 {
                     token.ThrowIfCancellationRequested();
-                    var userProfileModel = await UserProfileManager.GetUserProfileAsync(forceAuthorization: false);
+                    var userProfileModel = await UserProfileManager.GetUserProfileAsync(forceReload: false);
                     if(userProfileModel != null)
                     {
                         var clonedModel = userProfileModel.Clone();
@@ -371,7 +371,7 @@ namespace Dralevik.Mobile.ViewModels.MyAccount
                         }
                         else
                         {
-                            var updatedModel = await UserProfileManager.GetUserProfileAsync(forceAuthorization: false);
+                            var updatedModel = await UserProfileManager.GetUserProfileAsync(forceReload: false);
                             // This runs off the main thread.
                             UpdatePropertiesFromModel(updatedModel);
                         }

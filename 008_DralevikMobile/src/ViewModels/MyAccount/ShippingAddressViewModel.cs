@@ -1,5 +1,4 @@
 using Dralevik.Mobile.Enums;
-using Dralevik.Mobile.Enums.Analytics;
 using Dralevik.Mobile.Extensions;
 using Dralevik.Mobile.Interfaces.Managers;
 using Dralevik.Mobile.Managers;

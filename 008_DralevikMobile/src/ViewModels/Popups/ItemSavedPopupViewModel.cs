@@ -8,6 +8,7 @@ using Dralevik.Mobile.Resources;
 using Dralevik.Mobile.Services;
 using Dralevik.Mobile.ViewModels.Base;
 using Xamarin.Forms;
+using DependencyService = Dralevik.Mobile.Services.DependencyService;
 
 namespace Dralevik.Mobile.ViewModels.Popups
 {

@@ -51,7 +51,7 @@ namespace Dralevik.Mobile.ViewModels.Popups
             items.AddRangeAndSubscribe(options);
 
             var viewModel = new BottomSheetPickerViewModel(Title) { MenuItems = items, PageName = PageName };
-            var dialogResult = await DialogService.ShowPopup<Enums.PopupResult, BottomSheetPickerViewModel>(viewModel, hideLess: true);
+            var dialogResult = await DialogService.ShowPopup<Enums.PopupResult, BottomSheetPickerViewModel>(viewModel);
 
             switch (dialogResult)
             {

@@ -465,7 +465,7 @@ namespace Dralevik.Mobile.ViewModels.Popups
 
             CloseAction.Invoke(PopupResult.AutoClose);
             await DialogService.ShowPopup<PopupResult, InformationToastViewModel>(new InformationToastViewModel(InformationToastType.Updated)
-            { Title = AppResources.ItemUpdated, ButtonText = AppResources.Close }, hideLess: true);
+            { Title = AppResources.ItemUpdated, ButtonText = AppResources.Close });
         }
 
         #endregion

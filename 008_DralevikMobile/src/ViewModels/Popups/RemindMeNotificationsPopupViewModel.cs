@@ -36,9 +36,9 @@ namespace Dralevik.Mobile.ViewModels.Popups
             // delays take isDisabled.
             NotificationSettings = new List<SelectionItemModel>
             {
-                new SelectionItemModel(AppResources.ClearNotification, null, image: ResourcesHelper.GetResource<string>("DynamicClearNotificationImageName"), false),
-                new SelectionItemModel(AppResources.RemindIn30minutes, isDisabled, image: ResourcesHelper.GetResource<string>("DynamicAlarmImageName")),
-                new SelectionItemModel(AppResources.RemindIn2Hours, isDisabled, image: ResourcesHelper.GetResource<string>("DynamicAlarmImageName"))
+                new SelectionItemModel(AppResources.ClearNotification, null, ResourcesHelper.GetResource<string>("DynamicClearNotificationImageName"), false),
+                new SelectionItemModel(AppResources.RemindIn30minutes, isDisabled, iconPath: ResourcesHelper.GetResource<string>("DynamicAlarmImageName")),
+                new SelectionItemModel(AppResources.RemindIn2Hours, isDisabled, iconPath: ResourcesHelper.GetResource<string>("DynamicAlarmImageName"))
             };
         }
 

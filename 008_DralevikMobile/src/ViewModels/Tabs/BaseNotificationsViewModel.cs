@@ -14,6 +14,9 @@ namespace Dralevik.Mobile.ViewModels.Tabs {
     /// badge whenever the app resumes.
     /// </summary>
     public abstract class BaseNotificationsViewModel : ScrollableTabViewModel, IAppResumeHandler {
+        // Counts above this show as "99+" on the tab badge.
+        private const int MAX_BADGE_COUNT = 99;
+
         protected INotificationsService NotificationsService => DependencyService.Container
                                                                                  .Resolve<INotificationsService>();
 
@@ -62,7 +65,7 @@ namespace Dralevik.Mobile.ViewModels.Tabs {
             // Zero or negative counts hide the badge without touching the text, so the old text
             // stays bound but invisible.
             if (NotificationsCount > 0) {
-                NotificationCountText = BadgeHelper.GetFormattedBadgeCountString(NotificationsCount);
+                NotificationCountText = BadgeHelper.GetFormattedBadgeCountString(NotificationsCount, MAX_BADGE_COUNT);
                 NotificationCountTextIsVisible = true;
             } else {
                 NotificationCountTextIsVisible = false;

@@ -7,7 +7,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Dralevik.Mobile.Collections;
-using Dralevik.Mobile.Config;
 using Dralevik.Mobile.Enums;
 using Dralevik.Mobile.Extensions;
 using Dralevik.Mobile.Helpers;

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Runtime;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using App.Platform.Utils;
 using Dralevik.Mobile.Collections;
 using Dralevik.Mobile.Enums;
 using Dralevik.Mobile.Extensions;
@@ -61,7 +60,7 @@ namespace Dralevik.Mobile.ViewModels.Tabs
         private ObservableRangeCollection<TagViewModel> _lastSavedTags;
         private ObservableRangeCollection<TagViewModel> _favoriteTags;
         private ObservableRangeCollection<FavouriteRetailerViewModel> _favouriteRetailers;
-        private ObservableCollection<CouponViewModel> _favouriteCouponsList;
+        private ObservableRangeCollection<CouponViewModel> _favouriteCouponsList;
         private IList<GetStartedVideoModel> _getStartedVideos;
         private FavoriteRetailersState _favouriteRetailersState;
         private List<int> _selectedRetailers;
@@ -353,7 +352,7 @@ namespace Dralevik.Mobile.ViewModels.Tabs
             set => SetField(ref _favouriteRetailers, value);
         }
 
-        public ObservableCollection<CouponViewModel> FavouriteCouponsList
+        public ObservableRangeCollection<CouponViewModel> FavouriteCouponsList
         {
             get => _favouriteCouponsList;
             // The section name is stamped only on the items of the collection being assigned.
@@ -387,7 +386,7 @@ namespace Dralevik.Mobile.ViewModels.Tabs
             Title = AppResources.Home;
             GetStartedVideos = GetStartedTabViewModel.GetVideos();
             FavouriteRetailers = new ObservableRangeCollection<FavouriteRetailerViewModel>();
-            FavouriteCouponsList = new ObservableCollection<CouponViewModel>();
+            FavouriteCouponsList = new ObservableRangeCollection<CouponViewModel>();
             _selectedRetailers = new List<int>();
             _allFavouriteCoupons = new List<CouponViewModel>();
 
@@ -1307,9 +1306,7 @@ namespace Dralevik.Mobile.ViewModels.Tabs
             if (!response)
             {
                 await DeviceExtensions.InvokeOnMainThreadAsync(LoadLastTagsSectionAsync);
-                await DialogService.ShowPopup<PopupResult, InformationToastViewModel>(new InformationToastViewModel(
-                    InformationToastType.Error,
-                    closeAction: null, closeTimeoutMilliseconds: 0, isCloseable: false)
+                await DialogService.ShowPopup<PopupResult, InformationToastViewModel>(new InformationToastViewModel(InformationToastType.Error)
                 {
                     ButtonText = AppResources.Close,
                     Title = AppResources.GeneralErrorOccurredTitle,

@@ -20,7 +20,6 @@ using Dralevik.Mobile.Services.Data;
 using Dralevik.Mobile.ViewModels.Base;
 using Dralevik.Mobile.ViewModels.Items;
 using Dralevik.Mobile.ViewModels.Items.Retailers;
-using Dralevik.Mobile.Views.Navigation;
 using static System.String;
 
 #endregion

@@ -21,7 +21,8 @@ using Xamarin.Forms;
 using System;
 using Dralevik.Mobile.Interfaces.DataServices;
 using Dralevik.Mobile.Resources;
-using Dralevik.Mobile.Services.DataServices;
+using MenuItem = Dralevik.Mobile.Enums.MenuItem;
+using DependencyService = Dralevik.Mobile.Services.DependencyService;
 
 namespace Dralevik.Mobile.ViewModels.Tabs
 {

@@ -19,6 +19,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Xamarin.Forms;
+using DependencyService = Dralevik.Mobile.Services.DependencyService;
 
 namespace Dralevik.Mobile.ViewModels.Tabs
 {
@@ -104,7 +105,7 @@ namespace Dralevik.Mobile.ViewModels.Tabs
             await OnRefreshItemsCommand();
             await MarkNotificationsAsViewedAsync();
 
-            var userProfileModel = await UserProfileManager.GetUserProfileAsync(displayErrorMsg: false, throwException: false);
+            var userProfileModel = await UserProfileManager.GetUserProfileAsync();
 
             // Accesses Guest without a null check, so this relies on a profile object being
             // returned even though exceptions are suppressed.
@@ -194,8 +195,7 @@ namespace Dralevik.Mobile.ViewModels.Tabs
                         IsVisibleCloseButton = true,
                         ButtonText = AppResources.Ok,
                         PageName = "notifications_not_removed"
-                    },
-                    hideCloseButton: true);
+                    });
             }
             DialogService.ClosePleaseWaitView();
         }
@@ -207,7 +207,7 @@ namespace Dralevik.Mobile.ViewModels.Tabs
             var pageIndex = _currentPageIndex + 1;
             if (_hasMoreItems)
             {
-                var notifications = await NotificationsService.GetNotificationsAsync(onlyActive: true, visibleActionsCount: ITEMS_PER_RETAILER, pageIndex: pageIndex, pageSize: 20);
+                var notifications = await NotificationsService.GetNotificationsAsync(true, ITEMS_PER_RETAILER, pageIndex, 20);
                 if (notifications != null && notifications.Any())
                 {
                     AppendItems(notifications);
@@ -234,8 +234,7 @@ namespace Dralevik.Mobile.ViewModels.Tabs
                     CancelButtonText = AppResources.No,
                     IsVisibleCloseButton = true,
                     PageName = "remove_notifications"
-                },
-                hideCloseButton: true);
+                });
 
             if (removeAllNotificationsResult == PopupResult.Ok)
             {

@@ -30,6 +30,7 @@ using Dralevik.Mobile.ViewModels.Popups.Toasts;
 using Dralevik.Mobile.WebClients.ResponseWrappers;
 using Xamarin.Forms;
 using MenuItem = Dralevik.Mobile.Enums.MenuItem;
+using DependencyService = Dralevik.Mobile.Services.DependencyService;
 
 namespace Dralevik.Mobile.ViewModels.Tabs
 {
@@ -315,7 +316,7 @@ namespace Dralevik.Mobile.ViewModels.Tabs
         public override void OnAppearing()
         {
             base.OnAppearing();
-            DeviceInfoService.SetStatusBarColor(Color.White);
+            DeviceInfoService.SetStatusBarColor(Color.White, true);
         }
 
         /// <summary>
@@ -708,7 +709,7 @@ namespace Dralevik.Mobile.ViewModels.Tabs
             // The platform-specific source name is put into the relative redirect link that opens
             // in the in-app browser.
             var tagUrl = RedirectHelper.GetRelativeTagUrl(SharedPreferences.UserId, similarItem.Id, similarItem.RuleName,
-                DeviceExtensions.OnPlatform("iPhoneDashboard", "AndroidDashboard")); // deep link
+                DeviceExtensions.OnPlatform("iPhoneDashboard", "AndroidDashboard"), false); // deep link
             await WebBrowserLauncher.OpenLinkInAppAsync(tagUrl, similarItem.RuleName, ruleId: similarItem.RuleId);
         }
 

@@ -147,7 +147,7 @@ namespace Dralevik.Mobile.ViewModels.TormeTor
                 };
 
                 DialogService.ShowPleaseWaitView();
-                var (errorMessage, response) = await PaymentManager.AddCardAsync(cardModel, addressModel);
+                var ((errorMessage, _), response) = await PaymentManager.AddCardAsync(cardModel, addressModel);
                 DialogService.ClosePleaseWaitView();
 
                 if (response != null)
@@ -169,7 +169,7 @@ namespace Dralevik.Mobile.ViewModels.TormeTor
                     }
                     else
                     {
-                        await NavigationService.PopAsync(animate: true);
+                        await NavigationService.PopAsync(animated: true);
                     }
                 }
                 else if (!string.IsNullOrEmpty(errorMessage))
@@ -234,6 +234,11 @@ namespace Dralevik.Mobile.ViewModels.TormeTor
         public void SetCompletionSource(TaskCompletionSource<object> completionSource)
         {
             _navigationResultCompletionSource = completionSource;
+        }
+
+        public void Release()
+        {
+            _navigationResultCompletionSource?.TrySetResult(null);
         }
 
         /// <summary>

@@ -66,14 +66,14 @@ namespace Dralevik.Mobile.ViewModels.TormeTor
                 };
 
                 DialogService.ShowPleaseWaitView();
-                var (errorMessage, response) = await PaymentManager.UpdateBillingAddressAsync(ExistingCard.Id, model);
+                var ((errorMessage, _), response) = await PaymentManager.UpdateBillingAddressAsync(ExistingCard.Id, model);
                 DialogService.ClosePleaseWaitView();
 
                 if (response != null)
                 {
                     // The caller gets the updated response before this page is popped.
                     _navigationResultCompletionSource?.TrySetResult(response);
-                    await NavigationService.PopAsync(animate: true);
+                    await NavigationService.PopAsync(animated: true);
                 }
                 else if (!string.IsNullOrEmpty(errorMessage))
                 {
@@ -85,6 +85,11 @@ namespace Dralevik.Mobile.ViewModels.TormeTor
         public void SetCompletionSource(TaskCompletionSource<object> completionSource)
         {
             _navigationResultCompletionSource = completionSource;
+        }
+
+        public void Release()
+        {
+            _navigationResultCompletionSource?.TrySetResult(null);
         }
 
         protected override async Task OnGoBackCommandAsync()

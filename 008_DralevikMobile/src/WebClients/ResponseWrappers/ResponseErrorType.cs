@@ -28,6 +28,16 @@ namespace Dralevik.Mobile.WebClients.ResponseWrappers
 
         InvalidPhoneNumber,
 
-        TormeTorStoreError
+        TormeTorStoreError,
+
+        UnAuthorizedException,
+
+        /// <summary>
+        /// Names the share extension's strategy uses for the same kinds: a failed connection and
+        /// a timed-out request.
+        /// </summary>
+        WebException = ConnectFailure,
+
+        HttpClientTimeout = TimeoutException
     }
 }

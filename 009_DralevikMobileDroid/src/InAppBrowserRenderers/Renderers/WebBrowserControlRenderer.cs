@@ -17,6 +17,8 @@ using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using DependencyService = Dralevik.Mobile.Services.DependencyService;
 
+[assembly: global::Xamarin.Forms.ExportRenderer(typeof(global::Dralevik.Mobile.Controls.WebBrowserControls.WebBrowserControl), typeof(global::Dralevik.Mobile.Droid.InAppBrowserRenderers.Renderers.WebBrowserControlRenderer))]
+
 namespace Dralevik.Mobile.Droid.InAppBrowserRenderers.Renderers
 {
     public class WebBrowserControlRenderer : WebViewRenderer

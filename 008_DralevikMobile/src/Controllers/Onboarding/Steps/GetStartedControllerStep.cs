@@ -9,6 +9,7 @@ using Dralevik.Mobile.Services;
 using Dralevik.Mobile.Storage.Interfaces;
 using Dralevik.Mobile.ViewModels.Popups;
 using Xamarin.Forms;
+using DependencyService = Dralevik.Mobile.Services.DependencyService;
 
 namespace Dralevik.Mobile.Controllers.Onboarding.Steps
 {

@@ -7,6 +7,7 @@ using Dralevik.Mobile.Interfaces.Platform;
 using Dralevik.Mobile.Services;
 using Dralevik.Mobile.Services.ConfigurationFeatures;
 using Xamarin.Forms;
+using DependencyService = Dralevik.Mobile.Services.DependencyService;
 
 namespace Dralevik.Mobile.Controllers.Onboarding.Steps
 {

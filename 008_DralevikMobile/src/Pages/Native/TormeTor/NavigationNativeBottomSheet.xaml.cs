@@ -13,7 +13,7 @@ using DependencyService = Dralevik.Mobile.Services.DependencyService;
 
 namespace Dralevik.Mobile.Pages.Native.TormeTor
 {
-    [XamlCompilation(XamlCompilationOptions.Compile), XamlFilePath("Pages/Native/TormeTor/NavigationNativeBottomSheet.xaml")]
+    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class NavigationNativeBottomSheet : NativeBottomSheet
     {
         public IExtensionNavigationService NavigationService => NavigationView;

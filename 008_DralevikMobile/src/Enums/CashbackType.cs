@@ -1,0 +1,11 @@
+namespace Dralevik.Mobile.Enums
+{
+    /// <summary>
+    /// The regular cashback or the higher cashback of the Plus plan.
+    /// </summary>
+    public enum CashbackType
+    {
+        Default,
+        Plus,
+    }
+}
