@@ -202,7 +202,7 @@ namespace Dralevik.Mobile.Droid
                     await ShowStoreNotSupportedPopupAsync(webPageUrl);
                     break;
 
-                case NRTStatus.ProductNotFound:
+                case NRTStatus.NotProductPage:
                     var tcs = new TaskCompletionSource<PopupResult>();
                     var notProductPageBottomSheet = new NotProductPageBottomSheet(tcs);
                     _nativeDialogPresenter.ShowPopup(() => notProductPageBottomSheet);
@@ -239,7 +239,7 @@ namespace Dralevik.Mobile.Droid
                 var popupResult = await tcs.Task;
                 var selectedListIds = itemSavedPage.SelectedListIds;
 
-                if ((popupResult == PopupResult.Confirm || popupResult == PopupResult.Dismiss) && (selectedListIds.Any() || itemSavedPage.NotifyWhenOption != null))
+                if ((popupResult == PopupResult.Confirm || popupResult == PopupResult.Close) && (selectedListIds.Any() || itemSavedPage.NotifyWhenOption != null))
                 {
                     await ApplyListsToTagAsync(tagId ?? -1, selectedListIds, itemSavedPage.NotifyWhenOption);
                 }

@@ -10,8 +10,6 @@ namespace Dralevik.Mobile.Controls
     /// </summary>
     public class NotificationGroupCollapser : ContentView
     {
-        private const string ARROW_ANIMATION_NAME = "CollapseArrowAnimation";
-
         public static readonly BindableProperty TitleProperty = BindableProperty.Create(nameof(Title), typeof(string), typeof(NotificationGroupCollapser), null);
 
         public static readonly BindableProperty IsCollapsedProperty = BindableProperty.Create(nameof(IsCollapsed), typeof(bool), typeof(NotificationGroupCollapser), true, BindingMode.TwoWay);
@@ -72,7 +70,7 @@ namespace Dralevik.Mobile.Controls
             IsCollapsed = !IsCollapsed;
 
             // At rest the arrow points down while collapsed and up while expanded.
-            _arrowImage.AbortAnimation(ARROW_ANIMATION_NAME);
+            _arrowImage.CancelAnimations();
             _arrowImage.RotateTo(IsCollapsed ? 0 : 180, 250, Easing.CubicIn);
 
             if (CollapseCommand?.CanExecute(IsCollapsed) == true)

@@ -94,7 +94,7 @@ namespace Dralevik.Mobile.Controls
             button._rightImage.IsVisible = type == RightImageType.RightArrow;
             if (type == RightImageType.RightArrow)
             {
-                button._rightImage.SetDynamicResource(Image.SourceProperty, "DynamicArrowRightImageName");
+                button._rightImage.SetDynamicResource(Image.SourceProperty, "DynamicAngleRightBlueImageName");
             }
         }
 

@@ -87,7 +87,7 @@ namespace Dralevik.Mobile.Effects
                 // Animation 
                 progressBar.Animate(
                     name: "Progress",
-                    animation: d => progressBar.Progress = (float)d,
+                    callback: d => progressBar.Progress = (float)d,
                     start: progressBar.Progress,
                     end: value,
                     length: length,

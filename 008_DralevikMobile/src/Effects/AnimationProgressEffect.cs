@@ -89,7 +89,7 @@ namespace Dralevik.Mobile.Effects
                 // Animation 
                 progressBar.Animate(
                     name: "Percentage",
-                    animation: d => progressBar.Percentage = (float)d,
+                    callback: d => progressBar.Percentage = (float)d,
                     start: progressBar.Percentage,
                     end: value,
                     length: length,

@@ -1,4 +1,3 @@
-using System;
 using Dralevik.Mobile.Controls.Chart.TouchTracking;
 using Xamarin.Forms;
 
@@ -10,7 +9,7 @@ namespace Dralevik.Mobile.Effects
     /// </summary>
     public class TouchEffect : RoutingEffect
     {
-        public event EventHandler<TouchActionEventArgs> TouchAction;
+        public event TouchActionEventHandler TouchAction;
 
         public TouchEffect()
             : base(CrossPlatformEffects.ResolutionGroupName + "." + nameof(TouchEffect))

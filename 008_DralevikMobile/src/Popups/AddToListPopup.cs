@@ -9,8 +9,12 @@ namespace Dralevik.Mobile.Popups
 {
 	public partial class AddToListPopup
 	{
-	    private sealed partial class aow
+	    private sealed partial class ListItemTemplateLoader
 	    {
+	        internal AddToListPopup root;
+
+	        private object[] parentValues => new object[] { root };
+
 	        /// <summary>
 	        /// Builds one list tile. It fails with KeyNotFoundException if any resource key below
 	        /// is missing, and the Color casts throw if a found resource is not a Color.
@@ -40,10 +44,9 @@ namespace Dralevik.Mobile.Popups
 	            pancake.SetValue(PancakeView.HasShadowProperty, false);
 
 	            var tapGesture = new TapGestureRecognizer();
-	            // The command comes from the page named "Root", found through the parent name
-	            // scopes when the template is built, not from the item's own context.
+	            // The command comes from the popup's view model, not from the item's own context.
 	            tapGesture.SetBinding(TapGestureRecognizer.CommandProperty,
-	                new Binding("BindingContext.SelectCommand", source: FindByName("Root")));
+	                new Binding("BindingContext.SelectCommand", source: root));
 	            // "." passes the whole list item to SelectCommand, so the command can tell which
 	            // list was tapped.
 	            tapGesture.SetBinding(TapGestureRecognizer.CommandParameterProperty, new Binding("."));
@@ -186,13 +189,11 @@ namespace Dralevik.Mobile.Popups
 	        private object FindResource(string key)
 	        {
 	            // Parents are searched nearest first, so a closer dictionary overrides the
-	            // app-level one. Dictionaries not yet created are skipped rather than built just
-	            // to be searched.
+	            // app-level one.
 	            foreach (var value in parentValues)
 	            {
-	                if (value is IResourcesProvider provider
-	                    && provider.IsResourcesCreated
-	                    && provider.Resources.TryGetValue(key, out var resource))
+	                if (value is VisualElement element
+	                    && element.Resources.TryGetValue(key, out var resource))
 	                {
 	                    return resource;
 	                }

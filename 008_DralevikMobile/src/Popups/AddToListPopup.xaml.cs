@@ -1,23 +1,33 @@
 using System;
-using System.Threading.Tasks;
+using System.ComponentModel;
+using System.Linq;
 using Dralevik.Mobile.Attributes;
 using Dralevik.Mobile.Controls;
 using Dralevik.Mobile.Enums;
+using Dralevik.Mobile.Interfaces.Services;
+using Dralevik.Mobile.Pages;
 using Dralevik.Mobile.Popups.Base;
 using Dralevik.Mobile.Resources;
+using Dralevik.Mobile.Services;
 using Xamarin.Forms;
 using Plugin.Settings;
+using DependencyService = Dralevik.Mobile.Services.DependencyService;
 
 namespace Dralevik.Mobile.Popups
 {
     [ScreenName("bulk_list")]
     public partial class AddToListPopup : BasePopup<PopupResult>
     {
-        // For whatever reason the XAMl compiled is not seeing this with the binding in XAML
-        // so in order to get that binding to work I had to do it here in code.
-        public override string BindingContextName => "PopupVm";
+        private AddToListPopup Root;
+        private RowDefinition BottomSpacingRow;
+        private ScrollView Collection;
+        private DralevikEntry ListNameEntry;
+        private ImageButton AddToListButton;
 
-        public AddToListPopup()
+        /// <summary>
+        /// A bottom sheet; any dismissal that is not a save ends with Cancel.
+        /// </summary>
+        public AddToListPopup() : base(PopupResult.Cancel, new BottomPopupStrategy(0.8), 10)
         {
             InitializeComponent();
         }
@@ -172,7 +182,7 @@ namespace Dralevik.Mobile.Popups
             newListPanel.SetBinding(VisualElement.IsVisibleProperty, "IsEntryVisible");
             newListPanel.SetValue(PancakeView.BorderThicknessProperty, 1.5f);
             newListPanel.SetValue(PancakeView.CornerRadiusProperty, new CornerRadius(6));
-            newListPanel.PropertyChanged += OnPropertyChanged;
+            newListPanel.PropertyChanged += OnNewListPanelPropertyChanged;
 
             var validNameTrigger = new DataTrigger(typeof(PancakeView))
             {
@@ -309,103 +319,54 @@ namespace Dralevik.Mobile.Popups
             ContentLayout.Add(frame);
         }
         
-        public override void OnResourceLoaded()
+        protected override void OnLoadAnimationEnded()
         {
-            base.OnResourceLoaded();
-            
+            base.OnLoadAnimationEnded();
+
             // The tip shows only when the stored flag is missing, not a valid bool string, or
-            // false. The flag is stored as a bool string, so TryParse must accept what line 334
-            // writes.
+            // false.
             if (!bool.TryParse(CrossSettings.Current.GetValueOrDefault("CreateNewListTipOpened", false.ToString()), out var tipWasOpened) || !tipWasOpened)
             {
-                // we delay the loading, so the screen stubs gets initialized first
-                Device.BeginInvokeOnMainThread(async () =>
-                {
-                    // This short delay on the main thread lets the button get laid out before the
-                    // tooltip anchors to it.
-                    await Task.Delay(20).ConfigureAwait(true);
+                ShowTooltip(Collection, AppResources.CreateNewListTip);
 
-                    AddToListButton.ShowTooltipNotification(MasterTooltip.Create()
-                        .WithText(AppResources.CreateNewListTip)
-                        .WithTarget(AddToListButton)
-                        .WithTimeout(3000)
-                        .WithMaxWidth(200));
-
-                    // The flag is written after the tooltip is queued, so later openings skip the
-                    // tip.
-                    CrossSettings.Current.AddOrUpdateValue("CreateNewListTipOpened", true.ToString());
-                });
+                // The flag is written after the tooltip is queued, so later openings skip the
+                // tip.
+                CrossSettings.Current.AddOrUpdateValue("CreateNewListTipOpened", true.ToString());
             }
         }
 
-        protected override void OnCloseRequested()
+        private void OnNewListPanelPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            // Any dismissal that is not a save counts as Cancel.
-            OnCloseRequested(PopupResult.Cancel);
+            // Showing the new-list panel puts the cursor in its entry.
+            if (e.PropertyName == nameof(IsVisible) && ((View)sender).IsVisible && !ListNameEntry.IsFocused)
+            {
+                ListNameEntry.Focus();
+            }
         }
 
-        /// <summary>
-        /// This is async void, so exceptions must be caught here or they escape to the dispatcher.
-        /// </summary>
-        private new async void OnSaveButtonClicked(object sender, EventArgs eventArgs)
+        private void OnSaveButtonClicked(object sender, EventArgs eventArgs)
         {
-            Console.WriteLine("SaveButtonClicked");
-            try
-            {
-                var popupVm = (AddToListPopupVm)PopupVm;
-
-                await popupVm.AddToListCommand.ExecuteAsync(null).ConfigureAwait(true);
-
-                // The popup closes with Confirm only if the command completes without throwing. On
-                // failure it stays open and the error is logged.
-                OnCloseRequested(PopupResult.Confirm);
-            }
-            catch (Exception ex)
-            {
-                InstanceLogger.Error(ex);
-            }
+            TrackClickEvent("save");
+            // Ok tells the caller to add the items to the selected lists.
+            Close(PopupResult.Ok);
         }
 
         private async void OnSaveListClicked(object sender, EventArgs eventArgs)
         {
-            try
+            ListNameEntry.Unfocus();
+            // A new list is inserted at the top, so the view scrolls back there.
+            await Collection.ScrollToAsync(0, 0, true);
+        }
+
+        private void ShowTooltip(VisualElement target, string text)
+        {
+            if (Application.Current?.MainPage.Navigation.NavigationStack.LastOrDefault() is BaseContentPage page)
             {
-                var popupVm = (AddToListPopupVm)PopupVm;
-
-                // The scan is posted to the main thread so the item views for the updated Items
-                // can be built first.
-                await popupVm.CreateNewListCommand.ExecuteAsync(null).ConfigureAwait(true);
-
-                // we delay the loading, so the screen stubs gets initialized first
-                Device.BeginInvokeOnMainThread(async () =>
+                DependencyService.Container.Resolve<ITooltipService>().ShowTooltip(page, target, new TooltipSettings
                 {
-                    // Show item increased tooltip on the added to list item countr
-                    foreach (View child in ((StackLayout)Collection.Content).Children)
-                    {
-                        // Only the first list flagged as new gets the tooltip and scroll, because
-                        // the loop breaks.
-                        if (child.BindingContext is ListInfoItemVm itemVm &&
-                            itemVm.IsNewList == true)
-                        {
-                            // scroll to the new list item in case of collision with their multi-select OnStart tooltip
-                            AddToListButton.ShowTooltipNotification(MasterTooltip.Create()
-                                .WithText(AppResources.NewListCreated)
-                                .WithTarget(child.FindByName<Label>("ItemsCount"))
-                                .WithDelay(1000)
-                                .WithTimeout(3000));
-
-                            // The scroll starts at 600 ms, before the tooltip's 1000 ms delay
-                            // ends, so the target is on screen when the tooltip appears.
-                            await Task.Delay(600).ConfigureAwait(true);
-                            await Collection.ScrollToAsync(child, ScrollToPosition.End, true).ConfigureAwait(true);
-                            break;
-                        }
-                    }
+                    CornerRadius = 10,
+                    Description = text
                 });
-            }
-            catch (Exception ex)
-            {
-                InstanceLogger.Error(ex);
             }
         }
     }

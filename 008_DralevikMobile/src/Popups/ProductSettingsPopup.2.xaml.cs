@@ -1,5 +1,4 @@
 using Lottie.Forms;
-using Dralevik.Mobile.Attributes;
 using Dralevik.Mobile.Popups.Base;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -33,19 +33,19 @@ namespace Dralevik.Mobile.Droid.Platform
         string KEY_NAME => "Ralleria";
 
         /// <summary>
-        /// The context must be set here before AuthenticateAsync; iOS selects MainActivity and any
-        /// other platform value selects ExtensionActivity.
+        /// The context must be set here before AuthenticateAsync; the share extension selects
+        /// ExtensionActivity and the app (in or out of its in-app browser) selects MainActivity.
         /// </summary>
-        public BiometryType GetBiometryType(PlatformType platform = PlatformType.iOS)
+        public BiometryType GetBiometryType(PlatformType platform = PlatformType.App)
         {
-            _context = PlatformType.iOS == platform
-                ? MainActivity.Instance
-                : ExtensionActivity.Instance;
+            _context = PlatformType.Extension == platform
+                ? ExtensionActivity.Instance
+                : MainActivity.Instance;
 
             if (!IsFingerprintEnabled())
                 return BiometryType.None;
 
-            return BiometryType.Fingerprint;
+            return BiometryType.TouchId;
         }
 
         /// <summary>

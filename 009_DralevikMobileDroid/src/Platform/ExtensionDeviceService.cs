@@ -13,6 +13,15 @@ namespace Dralevik.Mobile.Droid.Platform
 
         public bool IsXFamily() => false;
 
+        /// <summary>
+        /// The main display in density-independent units.
+        /// </summary>
+        public Size GetScreenSize()
+        {
+            var displayInfo = DeviceDisplay.MainDisplayInfo;
+            return new Size(displayInfo.Width / displayInfo.Density, displayInfo.Height / displayInfo.Density);
+        }
+
         public void Dispose() { }
     }
 }

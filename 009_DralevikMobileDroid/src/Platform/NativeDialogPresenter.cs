@@ -228,7 +228,7 @@ namespace Dralevik.Mobile.Droid.Platform
                 var alertDialog = new AlertDialog.Builder(_activity).Create();
                 alertDialog.SetTitle(title);
                 alertDialog.SetMessage(message);
-                alertDialog.SetButton(buttonText ??  Resources.AppResources.Yes, (c, ev) => tcs.TrySetResult(PopupResult.Yes));
+                alertDialog.SetButton(buttonText ??  Resources.AppResources.Yes, (c, ev) => tcs.TrySetResult(PopupResult.Ok));
                 alertDialog.SetButton2(cancelButtonText ?? Resources.AppResources.Cancel, (c, ev) => tcs.TrySetResult(PopupResult.Cancel));
                 alertDialog.Show();
                 // A dismissal without a button press counts as Cancel. The IsCompleted check keeps

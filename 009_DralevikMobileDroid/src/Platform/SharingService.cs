@@ -31,7 +31,7 @@ namespace Dralevik.Mobile.Droid.Platform
                 case SocialService.Twitter:
                     shareResult = ShareViaTwitter(text, url);
                     break;
-                case SocialService.Messenger:
+                case SocialService.FacebookMessenger:
                     shareResult = ShareViaFacebookMessenger(text, url);
                     break;
                 case SocialService.Whatsapp:

@@ -121,7 +121,7 @@ namespace Dralevik.Mobile.Droid.Services
                             var broadcaster = DependencyService.Container.Resolve<ISilentPushNotificationsBroadcaster>();
                             broadcaster.Subscribe(
                                 DependencyService.Container.Resolve<Dralevik.Mobile.Services.HeartbeatService>(),
-                                Enums.NotificationType.ExtensionHeartbeatRequest);
+                                Enums.NotificationType.Heartbeat);
                             broadcaster.Send(pushNotificationModel);
                         }
                         else if (pushNotificationModel.AlertData is { })
@@ -178,7 +178,7 @@ namespace Dralevik.Mobile.Droid.Services
                 if (dictionary is { } && dictionary.ContainsKey("data"))
                 {
                     var syravoPushNotificationDataModel = JsonConvert.DeserializeObject<SyravoPushNotificationDataModel>(dictionary["data"]);
-                    if (syravoPushNotificationDataModel is { } && syravoPushNotificationDataModel.Type != Enums.SyravoNotificationType.NotSpecified)
+                    if (syravoPushNotificationDataModel is { } && syravoPushNotificationDataModel.Type != Enums.SyravoNotificationType.Unknown)
                     {
                         return syravoPushNotificationDataModel;
                     }

@@ -91,6 +91,8 @@ namespace Java.Lang
         public static implicit operator Object(long value) => new Long(value);
 
         public static implicit operator Object(double value) => new Double(value);
+
+        public static explicit operator string(Object value) => value?.ToString();
     }
 
     [Register("java/lang/String", DoNotGenerateAcw = true)]

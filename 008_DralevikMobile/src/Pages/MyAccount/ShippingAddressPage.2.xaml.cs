@@ -1,34 +1,22 @@
 using System;
 using System.Linq;
 using Lottie.Forms;
-using Dralevik.Mobile.Attributes;
 using Dralevik.Mobile.Controls;
 using Dralevik.Mobile.Extensions;
 using Dralevik.Mobile.Helpers;
 using Xamarin.Forms;
-using Xamarin.Forms.Internals;
 using Xamarin.Forms.Xaml;
 
 namespace Dralevik.Mobile.Pages.MyAccount
 {
-    [ScreenName("shipping_address")]
     public partial class ShippingAddressPage : BaseContentPage
     {
         /// <summary>
         /// Builds the page in code; on tablets the side columns take 1/4 each of width, centring
         /// content at 3:5; phones use zero-width margins.
         /// </summary>
-        private void InitializeComponent()
+        private void BuildContent()
         {
-            INameScope nameScope = NameScope.GetNameScope(this) ?? new NameScope();
-            NameScope.SetNameScope(this, nameScope);
-            nameScope.RegisterName("Root", this);
-            if (StyleId == null)
-            {
-                StyleId = "Root";
-            }
-            Root = this;
-
             GridLength ByIdiom(GridLength phone, GridLength tablet)
             {
                 switch (Device.Idiom)
@@ -91,14 +79,7 @@ namespace Dralevik.Mobile.Pages.MyAccount
                 Value = "False",
                 Setters = { new Setter { Property = VisualElement.IsVisibleProperty, Value = new Binding("HasAddress") } }
             });
-            var addressTemplate = new DataTemplate();
-            var addressTemplateLoader = new AddressTemplateLoader
-            {
-                parentValues = new object[] { addressTemplate, addressList, content, scrollView, grid, this },
-                root = this
-            };
-            ((IDataTemplate)addressTemplate).LoadTemplate = addressTemplateLoader.LoadDataTemplate;
-            BindableLayout.SetItemTemplate(addressList, addressTemplate);
+            BindableLayout.SetItemTemplate(addressList, CreateShippingAddressTemplate());
             content.Children.Add(addressList);
 
             var emptyState = new StackLayout { Spacing = 20 };

@@ -1,5 +1,4 @@
 using System;
-using Dralevik.Mobile.Attributes;
 using Dralevik.Mobile.Controls;
 using Dralevik.Mobile.Extensions;
 using Dralevik.Mobile.Services;
@@ -7,56 +6,8 @@ using Xamarin.Forms;
 
 namespace Dralevik.Mobile.Pages.MyAccount
 {
-    [ScreenName("shipping_address")]
     public partial class ShippingAddressPage : BaseContentPage
     {
-        /// <summary>
-        /// Sets the bar and back-button settings for both Shell and NavigationPage, so the page
-        /// keeps a navigation bar and back button under either host.
-        /// </summary>
-        public ShippingAddressPage()
-        {
-            InitializeComponent();
-
-            Shell.SetNavBarIsVisible(this, true);
-            Shell.SetNavBarHasShadow(this, true);
-
-            NavigationPage.SetHasNavigationBar(this, true);
-            NavigationPage.SetHasBackButton(this, true);
-
-            BackButtonBehavior backButtonBehavior = new BackButtonBehavior();
-            // Routes the back button through Shell navigation instead of the default back
-            // handling.
-            backButtonBehavior.Command = new Command(BackButtonTapped);
-            Shell.SetBackButtonBehavior(this, backButtonBehavior);
-        }
-
-        protected override void OnAppearing()
-        {
-            base.OnAppearing();
-
-            // Only non-iOS platforms hide the tab bar here; on iOS it stays as the shell defines
-            // it.
-            if (!Device.RuntimePlatform.Equals(Device.iOS))
-                Shell.SetTabBarIsVisible(this, false);
-        }
-
-        protected override void OnDisappearing()
-        {
-            base.OnDisappearing();
-
-            // Detaches the custom back handler once the page is no longer shown. It is only
-            // attached in the constructor, so a reused instance does not get it back on
-            // OnAppearing.
-            Shell.SetBackButtonBehavior(this, null);
-        }
-
-        private async void BackButtonTapped()
-        {
-            // "../" is a relative Shell route that goes back one level from the current page.
-            await Shell.Current.GoToAsync("../");
-        }
-
         private static T GetResource<T>(string key)
         {
             // Throws if the key is not in the application resources, or if the stored value is not

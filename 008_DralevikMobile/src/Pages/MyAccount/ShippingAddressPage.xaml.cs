@@ -18,8 +18,9 @@ namespace Dralevik.Mobile.Pages.MyAccount
         public ShippingAddressPage()
             : base(RuntimeContext.Application, saveAreaType: SaveAreaType.AllSides)
         {
-            // Builds the page's content from its markup.
+            // The markup only names the page; its content is built in code.
             InitializeComponent();
+            BuildContent();
         }
 
         #endregion

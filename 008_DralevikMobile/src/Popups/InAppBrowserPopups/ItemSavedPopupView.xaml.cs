@@ -164,8 +164,8 @@ namespace Dralevik.Mobile.Popups.InAppBrowserPopups
                         ArrowTranslationX = -25,
                         TooltipDeltaTranslationY = -20,
                         IconImageSource = "edit_list_tooltip",
-                        Title = Resources.AppResources.ItemSavedListTooltipTitle,
-                        Description = Resources.AppResources.ItemSavedListTooltipDescription,
+                        Title = Dralevik.Mobile.Resources.AppResources.ItemSavedListTooltipTitle,
+                        Description = Dralevik.Mobile.Resources.AppResources.ItemSavedListTooltipDescription,
                         RecognizeClickOnHighlightedArea = true
                     });
             }

@@ -61,14 +61,14 @@ namespace Dralevik.Mobile.Services.Data
             FavoriteStoresManager = new FavoriteStoresManager(this);
         }
 
-        public async Task<BaseResponseModelWithMeta<List<RetailerResponseModel>, TotalCountMetaModel>> GetRetailersAsync(int page, int perPage, RetailerGroup retailersGroup = RetailerGroup.Unknown, RetailerSortType sortType = RetailerSortType.Priority, SortOrderType sortOrder = SortOrderType.Asc, string searchText = null, List<int> categoryIds = null)
+        public async Task<BaseResponseModelWithMeta<List<RetailerResponseModel>, TotalCountMetaModel>> GetRetailersAsync(int page, int perPage, RetailerGroup retailersGroup = RetailerGroup.Unknown, RetailerSortType sortType = RetailerSortType.Priority, SortOrderType sortOrder = SortOrderType.Asc, string searchText = null, List<int> categoriesIds = null)
         {
             var categoriesString = string.Empty;
-            if (categoryIds != null && categoryIds.Any())
+            if (categoriesIds != null && categoriesIds.Any())
             {
                 // Category ids are sent as a comma-separated string, e.g. [3, 7] becomes "3,7";
                 // none gives an empty string.
-                categoriesString = string.Join(",", categoryIds);
+                categoriesString = string.Join(",", categoriesIds);
             }
             var loadTask = await _retailersApiService.GetRetailersAsync(page, perPage, retailersGroup, sortType, sortOrder, searchText, categoriesString);
             return loadTask.Data;

@@ -24,9 +24,9 @@ namespace Dralevik.Mobile.Droid.Platform.AnalyticServices
             appBoy.CurrentUser.SetFirstName(firstName);
             appBoy.CurrentUser.SetLastName(lastName);
 
-            // Gender.None leaves the Braze gender unset, and every value other than Male maps to
+            // Gender.NotDefined leaves the Braze gender unset, and every value other than Male maps to
             // Female.
-            if (gender != Gender.None)
+            if (gender != Gender.NotDefined)
             {
                 appBoy.CurrentUser.SetGender(
                     gender == Gender.Male

@@ -42,7 +42,7 @@ namespace Dralevik.Mobile.Droid.Platform.SocialAuthenticators
             LoginManager.Instance.RegisterCallback(_callbackManager, this);
         }
 
-        public SocialAuthType Type => SocialAuthType.FacebookV7;
+        public SocialAuthType Type => SocialAuthType.Facebook;
 
         public Task<SocialUserModel> LoginAsync()
         {

@@ -31,7 +31,7 @@ namespace Dralevik.Mobile.Droid.Platform.SocialAuthenticators
             _googleApiClient = GoogleSignIn.GetClient(MainActivity.Instance.ApplicationContext, gso);
         }
 
-        public SocialAuthType Type => SocialAuthType.GoogleV3;
+        public SocialAuthType Type => SocialAuthType.Google;
 
         /// <summary>
         /// Each call replaces the pending source. An earlier caller's task is then never completed

@@ -106,7 +106,7 @@ namespace Dralevik.Mobile.Droid.Renderers.InAppBrowserRenderers
             if (navigationService.CurrentPage is WebBrowserPage)
             {
                 var accessUserChoise = await _webBrowserControl.AskUserAllowUnsecuredConnection();
-                if (accessUserChoise == Enums.PopupResult.UnsecuredConnection)
+                if (accessUserChoise == Enums.PopupResult.Ok)
                 {
                     handler.Proceed();
                     return;

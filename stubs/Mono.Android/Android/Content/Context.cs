@@ -71,6 +71,9 @@ namespace Android.Content
             Android.App.Instrumentation.RecordStartedActivity(this, intent);
         }
 
+        /// <summary>The framework colours the app refers to (android.R.color); transparent is the only one used.</summary>
+        public int GetColor(int id) => id == Android.Resource.Color.Transparent ? 0 : throw new Android.Content.Res.Resources.NotFoundException("Resource ID #0x" + id.ToString("x"));
+
         public virtual ISharedPreferences GetSharedPreferences(string name, FileCreationMode mode) => SharedPreferences.Open(name);
 
         internal static string DataDir
@@ -314,17 +317,7 @@ namespace Android.Content
 
     public interface ISharedPreferences : Android.Runtime.IJavaObject
     {
-        IDictionary<string, object> All { get; }
-
-        bool Contains(string key);
-
         string GetString(string key, string defValue);
-
-        bool GetBoolean(string key, bool defValue);
-
-        int GetInt(string key, int defValue);
-
-        long GetLong(string key, long defValue);
 
         ISharedPreferencesEditor Edit();
     }
@@ -333,31 +326,21 @@ namespace Android.Content
     {
         ISharedPreferencesEditor PutString(string key, string value);
 
-        ISharedPreferencesEditor PutBoolean(string key, bool value);
-
-        ISharedPreferencesEditor PutInt(string key, int value);
-
-        ISharedPreferencesEditor PutLong(string key, long value);
-
         ISharedPreferencesEditor Remove(string key);
-
-        ISharedPreferencesEditor Clear();
-
-        bool Commit();
 
         void Apply();
     }
 
     /// <summary>
-    /// One preferences file: values live in memory and are written to
-    /// &lt;data&gt;/shared_prefs/&lt;name&gt;.prefs on Apply/Commit, one "type key value" line each.
+    /// One preferences file: string values live in memory and are written to
+    /// &lt;data&gt;/shared_prefs/&lt;name&gt;.prefs on Apply, one "key value" line each.
     /// </summary>
     internal sealed class SharedPreferences : Java.Lang.Object, ISharedPreferences
     {
         private static readonly Dictionary<string, SharedPreferences> _open = new Dictionary<string, SharedPreferences>();
 
         private readonly string _path;
-        private readonly Dictionary<string, object> _values = new Dictionary<string, object>();
+        private readonly Dictionary<string, string> _values = new Dictionary<string, string>();
 
         private SharedPreferences(string path)
         {
@@ -367,25 +350,9 @@ namespace Android.Content
                 foreach (var line in File.ReadAllLines(path))
                 {
                     var parts = line.Split('\t');
-                    if (parts.Length == 3)
+                    if (parts.Length == 2)
                     {
-                        var key = Unescape(parts[1]);
-                        var text = Unescape(parts[2]);
-                        switch (parts[0])
-                        {
-                            case "s":
-                                _values[key] = text;
-                                break;
-                            case "b":
-                                _values[key] = bool.Parse(text);
-                                break;
-                            case "i":
-                                _values[key] = int.Parse(text, System.Globalization.CultureInfo.InvariantCulture);
-                                break;
-                            case "l":
-                                _values[key] = long.Parse(text, System.Globalization.CultureInfo.InvariantCulture);
-                                break;
-                        }
+                        _values[Unescape(parts[0])] = Unescape(parts[1]);
                     }
                 }
             }
@@ -407,52 +374,20 @@ namespace Android.Content
             }
         }
 
-        public IDictionary<string, object> All
-        {
-            get
-            {
-                lock (_values)
-                {
-                    return new Dictionary<string, object>(_values);
-                }
-            }
-        }
-
-        public bool Contains(string key)
+        public string GetString(string key, string defValue)
         {
             lock (_values)
             {
-                return _values.ContainsKey(key);
+                return _values.TryGetValue(key, out var value) ? value : defValue;
             }
         }
-
-        public string GetString(string key, string defValue) => Get(key, defValue);
-
-        public bool GetBoolean(string key, bool defValue) => Get(key, defValue);
-
-        public int GetInt(string key, int defValue) => Get(key, defValue);
-
-        public long GetLong(string key, long defValue) => Get(key, defValue);
 
         public ISharedPreferencesEditor Edit() => new Editor(this);
 
-        private T Get<T>(string key, T defValue)
+        private void Save(Dictionary<string, string> changes, ICollection<string> removals)
         {
             lock (_values)
             {
-                return _values.TryGetValue(key, out var value) && value is T typed ? typed : defValue;
-            }
-        }
-
-        private void Save(Dictionary<string, object> changes, ICollection<string> removals, bool clear)
-        {
-            lock (_values)
-            {
-                if (clear)
-                {
-                    _values.Clear();
-                }
-
                 foreach (var key in removals)
                 {
                     _values.Remove(key);
@@ -463,12 +398,9 @@ namespace Android.Content
                     _values[change.Key] = change.Value;
                 }
 
-                var lines = _values.Select(v => TypeCode(v.Value) + "\t" + Escape(v.Key) + "\t" + Escape(Convert.ToString(v.Value, System.Globalization.CultureInfo.InvariantCulture)));
-                File.WriteAllLines(_path, lines);
+                File.WriteAllLines(_path, _values.Select(v => Escape(v.Key) + "\t" + Escape(v.Value)));
             }
         }
-
-        private static string TypeCode(object value) => value is bool ? "b" : value is int ? "i" : value is long ? "l" : "s";
 
         private static string Escape(string text) => text.Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n").Replace("\r", "\\r");
 
@@ -494,9 +426,8 @@ namespace Android.Content
         private sealed class Editor : Java.Lang.Object, ISharedPreferencesEditor
         {
             private readonly SharedPreferences _owner;
-            private readonly Dictionary<string, object> _changes = new Dictionary<string, object>();
+            private readonly Dictionary<string, string> _changes = new Dictionary<string, string>();
             private readonly HashSet<string> _removals = new HashSet<string>();
-            private bool _clear;
 
             public Editor(SharedPreferences owner)
             {
@@ -510,24 +441,7 @@ namespace Android.Content
                     return Remove(key);
                 }
 
-                _changes[key] = value;
-                return this;
-            }
-
-            public ISharedPreferencesEditor PutBoolean(string key, bool value)
-            {
-                _changes[key] = value;
-                return this;
-            }
-
-            public ISharedPreferencesEditor PutInt(string key, int value)
-            {
-                _changes[key] = value;
-                return this;
-            }
-
-            public ISharedPreferencesEditor PutLong(string key, long value)
-            {
+                _removals.Remove(key);
                 _changes[key] = value;
                 return this;
             }
@@ -539,19 +453,7 @@ namespace Android.Content
                 return this;
             }
 
-            public ISharedPreferencesEditor Clear()
-            {
-                _clear = true;
-                return this;
-            }
-
-            public bool Commit()
-            {
-                _owner.Save(_changes, _removals, _clear);
-                return true;
-            }
-
-            public void Apply() => Commit();
+            public void Apply() => _owner.Save(_changes, _removals);
         }
     }
 

@@ -9,36 +9,41 @@ namespace Android.Graphics
 {
     public struct Color
     {
-        private readonly int _argb;
-
         public Color(int argb)
         {
-            _argb = argb;
+            A = (byte)((argb >> 24) & 0xFF);
+            R = (byte)((argb >> 16) & 0xFF);
+            G = (byte)((argb >> 8) & 0xFF);
+            B = (byte)(argb & 0xFF);
         }
 
-        public Color(int r, int g, int b) : this(unchecked((int)0xFF000000) | (r << 16) | (g << 8) | b)
+        public Color(int r, int g, int b) : this(r, g, b, 255)
         {
         }
 
-        public Color(int r, int g, int b, int a) : this((a << 24) | (r << 16) | (g << 8) | b)
+        public Color(int r, int g, int b, int a)
         {
+            A = (byte)a;
+            R = (byte)r;
+            G = (byte)g;
+            B = (byte)b;
         }
 
         public static Color Transparent => new Color(0);
 
         public static Color Blue => new Color(0, 0, 255);
 
-        public byte A => (byte)((_argb >> 24) & 0xFF);
+        public byte A { get; set; }
 
-        public byte R => (byte)((_argb >> 16) & 0xFF);
+        public byte R { get; set; }
 
-        public byte G => (byte)((_argb >> 8) & 0xFF);
+        public byte G { get; set; }
 
-        public byte B => (byte)(_argb & 0xFF);
+        public byte B { get; set; }
 
-        public int ToArgb() => _argb;
+        public int ToArgb() => (A << 24) | (R << 16) | (G << 8) | B;
 
-        public static implicit operator int(Color color) => color._argb;
+        public static implicit operator int(Color color) => color.ToArgb();
     }
 
     public class Rect : Java.Lang.Object

@@ -51,6 +51,11 @@ namespace Android.OS
 
         public static string Model => "Android SDK built for x86_64";
 
+        public static class VersionCodes
+        {
+            public const int O = 26;
+        }
+
         public static class VERSION
         {
             public static BuildVersionCodes SdkInt => BuildVersionCodes.R;

@@ -162,6 +162,8 @@ namespace Android.Widget
         public Color CacheColorHint { get; set; }
 
         public void SetSelector(Drawable selector) => Selector = selector;
+
+        public void SetSelector(int resID) => Selector = new ColorDrawable(new Color(Context.GetColor(resID)));
     }
 
     public abstract class CompoundButton : Button
