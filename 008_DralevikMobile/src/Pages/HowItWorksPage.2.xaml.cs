@@ -3,13 +3,17 @@ using System.Collections.Generic;
 using Dralevik.Mobile.Controls;
 using Dralevik.Mobile.Extensions;
 using Xamarin.Forms;
-using Xamarin.Forms.Internals;
 using Xamarin.Forms.Xaml;
 
 namespace Dralevik.Mobile.Pages
 {
     public partial class HowItWorksPage : BaseContentPage
     {
+        private HowItWorksPage Root;
+        private ScrollView MainScoll;
+        private StackLayout FirstMainQuestion;
+        private StackLayout SecondMainQuestion;
+
         /// <summary>
         /// Builds the whole visual tree in code; named fields are assigned before children are
         /// added so later lookups see the same instances.
@@ -123,14 +127,7 @@ namespace Dralevik.Mobile.Pages
             var questionsStack = new StackLayout();
             questionsStack.SetBinding(BindableLayout.ItemsSourceProperty, "Questions");
             questionsStack.Spacing = 10d;
-            var questionTemplate = new DataTemplate();
-            var questionTemplateLoader = new QuestionTemplateLoader
-            {
-                parentValues = new object[] { questionTemplate, questionsStack, mainStack, mainScroll, grid, this },
-                root = this
-            };
-            ((IDataTemplate)questionTemplate).LoadTemplate = new Func<object>(questionTemplateLoader.LoadDataTemplate);
-            BindableLayout.SetItemTemplate(questionsStack, questionTemplate);
+            BindableLayout.SetItemTemplate(questionsStack, CreateQuestionTemplate());
             mainStack.Children.Add(questionsStack);
 
             var loadMoreButton = new Button { HorizontalOptions = LayoutOptions.Center };
@@ -225,7 +222,7 @@ namespace Dralevik.Mobile.Pages
             var card = new PancakeView();
             // Padding 20 on all sides matches the card stack spacing of 20 used between title and
             // text.
-            card.SetValue(Layout.PaddingProperty, new Thickness(20d));
+            card.SetValue(Xamarin.Forms.Layout.PaddingProperty, new Thickness(20d));
             card.SetValue(VisualElement.BackgroundColorProperty, Color.White);
             card.SetValue(PancakeView.BorderColorProperty, new Color(0.9254902005195618, 0.9254902005195618, 0.9254902005195618, 1d));
             card.SetValue(PancakeView.BorderThicknessProperty, 0.5f);

@@ -1,6 +1,5 @@
 using System;
 using Dralevik.Mobile.Enums;
-using Dralevik.Mobile.Attributes;
 using Dralevik.Mobile.Controls;
 using Dralevik.Mobile.Extensions;
 using Xamarin.Forms;
@@ -9,16 +8,10 @@ using Xamarin.Forms.Xaml;
 
 namespace Dralevik.Mobile.Pages
 {
-    [ScreenName("social_sign_up")]
     public partial class MainAuthorizationPage : BaseStartPage
     {
         private Grid MainLayout;
         private Frame SignUpFrameStyle;
-
-        public MainAuthorizationPage()
-        {
-            this.InitializeComponent();
-        }
 
         /// <summary>
         /// Throws if the key is missing or the resource has another type.

@@ -1,10 +1,8 @@
-using Dralevik.Mobile.Attributes;
 using Dralevik.Mobile.Controls;
 using Dralevik.Mobile.Views;
 using Xamarin.Forms;
 
 namespace Dralevik.Mobile.Pages {
-    [ScreenName("designated_store")]
     public partial class RetailerInfoPage : BaseContentPage
     {
         private DataTemplate CreateCouponTemplate()

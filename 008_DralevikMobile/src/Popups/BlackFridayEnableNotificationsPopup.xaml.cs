@@ -7,7 +7,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Dralevik.Mobile.Popups
 {
-    [XamlFilePath("Popups/BlackFridayEnableNotificationsPopup.xaml")]
     public partial class BlackFridayEnableNotificationsPopup : BasePopup<PopupResult>
     {
         public BlackFridayEnableNotificationsPopup()

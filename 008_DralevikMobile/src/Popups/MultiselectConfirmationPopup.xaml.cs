@@ -9,7 +9,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Dralevik.Mobile.Popups
 {
-    [XamlFilePath("Popups/MultiselectConfirmationPopup.xaml")]
     public partial class MultiselectConfirmationPopup : BasePopup<PopupResult>
     {
         /// <summary>

@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Dralevik.Mobile.Views
 {
-    [XamlFilePath("Views/CloseButtonView.xaml")]
     public partial class CloseButtonView : PancakeView
     {
         public event EventHandler Tapped;

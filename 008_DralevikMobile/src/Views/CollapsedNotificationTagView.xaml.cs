@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Dralevik.Mobile.Views
 {
-    [XamlFilePath("Views/CollapsedNotificationTagView.xaml")]
     public partial class CollapsedNotificationTagView: PancakeView
     {
         public CollapsedNotificationTagView()

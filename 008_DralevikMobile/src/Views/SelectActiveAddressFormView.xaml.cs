@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Dralevik.Mobile.Views
 {
-    [XamlFilePath("Views/SelectActiveAddressFormView.xaml")]
     public partial class SelectActiveAddressFormView : ContentView
     {
         public SelectActiveAddressFormView()

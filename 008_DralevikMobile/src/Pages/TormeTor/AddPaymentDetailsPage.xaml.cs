@@ -11,7 +11,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Dralevik.Mobile.Pages.TormeTor
 {
-    [XamlFilePath("Pages/TormeTor/AddPaymentDetailsPage.xaml")]
     [Dralevik.Mobile.Attributes.ScreenName("credit_card_billing_address")]
     public partial class AddPaymentDetailsPage : BaseContentPage
     {

@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Dralevik.Mobile.Pages.TormeTor
 {
-    [XamlFilePath("Pages/TormeTor/EditCreditCardPage.xaml")]
     [ScreenName("edit_card")]
     public partial class EditCreditCardPage : BaseContentPage
     {

@@ -1,0 +1,21 @@
+// Stand-in for Xamarin.Essentials: the clipboard of this process.
+using System.Threading.Tasks;
+
+namespace Xamarin.Essentials
+{
+    public static class Clipboard
+    {
+        private static string _text;
+
+        public static Task SetTextAsync(string text)
+        {
+            _text = text;
+            return Task.CompletedTask;
+        }
+
+        public static Task<string> GetTextAsync()
+        {
+            return Task.FromResult(_text);
+        }
+    }
+}
