@@ -18,6 +18,8 @@ using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
 using Xamarin.Forms.Xaml;
 using AppCompatApplication=Xamarin.Forms.PlatformConfiguration.AndroidSpecific.AppCompat.Application;
 
+[assembly: XamlCompilation(XamlCompilationOptions.Compile)]
+
 namespace Dralevik.Mobile
 {
     public partial class App : Xamarin.Forms.Application

@@ -31,6 +31,15 @@ namespace Dralevik.Mobile.Enums
         Coupon,
         
         [Description("Deal")]
-        Deal
+        Deal,
+
+        [Description("Increased")]
+        Increased,
+
+        [Description("Code")]
+        Code,
+
+        [Description("Link")]
+        Link
     }
 }

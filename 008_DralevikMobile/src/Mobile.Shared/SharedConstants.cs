@@ -17,5 +17,11 @@ namespace Mobile.Shared
             "IS", "LI", "NO",
             "GB",
         };
+
+        /// <summary>
+        /// What separates the words of a text shared to the extension, so the link in it can be
+        /// picked out: spaces, tabs and line breaks.
+        /// </summary>
+        public static readonly char[] ExtensionUrlSeparators = { ' ', '\t', '\r', '\n' };
     }
 }

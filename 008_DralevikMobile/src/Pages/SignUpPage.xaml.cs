@@ -1,6 +1,9 @@
 using System;
 using Dralevik.Mobile.Attributes;
 using Dralevik.Mobile.Enums;
+using Dralevik.Mobile.Interfaces.Services;
+using Xamarin.Forms;
+using DependencyService = Dralevik.Mobile.Services.DependencyService;
 
 namespace Dralevik.Mobile.Pages
 {
@@ -21,6 +24,7 @@ namespace Dralevik.Mobile.Pages
         protected override void OnAppearing()
         {
             base.OnAppearing();
+            DependencyService.Container.Resolve<IDeviceInfoService>().SetStatusBarColor(Color.FromHex("#f9f9f9"), true);
             SignUpLogin.Focus();
         }
 

@@ -110,6 +110,17 @@ namespace Dralevik.Mobile.Resources
         }
 
         /// <summary>
+        ///   Looks up a localized string similar to Enter your address.
+        /// </summary>
+        public static string AddressPlaceholder
+        {
+            get
+            {
+                return ResourceManager.GetString("AddressPlaceholder", resourceCulture);
+            }
+        }
+
+        /// <summary>
         ///   Looks up a localized string similar to Add shipping address.
         /// </summary>
         public static string AddShippingAddress
@@ -260,6 +271,17 @@ namespace Dralevik.Mobile.Resources
             get
             {
                 return ResourceManager.GetString("AnyAmount", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Apartment, suite (optional).
+        /// </summary>
+        public static string ApartmentOrSuite
+        {
+            get
+            {
+                return ResourceManager.GetString("ApartmentOrSuite", resourceCulture);
             }
         }
 
@@ -561,6 +583,17 @@ namespace Dralevik.Mobile.Resources
         }
 
         /// <summary>
+        ///   Looks up a localized string similar to City.
+        /// </summary>
+        public static string City
+        {
+            get
+            {
+                return ResourceManager.GetString("City", resourceCulture);
+            }
+        }
+
+        /// <summary>
         ///   Looks up a localized string similar to Clear all.
         /// </summary>
         public static string ClearAll
@@ -700,6 +733,17 @@ namespace Dralevik.Mobile.Resources
             get
             {
                 return ResourceManager.GetString("ConnectWithPayPal", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to contact support.
+        /// </summary>
+        public static string ContactSupport
+        {
+            get
+            {
+                return ResourceManager.GetString("ContactSupport", resourceCulture);
             }
         }
 
@@ -935,6 +979,17 @@ namespace Dralevik.Mobile.Resources
         }
 
         /// <summary>
+        ///   Looks up a localized string similar to Delete item.
+        /// </summary>
+        public static string DeleteItem
+        {
+            get
+            {
+                return ResourceManager.GetString("DeleteItem", resourceCulture);
+            }
+        }
+
+        /// <summary>
         ///   Looks up a localized string similar to Delete notification.
         /// </summary>
         public static string DeleteNotification
@@ -964,6 +1019,17 @@ namespace Dralevik.Mobile.Resources
             get
             {
                 return ResourceManager.GetString("DescriptionNotificationOpenNativeBrowserNonCashback", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Deselect all.
+        /// </summary>
+        public static string DeselectAll
+        {
+            get
+            {
+                return ResourceManager.GetString("DeselectAll", resourceCulture);
             }
         }
 
@@ -1162,6 +1228,17 @@ namespace Dralevik.Mobile.Resources
             get
             {
                 return ResourceManager.GetString("EmptyOrdersText", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Enable/Disable notifications.
+        /// </summary>
+        public static string EnableDisable
+        {
+            get
+            {
+                return ResourceManager.GetString("EnableDisable", resourceCulture);
             }
         }
 
@@ -1437,6 +1514,17 @@ namespace Dralevik.Mobile.Resources
             get
             {
                 return ResourceManager.GetString("ForgotPasswordTermsAndPrivacyText", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to For questions, .
+        /// </summary>
+        public static string ForQuestions
+        {
+            get
+            {
+                return ResourceManager.GetString("ForQuestions", resourceCulture);
             }
         }
 
@@ -3718,6 +3806,17 @@ namespace Dralevik.Mobile.Resources
         }
 
         /// <summary>
+        ///   Looks up a localized string similar to Phone number.
+        /// </summary>
+        public static string PhoneNumber
+        {
+            get
+            {
+                return ResourceManager.GetString("PhoneNumber", resourceCulture);
+            }
+        }
+
+        /// <summary>
         ///   Looks up a localized string similar to Please add a card.
         /// </summary>
         public static string PleaseAddCard
@@ -3813,6 +3912,17 @@ namespace Dralevik.Mobile.Resources
             get
             {
                 return ResourceManager.GetString("Popular", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Postal code.
+        /// </summary>
+        public static string PostalCode
+        {
+            get
+            {
+                return ResourceManager.GetString("PostalCode", resourceCulture);
             }
         }
 
@@ -4114,6 +4224,17 @@ namespace Dralevik.Mobile.Resources
         }
 
         /// <summary>
+        ///   Looks up a localized string similar to Same as shipping address.
+        /// </summary>
+        public static string SameAsShippingAddress
+        {
+            get
+            {
+                return ResourceManager.GetString("SameAsShippingAddress", resourceCulture);
+            }
+        }
+
+        /// <summary>
         ///   Looks up a localized string similar to Save.
         /// </summary>
         public static string Save
@@ -4257,6 +4378,17 @@ namespace Dralevik.Mobile.Resources
         }
 
         /// <summary>
+        ///   Looks up a localized string similar to Selected.
+        /// </summary>
+        public static string SelectedNoun
+        {
+            get
+            {
+                return ResourceManager.GetString("SelectedNoun", resourceCulture);
+            }
+        }
+
+        /// <summary>
         ///   Looks up a localized string similar to Continue as a guest.
         /// </summary>
         public static string SelectGenderContinueGuestText
@@ -4330,6 +4462,17 @@ namespace Dralevik.Mobile.Resources
             get
             {
                 return ResourceManager.GetString("SelectGenderTermsAndPrivacyText5", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Select payment method.
+        /// </summary>
+        public static string SelectPaymentMethod
+        {
+            get
+            {
+                return ResourceManager.GetString("SelectPaymentMethod", resourceCulture);
             }
         }
 
@@ -4748,6 +4891,17 @@ namespace Dralevik.Mobile.Resources
             get
             {
                 return ResourceManager.GetString("SslError", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to State.
+        /// </summary>
+        public static string State
+        {
+            get
+            {
+                return ResourceManager.GetString("State", resourceCulture);
             }
         }
 
