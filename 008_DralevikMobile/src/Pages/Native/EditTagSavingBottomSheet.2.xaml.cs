@@ -1,12 +1,8 @@
-using Dralevik.Mobile.Attributes;
 using Dralevik.Mobile.Controls;
 using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
 
 namespace Dralevik.Mobile.Pages.Native
 {
-    [ScreenName("edit_item")]
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class EditTagSavingBottomSheet : NativeBottomSheet
     {
         private DataTemplate CreateOptionItemTemplate()

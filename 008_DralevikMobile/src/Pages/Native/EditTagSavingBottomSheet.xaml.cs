@@ -1,8 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using Dralevik.Mobile.Attributes;
 using Dralevik.Mobile.Controls;
+using Dralevik.Mobile.Enums;
+using Dralevik.Mobile.Models.Native;
 using Dralevik.Mobile.Resources;
 using Xamarin.Forms;
 
@@ -45,6 +48,13 @@ namespace Dralevik.Mobile.Pages.Native
         {
             InitializeComponent();
         }
+
+        public EditTagSavingBottomSheet(TaskCompletionSource<PopupResult> taskCompletionSource) : base(taskCompletionSource)
+        {
+            InitializeComponent();
+        }
+
+        private EditTagSavingViewModel ViewModel => BindingContext as EditTagSavingViewModel;
 
         private void InitializeComponent()
         {
@@ -246,6 +256,7 @@ namespace Dralevik.Mobile.Pages.Native
             Collection.SetBinding(VisualElement.IsVisibleProperty,
                 new Binding("IsEntryVisible", converter: GetResource<IValueConverter>("BooleanInverter")));
             Collection.SetBinding(ItemsView.ItemsSourceProperty, "Items");
+            Collection.ItemTemplate = CreateOptionItemTemplate();
             Collection.PropertyChanged += OnCollectionPropertyChanged;
             var collectionTap = new TapGestureRecognizer();
             collectionTap.Tapped += OnOutsideClicked;
@@ -278,6 +289,7 @@ namespace Dralevik.Mobile.Pages.Native
 
             var notifyItemsLayout = new StackLayout { Orientation = StackOrientation.Horizontal };
             notifyItemsLayout.SetBinding(BindableLayout.ItemsSourceProperty, "NotifyItems");
+            BindableLayout.SetItemTemplate(notifyItemsLayout, NotifyWhenOptionTemplate);
             notifyLayout.Children.Add(notifyItemsLayout);
             Container.Children.Add(notifyLayout);
 
@@ -332,10 +344,8 @@ namespace Dralevik.Mobile.Pages.Native
 
         private void OnCheckMarkPressed(object sender, EventArgs e)
         {
-            // Looks up the list matching SelectedId; when nothing matches or the lists are null,
-            // null is passed to the command.
-            var listModel = viewModel.ShoptItemLists?.FirstOrDefault(l => l.Id == viewModel.SelectedId);
-            viewModel.SelectNewItemCommand.Execute(listModel);
+            // Creates the list from the typed name, or selects the existing list of that name.
+            ViewModel.CreateNewListCommand.Execute(null);
         }
 
         private async void OnOutsideClicked(object sender, EventArgs e)
@@ -358,7 +368,7 @@ namespace Dralevik.Mobile.Pages.Native
         {
             // Leaving the entry tries to create the list from whatever name was typed, even if
             // neither Done nor the check mark was used.
-            viewModel.CreateNewListCommand.Execute(null);
+            ViewModel.CreateNewListCommand.Execute(null);
             // Hiding the entry also shows the list collection and the save button, which bind to
             // the inverse of its visibility.
             EntryContainer.IsVisible = false;
@@ -368,11 +378,11 @@ namespace Dralevik.Mobile.Pages.Native
         {
             if (e.PropertyName == nameof(CollectionView.ItemsSource))
             {
-                if (viewModel.Items == null || viewModel.Items.Count <= 4)
+                if (ViewModel.Items == null || ViewModel.Items.Count <= 4)
                 {
                     // Up to four lists get 45 units each, so 3 lists give 135; an empty or null
                     // Items collapses the list to 0.
-                    Collection.HeightRequest = viewModel.Items?.Count * 45 ?? 0;
+                    Collection.HeightRequest = ViewModel.Items?.Count * 45 ?? 0;
                 }
                 else
                 {
@@ -385,14 +395,16 @@ namespace Dralevik.Mobile.Pages.Native
             {
                 if (Collection.IsVisible)
                 {
-                    await Collection.FadeIn();
+                    Collection.Opacity = 0;
+                    await Collection.FadeTo(1);
                 }
             }
         }
 
-        private async void OnSaveButtonClicked(object sender, EventArgs e)
+        private void OnSaveButtonClicked(object sender, EventArgs e)
         {
-            await viewModel.AddTagCommand.ExecuteAsync();
+            // The lists and the alert picked here are read by the sheet's opener once it closes.
+            CloseWithAnimation(PopupResult.Ok);
         }
     }
 }
