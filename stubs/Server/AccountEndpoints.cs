@@ -8,6 +8,50 @@ namespace Server
 {
     public static class AccountEndpoints
     {
+        // A launch opens a new session (the last open one ends); otherwise the user's last session
+        // is continued. Platform and OS come from the X-Mobile-Agent header.
+        private static IResult TrackSession(Req r)
+        {
+            if (r.User == null)
+            {
+                return Http.SignInFirst();
+            }
+
+            var now = r.State.Now;
+            var last = r.User.Sessions.LastOrDefault();
+            if (r.Bool("is_mobile_application_launched") != false || last == null)
+            {
+                if (last != null && last.EndTime == null)
+                {
+                    last.EndTime = last.LastActivityAt;
+                }
+
+                JsonObject agent = null;
+                try
+                {
+                    agent = JsonNode.Parse(r.Ctx.Request.Headers["X-Mobile-Agent"].ToString()) as JsonObject;
+                }
+                catch (System.Text.Json.JsonException)
+                {
+                }
+
+                string Agent(params string[] keys) => keys.Select(k => agent?.FirstOrDefault(p => string.Equals(p.Key, k, StringComparison.OrdinalIgnoreCase)).Value?.ToString())
+                    .FirstOrDefault(v => !string.IsNullOrEmpty(v));
+                last = new Session
+                {
+                    Id = r.State.NextId(), StartTime = now, UserId = r.User.Id, Source = r.Str("source") ?? "direct", Platform = "mobile_application",
+                    PlatformVersion = Agent("AppVersion", "app_version"), Os = Agent("Platform", "platform"), OsVersion = Agent("OSVersion", "os_version"),
+                    ScreenResolution = r.Str("screen_resolution")
+                };
+                r.User.Sessions.Add(last);
+            }
+
+            last.LastActivityAt = now;
+            last.UpdatedAt = now;
+            last.ScreenResolution = r.Str("screen_resolution") ?? last.ScreenResolution;
+            return Http.Json(last);
+        }
+
         public static void Map(IEndpointRouteBuilder api, StateHolder holder)
         {
             api.On("POST", "v2/sessions/email_login", holder, EmailLogin);
@@ -18,6 +62,7 @@ namespace Server
                 var user = r.State.Users.FirstOrDefault(u => u.Token == r.Str("t") && u.UserToken == r.Str("ut"));
                 return user == null ? Http.Error(401, "Your session has expired. Please sign in again.") : Http.Json(UserInfo(user, 0));
             });
+            api.On("POST", "v2/sessions/track", holder, TrackSession);
             api.On("POST", "v2/sign_up", holder, r =>
             {
                 var error = ValidateSignUp(r, null);

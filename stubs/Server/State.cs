@@ -278,6 +278,25 @@ namespace Server
         public List<JsonObject> Addresses { get; } = new List<JsonObject>();
         public List<Order> Orders { get; } = new List<Order>();
         public List<JsonObject> Feedback { get; } = new List<JsonObject>();
+        public List<Session> Sessions { get; } = new List<Session>();
+    }
+
+    public class Session
+    {
+        public int Id { get; set; }
+        public DateTime StartTime { get; set; }
+        public DateTime? EndTime { get; set; }
+        public DateTime LastActivityAt { get; set; }
+        public DateTime UpdatedAt { get; set; }
+        public int UserId { get; set; }
+        public string Source { get; set; }
+        public string Platform { get; set; }
+        public string PlatformVersion { get; set; }
+        public string Os { get; set; }
+        public string OsVersion { get; set; }
+        public string Browser { get; set; }
+        public string BrowserVersion { get; set; }
+        public string ScreenResolution { get; set; }
     }
 
     public class Email

@@ -33,7 +33,7 @@ namespace Dralevik.Mobile.Pages
 
             grid.BackgroundColor = Color.White;
             grid.RowSpacing = 0d;
-            grid.RowDefinitions.Add(new RowDefinition { Height = (GridLength)FindStaticResource("NavigationBarHeight") });
+            grid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(Convert.ToDouble(FindStaticResource("NavigationBarHeight"))) });
             grid.RowDefinitions.Add(new RowDefinition { Height = GridLength.Star });
 
             var navigationBar = new NavigationBar();

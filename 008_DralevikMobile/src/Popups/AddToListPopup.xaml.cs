@@ -34,7 +34,11 @@ namespace Dralevik.Mobile.Popups
 
         private void InitializeComponent()
         {
-            T Resource<T>(string key) => (T)Application.Current.Resources[key];
+            // TryGetValue also searches the merged dictionaries (the font names sit in one merged
+            // into the styles); the indexer does not.
+            T Resource<T>(string key) => Application.Current.Resources.TryGetValue(key, out var value)
+                ? (T)value
+                : throw new System.Collections.Generic.KeyNotFoundException(key);
 
             Root = this;
 

@@ -42,7 +42,7 @@ namespace Dralevik.Mobile.Pages.MyAccount
                 ColumnSpacing = 0,
                 RowSpacing = 0
             };
-            grid.RowDefinitions.Add(new RowDefinition { Height = (GridLength)Application.Current.Resources["NavigationBarHeight"] });
+            grid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(Convert.ToDouble(Application.Current.Resources["NavigationBarHeight"])) });
             grid.RowDefinitions.Add(new RowDefinition { Height = GridLength.Star });
             grid.ColumnDefinitions.Add(new ColumnDefinition { Width = ByIdiom(new GridLength(0), GridLength.Star) });
             grid.ColumnDefinitions.Add(new ColumnDefinition { Width = ByIdiom(GridLength.Star, new GridLength(3, GridUnitType.Star)) });

@@ -338,8 +338,11 @@ namespace Dralevik.Mobile.Pages.Native
 
         private static T GetResource<T>(string key)
         {
-            // Throws when the key is missing or the resource has a different type.
-            return (T) Application.Current.Resources[key];
+            // Throws when the key is missing or the resource has a different type. TryGetValue also
+            // searches the merged dictionaries, which the indexer does not.
+            return Application.Current.Resources.TryGetValue(key, out var value)
+                ? (T) value
+                : throw new KeyNotFoundException(key);
         }
 
         private void OnCheckMarkPressed(object sender, EventArgs e)
