@@ -100,7 +100,7 @@ namespace Dralevik.Mobile.Tests
                 UseShellExecute = false,
                 WorkingDirectory = root,
             };
-            foreach (var arg in new[] { "run", "--project", Path.Combine(root, "stubs", "Server", "Server.csproj"), "--no-launch-profile", "--", "--urls", url })
+            foreach (var arg in new[] { "run", "--no-build", "--project", Path.Combine(root, "stubs", "Server", "Server.csproj"), "--no-launch-profile", "--", "--urls", url })
             {
                 start.ArgumentList.Add(arg);
             }

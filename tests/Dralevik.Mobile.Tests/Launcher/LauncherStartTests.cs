@@ -17,7 +17,7 @@ namespace Dralevik.Mobile.Tests.Launcher
             _dataFolder = Path.Combine(Path.GetTempPath(), "dralevik-launcher-" + Guid.NewGuid().ToString("N"));
         }
 
-        [Fact(Skip = "Runs once 009 compiles: then stubs/Launcher joins Dralevik.sln and this project references it (README, the start).")]
+        [Fact]
         public void AFreshDataFolderStartsOnTheGetStartedPage()
         {
             using (var app = new LauncherProcess(_dataFolder, _server.Url))

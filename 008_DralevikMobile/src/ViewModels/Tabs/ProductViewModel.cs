@@ -440,7 +440,7 @@ namespace Dralevik.Mobile.ViewModels.Tabs
 
             // Validate rule id
             var ruleIdsWhereTormeTorIsAvailable = walletService.RuleIdsWhereTormeTorIsAvailable;
-            var isRuleIdCompatibleWithTormeTor = ruleIdsWhereTormeTorIsAvailable.Contains(Tag.RuleId);
+            var isRuleIdCompatibleWithTormeTor = ruleIdsWhereTormeTorIsAvailable?.Contains(Tag.RuleId) == true;
 
             ValidateSelectedProperties();
             var properties = Tag.AllProperties != null
