@@ -1,0 +1,293 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Http;
+using System.Text.Json;
+using System.Threading.Tasks;
+using Dralevik.Mobile.Droid.Platform.AnalyticServices;
+using Dralevik.Mobile.Controls.RetailersComponents;
+using Dralevik.Mobile.Helpers;
+using Dralevik.Mobile.Helpers.StartPageStrategies;
+using Dralevik.Mobile.Interfaces;
+using Dralevik.Mobile.Interfaces.Managers;
+using Dralevik.Mobile.Interfaces.Services;
+using Dralevik.Mobile.Services.Data;
+using Dralevik.Mobile.Storage.Interfaces;
+using Dralevik.Mobile.Tests.App;
+using Dralevik.Mobile.ViewModels;
+using Dralevik.Mobile.ViewModels.Base;
+using Dralevik.Mobile.ViewModels.Items;
+using Dralevik.Mobile.ViewModels.Onboarding;
+using Dralevik.Mobile.ViewModels.Tabs;
+using Dralevik.Mobile.ViewModels.Authorizations;
+using Xunit;
+using AppDependencyService = Dralevik.Mobile.Services.DependencyService;
+
+namespace Dralevik.Mobile.Tests.Jobs
+{
+    /// <summary>
+    /// Jobs J1-J15 (start-up, accounts, stores) through the app's own container against the backend replacement.
+    /// </summary>
+    [Collection(AppStateCollection.Name)]
+    public class AccountAndStoreJobsTests : IDisposable
+    {
+        private const string PASSWORD = "secret-123";
+
+        private readonly string _serverUrl;
+        private readonly AppTestEnvironment _environment;
+
+        public AccountAndStoreJobsTests(BackendServerFixture server)
+        {
+            _serverUrl = server.Url;
+            _environment = new AppTestEnvironment(server.Url);
+        }
+
+        private static T Resolve<T>() where T : class => AppDependencyService.Container.Resolve<T>();
+
+        private static string NewEmail() => "job." + Guid.NewGuid().ToString("N") + "@mail.example";
+
+        // J1: a kept session sends the next start straight to the main shell.
+        [Fact]
+        public async Task J1_AStartWithAKeptSessionOpensTheMainShell()
+        {
+            Assert.True((await Resolve<IAuthorizationService>().SignUpAsync(NewEmail(), PASSWORD, PASSWORD, "", "NA")).Success);
+
+            AppDependencyService.Invalidate();
+
+            Assert.IsType<MainPageStrategy>(new StartPageStrategyProvider().Get());
+        }
+
+        // J2: "Get started" on the first-launch screen opens the walkthrough.
+        [Fact]
+        public async Task J2_GetStartedOpensTheWalkthrough()
+        {
+            var getStarted = new GetStartedViewModel();
+            await StartOnAsync(getStarted);
+
+            await RunAsync(getStarted.GetStartedCommand);
+
+            var stack = ((Xamarin.Forms.NavigationPage)Xamarin.Forms.Application.Current.MainPage).Navigation.NavigationStack;
+            var walkthrough = Assert.IsType<WalkthroughViewModel>(stack.Last().BindingContext);
+            Assert.Equal(2, walkthrough.FeaturesList.Count);
+            Assert.False(getStarted.IsLoading);
+        }
+
+        // J3: going through both walkthrough slides finishes the onboarding and leaves only the authorization hub.
+        [Fact]
+        public async Task J3_TheWalkthroughEndsOnTheAuthorizationHubAndIsNotShownAgain()
+        {
+            var walkthrough = new WalkthroughViewModel(false);
+            await StartOnAsync(walkthrough);
+            walkthrough.CurrentItem = walkthrough.FeaturesList[0];
+            walkthrough.CurrentItemChangedCommand.Execute(walkthrough.CurrentItem);
+
+            await RunAsync(walkthrough.NextCommand);
+            walkthrough.CurrentItemChangedCommand.Execute(walkthrough.CurrentItem);
+            Assert.Equal(1, walkthrough.SelectedIndex);
+            Assert.True(walkthrough.IsLastView);
+            Assert.False(Resolve<ISharedPreferences>().OnboardingWalkthroughFinished);
+
+            await RunAsync(walkthrough.NextCommand);
+
+            var stack = ((Xamarin.Forms.NavigationPage)Xamarin.Forms.Application.Current.MainPage).Navigation.NavigationStack;
+            Assert.IsType<MainAuthorizationViewModel>(Assert.Single(stack).BindingContext);
+            Assert.True(Resolve<ISharedPreferences>().OnboardingWalkthroughFinished);
+        }
+
+        // J4: the authorization hub opens the sign-in and sign-up forms on top of itself.
+        [Fact]
+        public async Task J4_TheHubOpensSignInAndSignUp()
+        {
+            var hub = new MainAuthorizationViewModel();
+            await StartOnAsync(hub);
+            var stack = ((Xamarin.Forms.NavigationPage)Xamarin.Forms.Application.Current.MainPage).Navigation.NavigationStack;
+
+            await RunAsync(hub.OpenSignInPageCommand);
+            Assert.IsType<LoginViewModel>(stack.Last().BindingContext);
+
+            await Resolve<INavigationService>().NavigateBackAsync(null, false);
+            Assert.Same(hub, stack.Last().BindingContext);
+
+            await RunAsync(hub.OpenSignUpPageCommand);
+            Assert.IsType<SignUpViewModel>(stack.Last().BindingContext);
+            Assert.Equal(2, stack.Count);
+        }
+
+        // J5: a wrong password on the sign-in form shows the server's message and signs nobody in.
+        // (The success path is left out: see the report on the please-wait view racing the main shell.)
+        [Fact]
+        public async Task J5_TheSignInFormShowsTheServersMessageForAWrongPassword()
+        {
+            var email = NewEmail();
+            Assert.True((await Resolve<IAuthorizationService>().SignUpAsync(email, PASSWORD, PASSWORD, "", "NA")).Success);
+            Resolve<IAuthorizationService>().ClearCurrentUserData();
+            var login = new LoginViewModel();
+            await StartOnAsync(login);
+            login.Login.Value = " " + email.ToUpperInvariant() + " ";
+            login.Password.Value = PASSWORD + "x";
+
+            await RunAsync(login.EmailLoginCommand);
+
+            Assert.False(string.IsNullOrEmpty(login.WarningMessage));
+            Assert.False(login.IsLoginFormValid);
+            Assert.False(await Resolve<IAuthorizationService>().CheckIsUserLoggedInAsync());
+            Assert.False(Resolve<ISharedPreferences>().OnboardingWalkthroughFinished);
+        }
+
+        // J9: a guest turns into an email account; the server then signs that email in as the same user.
+        [Fact]
+        public async Task J9_AGuestConvertedToAnEmailAccountSignsInWithItAsTheSameUser()
+        {
+            var authorization = Resolve<IAuthorizationService>();
+            var guest = await authorization.SignUpAsGuestAsync();
+            Assert.True(guest.Success, guest.ErrorMessage);
+            var email = NewEmail();
+
+            var converted = await authorization.ConvertFromGuestEmailAsync(email, PASSWORD, PASSWORD, "", "NA");
+            Assert.True(converted.Success, converted.ErrorMessage);
+
+            authorization.ClearCurrentUserData();
+            var login = await authorization.LoginEmailAsync(email, PASSWORD);
+            Assert.True(login.Success, login.ErrorMessage);
+            Assert.Equal(guest.Data.UserId, login.Data.UserId);
+        }
+
+        // J10 + J11: the reset request mails a token; resetting with it makes the new password the one that signs in.
+        [Fact]
+        public async Task J10_J11_AMailedResetTokenSetsTheNewPassword()
+        {
+            var authorization = Resolve<IAuthorizationService>();
+            var email = NewEmail();
+            Assert.True((await authorization.SignUpAsync(email, PASSWORD, PASSWORD, "", "NA")).Success);
+            authorization.ClearCurrentUserData();
+
+            var request = await Resolve<IUserProfileManager>().ResetPasswordAsync(email);
+            Assert.True(request.Success, request.ErrorMessage);
+            var token = await MailedTokenAsync(email);
+
+            var (isReset, message) = await authorization.ResetPasswordAsync("new-secret-456", "new-secret-456", token);
+            Assert.True(isReset, message);
+
+            authorization.ClearCurrentUserData();
+            Assert.False((await authorization.LoginEmailAsync(email, PASSWORD)).Success);
+            Assert.True((await authorization.LoginEmailAsync(email, "new-secret-456")).Success);
+        }
+
+        // J12: logging out forgets the session and the cached profile; the next start goes to the authorization hub.
+        [Fact]
+        public async Task J12_LogOutForgetsTheSessionAndTheProfile()
+        {
+            Assert.True((await Resolve<IAuthorizationService>().SignUpAsync(NewEmail(), PASSWORD, PASSWORD, "", "NA")).Success);
+            Assert.NotNull(await Resolve<IUserProfileManager>().GetUserProfileAsync(forceReload: true));
+            // MainActivity starts the analytics before the app runs.
+            AnalyticServiceInitializer.Initialize(Android.App.Application.Context);
+
+            await Resolve<MainViewModel>().InvalidateCurrentUserPropertiesAsync(true);
+
+            var preferences = Resolve<ISharedPreferences>();
+            Assert.Null(preferences.AuthToken);
+            Assert.Null(preferences.UserProfile);
+            Assert.False(await Resolve<IAuthorizationService>().CheckIsUserLoggedInAsync());
+        }
+
+        // J13: pulling the home dashboard to refresh fills the store carousels and the coupons from the server.
+        [Fact]
+        public async Task J13_RefreshingHomeShowsTheStoresAndCoupons()
+        {
+            Assert.True((await Resolve<IAuthorizationService>().SignUpAsGuestAsync()).Success);
+            await Resolve<RetailerService>().LoadAvailableRetailersAsync();
+            var home = new HomeTabViewModel();
+
+            await RunAsync(home.RefreshItemsCommand);
+
+            Assert.True(home.IsFeaturedRetailersVisible && home.IsTrendingRetailersVisible && home.IsCashbackRetailersVisible);
+            Assert.True(home.IsLovingRetailersVisible && home.IsNewRetailersVisible);
+            Assert.False(string.IsNullOrEmpty(home.FeaturedName));
+            Assert.True(home.IsNewSalesVisible);
+            Assert.True(home.IsPopularCouponsVisible);
+            // A user who never saved an item gets the "how to" videos and no last-saved row.
+            Assert.True(home.IsGetStartedVideosVisible);
+            Assert.False(home.IsLastSavedTagsVisible);
+            Assert.False(home.IsRefreshing);
+        }
+
+        // J14: the catalogue sync stores the server's retailers locally.
+        [Fact]
+        public async Task J14_TheRetailerSyncKeepsTheCatalogueLocally()
+        {
+            Assert.True((await Resolve<IAuthorizationService>().SignUpAsGuestAsync()).Success);
+            var retailers = Resolve<RetailerService>();
+
+            await retailers.LoadAvailableRetailersAsync();
+
+            var page = await retailers.GetRetailersAsync(1, 20);
+            Assert.NotEmpty(page.Data);
+            Assert.False(retailers.IsRetailersLoading);
+            var stored = await Resolve<IRetailersRepository>().GetAllAsync();
+            foreach (var retailer in page.Data)
+            {
+                Assert.Contains(stored, r => r.Id == retailer.Id && r.Name == retailer.Name);
+                Assert.Contains(retailers.AvailableRetailers, r => r.Id == retailer.Id);
+            }
+        }
+
+        // J15: store search lists the synced stores whose names hold the typed text, in any case.
+        [Fact]
+        public async Task J15_StoreSearchListsTheSyncedStoresMatchingTheText()
+        {
+            Assert.True((await Resolve<IAuthorizationService>().SignUpAsGuestAsync()).Success);
+            var retailers = Resolve<RetailerService>();
+            await retailers.LoadAvailableRetailersAsync();
+            var name = retailers.AvailableRetailers.First().Name;
+            var text = name.Substring(1, Math.Min(4, name.Length - 1)).ToUpperInvariant();
+            var expected = retailers.AvailableRetailers.Where(r => r.Name.ToLowerInvariant().Contains(text.ToLowerInvariant())).Select(r => r.Name).OrderBy(n => n).ToList();
+
+            await Xamarin.Forms.Device.InvokeOnMainThreadAsync(() => new Dralevik.Mobile.App()).WaitAsync(TimeSpan.FromSeconds(30));
+            var search = await Xamarin.Forms.Device.InvokeOnMainThreadAsync(() => new SearchContentView()).WaitAsync(TimeSpan.FromSeconds(30));
+            await Xamarin.Forms.Device.InvokeOnMainThreadAsync(() => search.UpdateResult(text, false)).WaitAsync(TimeSpan.FromSeconds(30));
+
+            var list = search.Children.OfType<Xamarin.Forms.ListView>().First();
+            var deadline = DateTime.UtcNow.AddSeconds(20);
+            while (list.ItemsSource == null)
+            {
+                Assert.True(DateTime.UtcNow < deadline, "no search result was shown");
+                await Task.Delay(50);
+            }
+
+            var shown = list.ItemsSource.Cast<IEnumerable<SimpleRetailerViewModel>>().SelectMany(g => g).Select(r => r.Name).OrderBy(n => n).ToList();
+            Assert.NotEmpty(shown);
+            Assert.Equal(expected, shown);
+        }
+
+        /// <summary>Starts the app on the page of the given view model, as a start-page strategy does.</summary>
+        private static async Task StartOnAsync<TViewModel>(TViewModel viewModel) where TViewModel : BaseViewModel
+        {
+            var app = await Xamarin.Forms.Device.InvokeOnMainThreadAsync(() => new Dralevik.Mobile.App()).WaitAsync(TimeSpan.FromSeconds(30));
+            Resolve<INavigationService>().Init(viewModel);
+            var deadline = DateTime.UtcNow.AddSeconds(30);
+            while (!(app.MainPage is Xamarin.Forms.NavigationPage navigation && navigation.Navigation.NavigationStack.LastOrDefault()?.BindingContext == viewModel))
+            {
+                Assert.True(DateTime.UtcNow < deadline, "the start page did not open");
+                await Task.Delay(50);
+            }
+        }
+
+        private static async Task RunAsync(System.Windows.Input.ICommand command)
+        {
+            var run = ((IAsyncCommand)command).ExecuteAsync();
+            Assert.Same(run, await Task.WhenAny(run, Task.Delay(TimeSpan.FromSeconds(20))));
+            await run;
+        }
+
+        private async Task<string> MailedTokenAsync(string email)
+        {
+            using var client = new HttpClient();
+            var json = await client.GetStringAsync(_serverUrl.TrimEnd('/') + "/test/outbox?to=" + Uri.EscapeDataString(email));
+            using var document = JsonDocument.Parse(json);
+            var mail = document.RootElement.EnumerateArray().Last();
+            return mail.EnumerateObject().First(p => string.Equals(p.Name, "token", StringComparison.OrdinalIgnoreCase)).Value.GetString();
+        }
+
+        public void Dispose() => _environment.Dispose();
+    }
+}

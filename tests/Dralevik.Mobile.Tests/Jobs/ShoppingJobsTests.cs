@@ -1,0 +1,273 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Http;
+using System.Text;
+using System.Threading.Tasks;
+using Dralevik.Mobile.Enums;
+using Dralevik.Mobile.Helpers;
+using Dralevik.Mobile.Interfaces;
+using Dralevik.Mobile.Interfaces.DataServices;
+using Dralevik.Mobile.Models.RequestModel;
+using Dralevik.Mobile.Models.RequestModels;
+using Dralevik.Mobile.Models.RequestModels.Tags;
+using Dralevik.Mobile.Models.ResponseModel;
+using Dralevik.Mobile.Models.ResponseModel.Retailers;
+using Dralevik.Mobile.Services.API;
+using Dralevik.Mobile.Services.Data;
+using Dralevik.Mobile.Tests.App;
+using Xunit;
+using AppDependencyService = Dralevik.Mobile.Services.DependencyService;
+
+namespace Dralevik.Mobile.Tests.Jobs
+{
+    /// <summary>
+    /// Shopping jobs (stores, my items, lists, alerts) through the app's own services, as the
+    /// container builds them, against the backend replacement.
+    /// </summary>
+    [Collection(AppStateCollection.Name)]
+    public class ShoppingJobsTests : IDisposable
+    {
+        private const string SHIRT_URL = "https://northwind-apparel.example/products/linen-shirt";
+        private const int NORTHWIND_ID = 1;
+
+        private readonly AppTestEnvironment _environment;
+        private readonly BackendServerFixture _server;
+
+        public ShoppingJobsTests(BackendServerFixture server)
+        {
+            _server = server;
+            _environment = new AppTestEnvironment(server.Url);
+        }
+
+        [Fact]
+        public async Task J16_CashbackStoresOfACategoryComeSortedByCashback()
+        {
+            await SignUpAsync();
+            var retailers = AppDependencyService.Container.Resolve<RetailerService>();
+            var category = (await retailers.GetRetailerCategoriesAsync()).First(c => c.HasRetailers);
+
+            var page = await retailers.GetRetailersAsync(1, 50, RetailerGroup.Cashback, RetailerSortType.CashbackStake, SortOrderType.Desc, null, new List<int> { category.Id });
+
+            Assert.True(page.IsSuccess);
+            Assert.NotEmpty(page.Data);
+            Assert.All(page.Data, r => Assert.Contains(category.Id, r.CategoryIds));
+            Assert.All(page.Data, r => Assert.True(r.Stake > 0));
+            var stakes = page.Data.Select(r => r.Stake.Value).ToList();
+            Assert.Equal(stakes.OrderByDescending(x => x), stakes);
+        }
+
+        [Fact]
+        public async Task J17_AFavouredStoreIsAmongTheFavouritesUntilItIsRemoved()
+        {
+            await SignUpAsync();
+            var retailers = AppDependencyService.Container.Resolve<RetailerAPIService>();
+            var store = await NorthwindAsync();
+
+            var added = await retailers.AddToFavouriteRetailersAsync(new IdsRequestModel { Ids = new List<int> { store.Id } });
+            Assert.True(added.Success, added.ErrorMessage);
+            // RetailerService matches the favourite ids against the stores' regional ids.
+            Assert.Contains(store.RegionalId, (await retailers.GetFavouriteRetailersAsync()).Data.Data);
+
+            Assert.True((await retailers.RemoveFromFavouriteRetailersAsync(new IdsRequestModel { Ids = new List<int> { store.Id } })).Success);
+            Assert.DoesNotContain(store.RegionalId, (await retailers.GetFavouriteRetailersAsync()).Data.Data);
+        }
+
+        [Fact]
+        public async Task J18_TheStorePageShowsTheStoreWithItsOffers()
+        {
+            await SignUpAsync();
+            var store = await NorthwindAsync();
+
+            var page = await AppDependencyService.Container.Resolve<RetailerService>().GetRetailerWithRelatedRetailersAsync(store.Id);
+
+            Assert.True(page.IsSuccess);
+            Assert.Equal(store.Name, page.Data.Retailer.Name);
+            Assert.NotEmpty(page.Data.ShopOffers);
+            Assert.All(page.Data.ShopOffers, o => Assert.Equal(store.RegionalId, o.RetailerId));
+            Assert.DoesNotContain(page.Data.RelatedRetailers, r => r.Id == store.Id);
+        }
+
+        [Fact]
+        public async Task J19_AFinishedTutorialStaysFinished()
+        {
+            await SignUpAsync();
+            var onboarding = AppDependencyService.Container.Resolve<IOnboardingService>();
+            Assert.False((await onboarding.GetTutorialStateAsync("Android")).TutorialFinished);
+
+            Assert.True((await onboarding.FinishTutorialAsync("Android")).TutorialFinished);
+
+            var state = await onboarding.GetTutorialStateAsync("android");
+            Assert.True(state.TutorialFinished);
+            Assert.False(state.CongratsPopupViewed);
+        }
+
+        [Fact]
+        public async Task J20_CouponsFilteredByAStoreAreThatStoresOnly()
+        {
+            await SignUpAsync();
+            var store = await NorthwindAsync();
+
+            var coupons = await AppDependencyService.Container.Resolve<CouponAPIService>()
+                .GetCouponsAsync(1, 20, CouponSortType.Popular, SortOrderType.Desc, new[] { store.Id }, true, false);
+
+            Assert.True(coupons.Success, coupons.ErrorMessage);
+            var offers = coupons.Data.Data.OfType<CouponResponseModel>().ToList();
+            Assert.NotEmpty(offers);
+            Assert.All(offers, c => Assert.Equal(store.RegionalId, c.RetailerId));
+        }
+
+        [Fact]
+        public async Task J21_NewSalesAndThePopupAdvertisementLoad()
+        {
+            await SignUpAsync();
+            var advertisements = AppDependencyService.Container.Resolve<AdvertisementAPIService>();
+
+            var sales = await advertisements.GetNewSalesAsync(1, 20);
+            Assert.True(sales.Success, sales.ErrorMessage);
+            Assert.NotEmpty(sales.Data.Data);
+            Assert.All(sales.Data.Data, s => Assert.False(string.IsNullOrEmpty(s.RetailerName)));
+
+            var popup = await advertisements.GetAdvertisementsAsync("popup");
+            Assert.True(popup.Success, popup.ErrorMessage);
+            Assert.Contains(popup.Data, a => !string.IsNullOrEmpty(a.PopupImageUrl));
+        }
+
+        [Fact]
+        public async Task J23_AnItemSavedFromTheBrowserGoesIntoTheChosenList()
+        {
+            await SignUpAsync();
+            var (status, saved) = await ExtensionHelper.CreateTagFromUrlAsync(SHIRT_URL, "android_internal");
+            Assert.Equal(NRTStatus.Success, status);
+            var list = await AppDependencyService.Container.Resolve<IListService>().CreateListAsync("Summer");
+
+            Assert.Null((await Tags.SetListsToTag(saved.Tag.Id, new List<int> { list.Data.Id }))?.Error);
+
+            var item = await Tags.GetTagByIdAsync(saved.Tag.Id);
+            Assert.Equal(list.Data.Id, Assert.Single(item.Data.Lists).Id);
+            Assert.Equal(NRTStatus.StoreNotSupported, (await ExtensionHelper.CreateTagFromUrlAsync("https://unknown-shop.example/products/lamp", "android_internal")).Item1);
+            Assert.Equal(NRTStatus.NotProductPage, (await ExtensionHelper.CreateTagFromUrlAsync("https://northwind-apparel.example/", "android_internal")).Item1);
+        }
+
+        [Fact]
+        public async Task J25_ASavedItemShowsInMyItems()
+        {
+            await SignUpAsync();
+            var tagId = await SaveShirtAsync();
+
+            var page = await Tags.GetTagsByFilterTypeAsync(1, TagFilterType.LastSaved, new FilterSettingsModel(), null);
+
+            Assert.True(page.IsSuccess);
+            var item = Assert.Single(page.Response.Data);
+            Assert.Equal(tagId, item.Id);
+            Assert.Equal("Linen Shirt", item.Name);
+        }
+
+        [Fact]
+        public async Task J26_TheProductPageShowsThePriceHistoryEndingAtTheCurrentPrice()
+        {
+            await SignUpAsync();
+            var tagId = await SaveShirtAsync();
+
+            var item = await Tags.GetTagByIdAsync(tagId);
+            var history = await Tags.GetPriceEvolutionModelAsync(tagId);
+
+            Assert.True(item.IsSuccess);
+            Assert.Equal(history.Dates.Count, history.Prices.Count);
+            Assert.Equal(item.Data.Price.CurrentPrice.Full, history.Prices.Last(), 2);
+            Assert.NotEmpty(await Tags.GetSimilarTagsAsync(tagId));
+        }
+
+        [Fact]
+        public async Task J27_FavouriteAndMuteAreKeptOnTheItem()
+        {
+            await SignUpAsync();
+            var tagId = await SaveShirtAsync();
+
+            Assert.True((await Tags.MarkTagAsFavoriteAsync(tagId, true)).Favorites);
+            Assert.True((await Tags.UpdateNotificationsStateAsync(tagId, true)).PreventNotifications);
+
+            var reread = await Tags.GetTagByIdAsync(tagId);
+            Assert.True(reread.Data.IsFavorite);
+            Assert.True(reread.Data.ShouldPreventNotifications);
+        }
+
+        [Fact]
+        public async Task J28_BulkDeleteEmptiesMyItems()
+        {
+            await SignUpAsync();
+            var tagId = await SaveShirtAsync();
+
+            Assert.True(await Tags.DeleteTagsAsync(new[] { tagId }));
+
+            Assert.False(await Tags.IsExistsTags());
+            var page = await Tags.GetTagsByFilterTypeAsync(1, TagFilterType.LastSaved, new FilterSettingsModel(), null);
+            Assert.Empty(page.Response.Data);
+        }
+
+        [Fact]
+        public async Task J29_ACreatedListIsListedAndGoneAfterDelete()
+        {
+            await SignUpAsync();
+            var lists = AppDependencyService.Container.Resolve<IListService>();
+
+            var created = await lists.CreateListAsync("Gifts", "for mum");
+            Assert.True(created.IsSuccess);
+            var listed = Assert.Single((await lists.GetListsAsync()).Lists);
+            Assert.Equal(created.Data.Id, listed.Id);
+            Assert.Equal("Gifts", listed.Name);
+
+            Assert.True(await lists.DeleteListAsync(created.Data.Id));
+            Assert.Empty((await lists.GetListsAsync()).Lists);
+        }
+
+        [Fact]
+        public async Task J30_APriceChangeOnASavedItemRaisesAnAlert()
+        {
+            await SignUpAsync();
+            var tagId = await SaveShirtAsync();
+            var notifications = AppDependencyService.Container.Resolve<NotificationAPIService>();
+            Assert.Empty((await notifications.GetNotificationsSortByDateAsync(true, false)).Data.Data);
+
+            await AdvanceClockAsync(days: 30);
+
+            var recent = await notifications.GetNotificationsSortByDateAsync(true, false);
+            Assert.True(recent.Success, recent.ErrorMessage);
+            Assert.Contains(recent.Data.Data, n => n.Tag?.Id == tagId);
+            Assert.True((await notifications.GetUnseenNotificationsCount()).Data.Data.UnseenCount > 0);
+        }
+
+        private static async Task<RetailerResponseModel> NorthwindAsync()
+        {
+            var stores = await AppDependencyService.Container.Resolve<RetailerService>().GetRetailersAsync(1, 50);
+            return Assert.Single(stores.Data, r => r.Id == NORTHWIND_ID);
+        }
+
+        private static ITagService Tags => AppDependencyService.Container.Resolve<ITagService>();
+
+        private static async Task SignUpAsync()
+        {
+            var authorization = AppDependencyService.Container.Resolve<IAuthorizationService>();
+            var email = "shopper." + Guid.NewGuid().ToString("N") + "@mail.example";
+            var signUp = await authorization.SignUpAsync(email, "secret-123", "secret-123", "", "NA");
+            Assert.True(signUp.Success, signUp.ErrorMessage);
+        }
+
+        private static async Task<int> SaveShirtAsync()
+        {
+            var saved = await AppDependencyService.Container.Resolve<TagAPIService>()
+                .CreateTagFromUrlAsync(new CreateTagFromUrlRequestModel { Url = SHIRT_URL });
+            Assert.True(saved.Success, saved.ErrorMessage);
+            return saved.Data.Tag.Id;
+        }
+
+        private async Task AdvanceClockAsync(int days)
+        {
+            using var client = new HttpClient();
+            var body = new StringContent("{\"advance_days\":" + days + "}", Encoding.UTF8, "application/json");
+            (await client.PostAsync(_server.Url.TrimEnd('/') + "/test/clock", body)).EnsureSuccessStatusCode();
+        }
+
+        public void Dispose() => _environment.Dispose();
+    }
+}

@@ -1,0 +1,375 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Http;
+using System.Text;
+using System.Threading.Tasks;
+using Dralevik.Mobile.Enums;
+using Dralevik.Mobile.Interfaces;
+using Dralevik.Mobile.Interfaces.Managers;
+using Dralevik.Mobile.Managers;
+using Dralevik.Mobile.Models;
+using Dralevik.Mobile.Models.RequestModels;
+using Dralevik.Mobile.Models.RequestModels.Tags;
+using Dralevik.Mobile.Services;
+using Dralevik.Mobile.Services.API;
+using Dralevik.Mobile.Services.Data;
+using Dralevik.Mobile.Tests.App;
+using Dralevik.Mobile.ViewModels.Details;
+using Dralevik.Mobile.ViewModels.MyAccount;
+using Dralevik.Mobile.ViewModels.Tabs;
+using Xamarin.Auth.Presenters;
+using Xamarin.Forms;
+using Xunit;
+using AppDependencyService = Dralevik.Mobile.Services.DependencyService;
+
+namespace Dralevik.Mobile.Tests.Jobs
+{
+    /// <summary>
+    /// Wallet, Plus, checkout and profile jobs (J31-J45) through the app's own services and managers,
+    /// as the container builds them, against the backend replacement.
+    /// </summary>
+    [Collection(AppStateCollection.Name)]
+    public class WalletAndCheckoutJobsTests : IDisposable
+    {
+        private const string PASSWORD = "secret-123";
+        private const string PRODUCT_URL = "https://northwind-apparel.example/products/linen-shirt";
+
+        private readonly AppTestEnvironment _environment;
+        private readonly string _serverUrl;
+
+        public WalletAndCheckoutJobsTests(BackendServerFixture server)
+        {
+            _serverUrl = server.Url;
+            _environment = new AppTestEnvironment(_serverUrl);
+        }
+
+        public void Dispose()
+        {
+            _environment.Dispose();
+        }
+
+        [Fact]
+        public async Task J33_AToggledItemAlertIsSavedToTheProfile()
+        {
+            await SignUpAsync();
+            var before = (await Resolve<IUserProfileManager>().GetUserProfileAsync(true, false)).AccountOptionAttributes;
+            var wasOn = (before.PersonalizedSalesAlertsMobile, before.PersonalizedSalesAlerts);
+            var profileTab = new ProfileViewModel();
+            var settings = new ItemAlertsNotificationViewModel(before)
+            {
+                NotificationsSettingsChangedAction = profileTab.CallUserSettingsUpdate
+            };
+            var salesAlerts = settings.PersonalizedNotificationsPreferences[0];
+
+            await Device.InvokeOnMainThreadAsync(() =>
+            {
+                salesAlerts.IsOn = !salesAlerts.IsOn;
+                salesAlerts.StateChangedCommand.Execute(salesAlerts.IsOn);
+            });
+
+            var profiles = Resolve<ProfileAPIService>();
+            Assert.True(await WaitUntilAsync(async () =>
+            {
+                var options = (await profiles.GetUserProfileAsync()).Data.AccountOptionAttributes;
+                return (options.PersonalizedSalesAlertsMobile, options.PersonalizedSalesAlerts) != wasOn;
+            }));
+        }
+
+        [Fact]
+        public async Task J34_TheWalletTabShowsTheWelcomeBonusEarning()
+        {
+            await SignUpAsync();
+            await LoadProfileAsAtStartUpAsync();
+            var wallet = new WalletViewModel();
+
+            await Device.InvokeOnMainThreadAsync(() =>
+            {
+                wallet.Initialize();
+                wallet.OnAppearing();
+            });
+
+            Assert.True(await WaitUntilAsync(() => wallet.HasTransactions));
+            await Device.InvokeOnMainThreadAsync(() => wallet.OnDisappearing());
+        }
+
+        [Fact]
+        public async Task J35_ConnectingPayPalShowsTheLinkedAccountInTheWallet()
+        {
+            await SignUpAsync();
+            var payPalEmail = "payer." + Guid.NewGuid().ToString("N") + "@paypal.example";
+            var code = "code-" + Guid.NewGuid().ToString("N");
+            await PostTestControlAsync("/test/oauth/codes", "{\"provider\":\"paypal\",\"code\":\"" + code + "\",\"email\":\"" + payPalEmail + "\",\"full_name\":\"Tee Bee\",\"confirmed\":true}");
+            await LoadProfileAsAtStartUpAsync();
+            var wallet = new WalletViewModel();
+            await Device.InvokeOnMainThreadAsync(() =>
+            {
+                wallet.Initialize();
+                wallet.OnAppearing();
+            });
+            Assert.True(await WaitUntilAsync(() => wallet.ConnectWithPayPalCommand.CanExecute(null)));
+            OAuthLoginPresenter.SignInWith(new Uri("https://www.shop-web.example/v3/wallet?code=" + code));
+
+            await Device.InvokeOnMainThreadAsync(() => wallet.ConnectWithPayPalCommand.Execute(null));
+
+            Assert.True(await WaitUntilAsync(() => wallet.HasWallet && wallet.PayPalAccountEmail == payPalEmail));
+            await Device.InvokeOnMainThreadAsync(() => wallet.OnDisappearing());
+        }
+
+        [Fact]
+        public async Task J36_WithdrawWithoutPayPalAnswersTheServersReason()
+        {
+            await SignUpAsync();
+
+            var result = await Resolve<WalletService>().WithdrawAsync();
+
+            Assert.False(string.IsNullOrEmpty(result?.Errors));
+        }
+
+        [Fact]
+        public async Task J37_TheWelcomeBonusIsOfferedAfterSignUp()
+        {
+            await SignUpAsync();
+
+            var bonuses = await Resolve<BonusesManager>().GetBonusesAsync();
+
+            Assert.Contains(bonuses, b => b.Kind == "welcome" && b.Value > 0);
+        }
+
+        [Fact]
+        public async Task J38_JoiningTheWaitListSetsThePlanOnTheProfile()
+        {
+            var email = await SignUpAsync();
+            var wallet = Resolve<WalletService>();
+            var plans = await wallet.GetPreLaunchPlansAsync();
+            var plan = plans.Data.First();
+
+            var joined = await wallet.JoinWaitList("Tee", "Bee", email, (int)plan.Id);
+
+            Assert.True(joined.IsSuccess);
+            var profile = await Resolve<ProfileAPIService>().GetUserProfileAsync();
+            Assert.NotNull(profile.Data.PrelaunchPlan);
+        }
+
+        [Fact]
+        public async Task J40_ACardIsDeclinedUntilBillingApprovesItThenListed()
+        {
+            await SignUpAsync();
+            var payments = Resolve<PaymentManager>();
+            var address = NewAddress();
+
+            var number = NewCardNumber();
+            await ForgetBillingApprovalsAsync();
+
+            var (_, declinedCard) = await payments.AddCardAsync(NewCard(number), address);
+            Assert.Null(declinedCard);
+            Assert.Empty((await payments.GetPaymentInfoAsync()).Entity.Cards ?? new List<CardModel>());
+
+            await ApproveBillingAsync(number);
+            var (_, card) = await payments.AddCardAsync(NewCard(number), address);
+
+            Assert.NotNull(card);
+            var info = await payments.GetPaymentInfoAsync();
+            Assert.Contains(info.Entity.Cards, c => c.Id == card.Id && c.LastFourDigits == number.Substring(12));
+        }
+
+        [Fact]
+        public async Task J41_AnAddedShippingAddressIsListedAndDeletingRemovesIt()
+        {
+            await SignUpAsync();
+            var payments = Resolve<PaymentManager>();
+
+            var (_, address) = await payments.AddShippingAddressAsync(NewAddress());
+            Assert.NotNull(address);
+            Assert.Contains((await payments.GetPaymentInfoAsync()).Entity.Addresses, a => a.Id == address.Id && a.City == "Austin");
+
+            var (deleted, _) = await payments.DeleteShippingAddressAsync(address.Id);
+
+            Assert.True(deleted);
+            var after = (await payments.GetPaymentInfoAsync()).Entity.Addresses ?? new List<AddressModel>();
+            Assert.DoesNotContain(after, a => a.Id == address.Id);
+        }
+
+        [Fact]
+        public async Task J39_J42_J43_AnOrderAtTheQuotedPriceIsPlacedAndShowsInMyOrders()
+        {
+            await SignUpAsync();
+            var payments = Resolve<PaymentManager>();
+            var number = NewCardNumber();
+            await ApproveBillingAsync(number);
+            var (_, address) = await payments.AddShippingAddressAsync(NewAddress());
+            var (_, card) = await payments.AddCardAsync(NewCard(number), NewAddress());
+
+            // J39: the product page asks the scraper for availability, price and the in-app discount.
+            var quote = await Resolve<TormeTorAPIService>().GetProductDetailsAsync(new ProductDetailsRequestModel { Url = PRODUCT_URL, Currency = "USD" });
+            Assert.True(quote.Success, quote.ErrorMessage);
+            var tag = new TagDataModel(quote.Data.ProductScrappingEntityModel, PRODUCT_URL);
+            Assert.True(tag.StockStatus);
+            Assert.True(tag.HasDiscount);
+            var discountRate = tag.Discount / 100d;
+
+            var orders = Resolve<OrderManager>();
+            var (isValid, message) = await orders.DoOrderAsync(new OrderRequestModel
+            {
+                Amount = Math.Round(tag.Price - tag.Price * discountRate, 2),
+                SubTotal = tag.Price,
+                Discount = discountRate,
+                Currency = "USD",
+                Name = tag.Name,
+                Quantity = 1,
+                Url = tag.WebPageUrl,
+                RuleId = tag.RuleId,
+                ShippingAddressId = address.Id,
+                PaymentMethodId = card.Id,
+                ProductProperties = new Dictionary<string, string> { { "size", "M" } },
+            });
+
+            Assert.True(isValid, message);
+            var (listed, purchases) = await orders.GetOrdersAsync(1, 20);
+            Assert.True(listed);
+            Assert.Contains(purchases, p => p.Name == tag.Name && p.Url == PRODUCT_URL);
+        }
+
+        [Fact]
+        public async Task J44_PersonalInfoChangesAreKeptByTheServer()
+        {
+            await SignUpAsync();
+            var profiles = Resolve<ProfileAPIService>();
+            var profile = (await profiles.GetUserProfileAsync()).Data;
+            profile.FirstName = "Tess";
+            profile.Gender = "female";
+            profile.PreferredCurrency = "EUR";
+            profile.Birthday = new DateTime(1990, 5, 17);
+
+            var saved = await profiles.UpdateUserProfileAsync(profile);
+
+            Assert.True(saved.Success, saved.ErrorMessage);
+            var reread = (await profiles.GetUserProfileAsync()).Data;
+            Assert.Equal("Tess", reread.FirstName);
+            Assert.Equal("female", reread.Gender);
+            Assert.Equal("EUR", reread.PreferredCurrency);
+            Assert.Equal(new DateTime(1990, 5, 17), reread.Birthday?.Date);
+        }
+
+        [Fact]
+        public async Task J45_SadFeedbackIsSent()
+        {
+            await SignUpAsync();
+
+            var sent = await Resolve<StoreReviewService>().SendApplicationReviewAsync(StoreReviewType.Sad, StoreReviewTrigger.UseCoupon, "too many popups");
+
+            Assert.True(sent);
+        }
+
+        private static T Resolve<T>()
+            where T : class
+        {
+            return AppDependencyService.Container.Resolve<T>();
+        }
+
+        private static async Task<string> SignUpAsync()
+        {
+            var email = "user." + Guid.NewGuid().ToString("N") + "@mail.example";
+            var signUp = await Resolve<IAuthorizationService>().SignUpAsync(email, PASSWORD, PASSWORD, "Tee Bee", "male");
+            Assert.True(signUp.Success, signUp.ErrorMessage);
+            return email;
+        }
+
+        // The app loads the profile once at start-up; the wallet tab reads it from there.
+        private static Task LoadProfileAsAtStartUpAsync()
+        {
+            return Resolve<IUserProfileManager>().GetUserProfileAsync(true, false);
+        }
+
+        private static Task<bool> WaitUntilAsync(Func<bool> condition)
+        {
+            return WaitUntilAsync(() => Task.FromResult(condition()));
+        }
+
+        private static async Task<bool> WaitUntilAsync(Func<Task<bool>> condition)
+        {
+            for (var i = 0; i < 100; i++)
+            {
+                if (await condition())
+                {
+                    return true;
+                }
+
+                await Task.Delay(100);
+            }
+
+            return await condition();
+        }
+
+        private Task ApproveBillingAsync(string number)
+        {
+            return PostTestControlAsync("/test/billing/approve", "{\"number\":\"" + number + "\"}");
+        }
+
+        private async Task PostTestControlAsync(string path, string json)
+        {
+            using (var client = new HttpClient())
+            {
+                var response = await client.PostAsync(_serverUrl + path, new StringContent(json, Encoding.UTF8, "application/json"));
+                response.EnsureSuccessStatusCode();
+            }
+        }
+
+        private async Task ForgetBillingApprovalsAsync()
+        {
+            using (var client = new HttpClient())
+            {
+                var response = await client.DeleteAsync(_serverUrl + "/test/billing/approve");
+                response.EnsureSuccessStatusCode();
+            }
+        }
+
+        // A Visa-like 16-digit number of its own, with a valid check digit, so no other test's approval covers it.
+        private static string NewCardNumber()
+        {
+            var random = new Random();
+            var digits = "4" + string.Concat(Enumerable.Range(0, 14).Select(_ => random.Next(10).ToString()));
+            var sum = 0;
+            for (var i = 0; i < digits.Length; i++)
+            {
+                var d = digits[digits.Length - 1 - i] - '0';
+                if (i % 2 == 0)
+                {
+                    d *= 2;
+                    d = d > 9 ? d - 9 : d;
+                }
+
+                sum += d;
+            }
+
+            return digits + ((10 - sum % 10) % 10);
+        }
+
+        private static AddressModel NewAddress()
+        {
+            return new AddressModel
+            {
+                AddressLine1 = "1 Main St",
+                City = "Austin",
+                State = "TX",
+                Zip = "73301",
+                Country = "US",
+                FullName = "Tee Bee",
+                PhoneNumber = "5125550100",
+                Type = "shipping",
+            };
+        }
+
+        private static CreditCardModel NewCard(string number)
+        {
+            return new CreditCardModel
+            {
+                CardNumber = number,
+                ExpiringMonth = 12,
+                ExpiringYear = 2030,
+                CardCvc = "123",
+                CardholderName = "Tee Bee",
+            };
+        }
+    }
+}
