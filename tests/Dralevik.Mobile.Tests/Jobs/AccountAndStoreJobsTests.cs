@@ -89,7 +89,14 @@ namespace Dralevik.Mobile.Tests.Jobs
 
             await RunAsync(walkthrough.NextCommand);
 
-            var stack = ((Xamarin.Forms.NavigationPage)Xamarin.Forms.Application.Current.MainPage).Navigation.NavigationStack;
+            // The walkthrough's page leaves the stack on the main thread: read the stack there once it has settled.
+            var navigation = ((Xamarin.Forms.NavigationPage)Xamarin.Forms.Application.Current.MainPage).Navigation;
+            var stack = await Xamarin.Forms.Device.InvokeOnMainThreadAsync(() => navigation.NavigationStack.ToList());
+            for (var i = 0; i < 50 && stack.Count > 1; i++)
+            {
+                await Task.Delay(100);
+                stack = await Xamarin.Forms.Device.InvokeOnMainThreadAsync(() => navigation.NavigationStack.ToList());
+            }
             Assert.IsType<MainAuthorizationViewModel>(Assert.Single(stack).BindingContext);
             Assert.True(Resolve<ISharedPreferences>().OnboardingWalkthroughFinished);
         }
