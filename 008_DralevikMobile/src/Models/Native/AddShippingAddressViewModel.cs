@@ -63,17 +63,7 @@ namespace Dralevik.Mobile.Models.Native
                 return;
             }
 
-            var address = new AddressModel
-            {
-                AddressLine1 = ShippingAddressContext.Address.Value,
-                AddressLine2 = ShippingAddressContext.ApartmentOrSuite,
-                City = ShippingAddressContext.City.Value,
-                Country = "US",
-                State = ShippingAddressContext.State.Value,
-                Zip = ShippingAddressContext.PostalCode.Value,
-                FullName = $"{ShippingAddressContext.FirstName.Value} {ShippingAddressContext.LastName.Value}",
-                PhoneNumber = ShippingAddressContext.Phone.Value
-            };
+            var address = ShippingAddressContext.CreateAddressModel();
 
             IsLoading = true;
             var ((errorMessage, _), savedAddress) = await PaymentManager.AddShippingAddressAsync(address);

@@ -69,18 +69,8 @@ namespace Dralevik.Mobile.Models.Native
                 return;
             }
 
-            var address = new AddressModel
-            {
-                Id = _address.Id,
-                AddressLine1 = ShippingAddressContext.Address.Value,
-                AddressLine2 = ShippingAddressContext.ApartmentOrSuite,
-                City = ShippingAddressContext.City.Value,
-                Country = "US",
-                State = ShippingAddressContext.State.Value,
-                Zip = ShippingAddressContext.PostalCode.Value,
-                FullName = $"{ShippingAddressContext.FirstName.Value} {ShippingAddressContext.LastName.Value}",
-                PhoneNumber = ShippingAddressContext.Phone.Value
-            };
+            var address = ShippingAddressContext.CreateAddressModel();
+            address.Id = _address.Id;
 
             IsLoading = true;
             var ((errorMessage, _), savedAddress) = await PaymentManager.UpdateShippingAddressAsync(_address.Id, address);

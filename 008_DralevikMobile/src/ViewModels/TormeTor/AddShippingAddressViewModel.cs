@@ -93,17 +93,7 @@ namespace Dralevik.Mobile.ViewModels.TormeTor
                 return;
             }
 
-            var address = new AddressModel
-            {
-                AddressLine1 = Address.Value,
-                AddressLine2 = ApartmentOrSuite,
-                City = City.Value,
-                Country = "US",
-                State = State.Value,
-                Zip = PostalCode.Value,
-                FullName = $"{FirstName.Value} {LastName.Value}",
-                PhoneNumber = Phone.Value
-            };
+            var address = CreateAddressModel();
 
             DialogService.ShowPleaseWaitView();
             var ((errorMessage, _), savedAddress) = await PaymentManager.AddShippingAddressAsync(address);

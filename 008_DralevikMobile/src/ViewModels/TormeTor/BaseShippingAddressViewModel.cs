@@ -1,4 +1,5 @@
 using System;
+using Dralevik.Mobile.Models;
 
 
 namespace Dralevik.Mobile.ViewModels.TormeTor
@@ -28,6 +29,24 @@ namespace Dralevik.Mobile.ViewModels.TormeTor
             // All three fields are validated above before the base check, so every field shows its
             // error even when the base form fails.
             return base.ValidateForm() && FirstName.IsValid && LastName.IsValid && Phone.IsValid;
+        }
+
+        /// <summary>
+        /// The address the form holds, as the checkout API takes it (a US address, no id).
+        /// </summary>
+        public AddressModel CreateAddressModel()
+        {
+            return new AddressModel
+            {
+                AddressLine1 = Address.Value,
+                AddressLine2 = ApartmentOrSuite,
+                City = City.Value,
+                Country = "US",
+                State = State.Value,
+                Zip = PostalCode.Value,
+                FullName = $"{FirstName.Value} {LastName.Value}",
+                PhoneNumber = Phone.Value
+            };
         }
     }
 }

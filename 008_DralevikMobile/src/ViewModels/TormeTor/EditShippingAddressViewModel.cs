@@ -98,18 +98,8 @@ namespace Dralevik.Mobile.ViewModels.TormeTor
                 return;
             }
 
-            var address = new AddressModel
-            {
-                Id = ExistingAddress.Id,
-                AddressLine1 = Address.Value,
-                AddressLine2 = ApartmentOrSuite,
-                City = City.Value,
-                Country = "US",
-                State = State.Value,
-                Zip = PostalCode.Value,
-                FullName = $"{FirstName.Value} {LastName.Value}",
-                PhoneNumber = Phone.Value
-            };
+            var address = CreateAddressModel();
+            address.Id = ExistingAddress.Id;
 
             DialogService.ShowPleaseWaitView();
             var ((errorMessage, _), savedAddress) = await PaymentManager.UpdateShippingAddressAsync(ExistingAddress.Id, address);
