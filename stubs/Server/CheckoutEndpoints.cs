@@ -319,7 +319,7 @@ namespace Server
                         ["product_brand"] = product.Brand,
                         ["item_desc"] = product.Description,
                         ["product_image"] = Http.Image(r, "product", product.Id),
-                        ["stock_status"] = State.InStock(current.Stock),
+                        ["stock_status"] = !State.InStock(current.Stock),
                         ["price"] = "$" + current.Price.ToString("0.00", CultureInfo.InvariantCulture),
                         ["original_price"] = "$" + Math.Max(listPrice, current.Price).ToString("0.00", CultureInfo.InvariantCulture),
                         ["properties"] = properties

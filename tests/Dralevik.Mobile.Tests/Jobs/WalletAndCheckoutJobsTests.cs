@@ -5,8 +5,11 @@ using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
 using Dralevik.Mobile.Enums;
+using Dralevik.Mobile.Helpers;
 using Dralevik.Mobile.Interfaces;
+using Dralevik.Mobile.Interfaces.DataServices;
 using Dralevik.Mobile.Interfaces.Managers;
+using Dralevik.Mobile.Interfaces.Services;
 using Dralevik.Mobile.Managers;
 using Dralevik.Mobile.Models;
 using Dralevik.Mobile.Models.RequestModels;
@@ -16,8 +19,10 @@ using Dralevik.Mobile.Services.API;
 using Dralevik.Mobile.Services.Data;
 using Dralevik.Mobile.Tests.App;
 using Dralevik.Mobile.ViewModels.Details;
+using Dralevik.Mobile.ViewModels.Items;
 using Dralevik.Mobile.ViewModels.MyAccount;
 using Dralevik.Mobile.ViewModels.Tabs;
+using Dralevik.Mobile.ViewModels.TormeTor;
 using Xamarin.Auth.Presenters;
 using Xamarin.Forms;
 using Xunit;
@@ -197,37 +202,39 @@ namespace Dralevik.Mobile.Tests.Jobs
             var payments = Resolve<PaymentManager>();
             var number = NewCardNumber();
             await ApproveBillingAsync(number);
-            var (_, address) = await payments.AddShippingAddressAsync(NewAddress());
-            var (_, card) = await payments.AddCardAsync(NewCard(number), NewAddress());
+            await payments.AddShippingAddressAsync(NewAddress());
+            await payments.AddCardAsync(NewCard(number), NewAddress());
+            payments.SaveLocalCache(await payments.GetPaymentInfoAsync());
+            await Resolve<WalletService>().InitializeAsync(false);
 
-            // J39: the product page asks the scraper for availability, price and the in-app discount.
-            var quote = await Resolve<TormeTorAPIService>().GetProductDetailsAsync(new ProductDetailsRequestModel { Url = PRODUCT_URL, Currency = "USD" });
-            Assert.True(quote.Success, quote.ErrorMessage);
-            var tag = new TagDataModel(quote.Data.ProductScrappingEntityModel, PRODUCT_URL);
-            Assert.True(tag.StockStatus);
-            Assert.True(tag.HasDiscount);
-            var discountRate = tag.Discount / 100d;
-
-            var orders = Resolve<OrderManager>();
-            var (isValid, message) = await orders.DoOrderAsync(new OrderRequestModel
+            // A saved item with its size and colour chosen, opened on its product page.
+            var (_, saved) = await ExtensionHelper.CreateTagFromUrlAsync(PRODUCT_URL, "android_internal");
+            var tags = Resolve<ITagService>();
+            await tags.UpdatePropertiesAsync(saved.Tag.Id, new TagPropertiesRequestModel(new Dictionary<string, string> { { "size", "M" }, { "color", "White" } }, "any"));
+            var product = new ProductViewModel(new TagViewModel((await tags.GetTagByIdAsync(saved.Tag.Id)).Data));
+            // The host's activity, which the checkout's fingerprint check asks for, then the app on the product page.
+            var app = await Device.InvokeOnMainThreadAsync(() =>
             {
-                Amount = Math.Round(tag.Price - tag.Price * discountRate, 2),
-                SubTotal = tag.Price,
-                Discount = discountRate,
-                Currency = "USD",
-                Name = tag.Name,
-                Quantity = 1,
-                Url = tag.WebPageUrl,
-                RuleId = tag.RuleId,
-                ShippingAddressId = address.Id,
-                PaymentMethodId = card.Id,
-                ProductProperties = new Dictionary<string, string> { { "size", "M" } },
+                _ = new Dralevik.Mobile.Droid.MainActivity();
+                return new Dralevik.Mobile.App();
             });
+            Resolve<INavigationService>().Init(product);
+            Task<Page> FrontAsync() => Device.InvokeOnMainThreadAsync(() => app.MainPage?.Navigation.NavigationStack.LastOrDefault());
+            Assert.True(await WaitUntilAsync(async () => (await FrontAsync())?.BindingContext == product));
 
-            Assert.True(isValid, message);
-            var (listed, purchases) = await orders.GetOrdersAsync(1, 20);
-            Assert.True(listed);
-            Assert.Contains(purchases, p => p.Name == tag.Name && p.Url == PRODUCT_URL);
+            // J39: Buy checks availability with the scraper and opens the order review.
+            await Device.InvokeOnMainThreadAsync(() => product.BuyCommand.Execute(null));
+            Assert.True(await WaitUntilAsync(async () => (await FrontAsync())?.BindingContext is ReviewOrderViewModel));
+            var review = ((ReviewOrderViewModel)(await FrontAsync()).BindingContext).Context;
+            Assert.True(await WaitUntilAsync(() => review.IsDeliveryOptionsLoaded && review.IsPaymentPossible));
+
+            // J42: the slider places the order at the reviewed total (the confirmation popup stays open).
+            await Device.InvokeOnMainThreadAsync(() => review.BuyCommand.Execute(null));
+            var orders = Resolve<OrderManager>();
+            Assert.True(await WaitUntilAsync(async () => (await orders.GetOrdersAsync(1, 20)).Item2?.Any() == true));
+            var order = Assert.Single((await orders.GetOrdersAsync(1, 20)).Item2);
+            Assert.Equal(PRODUCT_URL, order.Url);
+            Assert.Equal(Math.Round(review.TotalPrice, 2), double.Parse(order.FinalAmount, System.Globalization.CultureInfo.InvariantCulture));
         }
 
         [Fact]
