@@ -407,7 +407,7 @@ namespace Dralevik.Mobile.Pages.Native
         private void OnSaveButtonClicked(object sender, EventArgs e)
         {
             // The lists and the alert picked here are read by the sheet's opener once it closes.
-            CloseWithAnimation(PopupResult.Ok);
+            CloseWithAnimation(PopupResult.Confirm);
         }
     }
 }
