@@ -6,18 +6,24 @@ using System.Text.Json;
 using System.Threading.Tasks;
 using Dralevik.Mobile.Droid.Platform.AnalyticServices;
 using Dralevik.Mobile.Controls.RetailersComponents;
+using Dralevik.Mobile.Enums;
 using Dralevik.Mobile.Helpers;
 using Dralevik.Mobile.Helpers.StartPageStrategies;
 using Dralevik.Mobile.Interfaces;
 using Dralevik.Mobile.Interfaces.Managers;
 using Dralevik.Mobile.Interfaces.Services;
+using Dralevik.Mobile.Models.ResponseModels.Authorization;
+using Dralevik.Mobile.Resources;
 using Dralevik.Mobile.Services.Data;
 using Dralevik.Mobile.Storage.Interfaces;
 using Dralevik.Mobile.Tests.App;
+using Dralevik.Mobile.Tests.Launcher;
 using Dralevik.Mobile.ViewModels;
 using Dralevik.Mobile.ViewModels.Base;
 using Dralevik.Mobile.ViewModels.Items;
+using Dralevik.Mobile.ViewModels.MyAccount;
 using Dralevik.Mobile.ViewModels.Onboarding;
+using Dralevik.Mobile.ViewModels.Popups;
 using Dralevik.Mobile.ViewModels.Tabs;
 using Dralevik.Mobile.ViewModels.Authorizations;
 using Xunit;
@@ -120,25 +126,109 @@ namespace Dralevik.Mobile.Tests.Jobs
             Assert.Equal(2, stack.Count);
         }
 
-        // J5: a wrong password on the sign-in form shows the server's message and signs nobody in.
-        // (The success path is left out: see the report on the please-wait view racing the main shell.)
+        // J5: from a fresh install's "Sign in", a wrong password shows the "wrong credentials" popup and a warning and
+        // signs nobody in; the right one signs the e-mail in (lower-cased) and brings the main shell to the front.
         [Fact]
-        public async Task J5_TheSignInFormShowsTheServersMessageForAWrongPassword()
+        public async Task J5_SignInRefusesAWrongPasswordAndOpensTheMainShellForTheRightOne()
         {
             var email = NewEmail();
             Assert.True((await Resolve<IAuthorizationService>().SignUpAsync(email, PASSWORD, PASSWORD, "", "NA")).Success);
             Resolve<IAuthorizationService>().ClearCurrentUserData();
-            var login = new LoginViewModel();
-            await StartOnAsync(login);
-            login.Login.Value = " " + email.ToUpperInvariant() + " ";
-            login.Password.Value = PASSWORD + "x";
+            using var app = new LaunchedApp();
+            await LaunchedApp.TapAsync((await LaunchedApp.WaitForPageAsync<GetStartedViewModel>()).OpenLoginCommand);
+            var login = await LaunchedApp.WaitForPageAsync<LoginViewModel>();
+            await LaunchedApp.OnMainThreadAsync(() =>
+            {
+                login.Login.Value = " " + email.ToUpperInvariant() + " ";
+                login.Password.Value = PASSWORD + "x";
+            });
 
-            await RunAsync(login.EmailLoginCommand);
+            var tap = LaunchedApp.TapAsync(login.EmailLoginCommand);
 
+            var popup = await LaunchedApp.WaitForAsync(() => LaunchedApp.ShownElements().Select(e => e.BindingContext).OfType<AnimationPopupViewModel>().FirstOrDefault(), "the error popup");
+            Assert.Contains(AppResources.LoginWrongCredentialsError, popup.Text);
+            await LaunchedApp.TapAsync(popup.CloseCommand, PopupResult.Close);
+            await tap;
             Assert.False(string.IsNullOrEmpty(login.WarningMessage));
             Assert.False(login.IsLoginFormValid);
             Assert.False(await Resolve<IAuthorizationService>().CheckIsUserLoggedInAsync());
-            Assert.False(Resolve<ISharedPreferences>().OnboardingWalkthroughFinished);
+
+            await LaunchedApp.OnMainThreadAsync(() => login.Password.Value = PASSWORD);
+            await LaunchedApp.TapAsync(login.EmailLoginCommand);
+
+            Assert.Equal(email, (await MainShellProfileAsync()).Email);
+            Assert.True(Resolve<ISharedPreferences>().OnboardingWalkthroughFinished);
+        }
+
+        // J6: each provider's sign-in (Facebook's and Google's SDKs, Apple's web flow and code exchange) completes
+        // with the account its service hands over and opens the main shell signed in to that account.
+        [Theory]
+        [InlineData(SocialAuthType.Facebook)]
+        [InlineData(SocialAuthType.Google)]
+        [InlineData(SocialAuthType.Apple)]
+        public async Task J6_SocialSignInFromTheHubOpensTheMainShellAsThatAccount(SocialAuthType provider)
+        {
+            var email = NewEmail();
+            var uid = Guid.NewGuid().ToString("N");
+            using var app = new LaunchedApp();
+            var hub = await WalkToTheHubAsync();
+            if (provider == SocialAuthType.Facebook)
+            {
+                Xamarin.Facebook.Login.LoginManager.SignInWith(new Xamarin.Facebook.AccessToken("facebook-token", uid, new Dictionary<string, string> { ["email"] = email }));
+            }
+            else if (provider == SocialAuthType.Google)
+            {
+                Android.Gms.Auth.Api.SignIn.GoogleSignIn.SignInWith(new Android.Gms.Auth.Api.SignIn.GoogleSignInAccount(uid, "google-token", "Gus", "Gle", email, "Gus Gle"));
+            }
+            else
+            {
+                using var client = new HttpClient();
+                var code = new StringContent("{\"provider\":\"apple\",\"code\":\"" + uid + "\",\"email\":\"" + email + "\"}", System.Text.Encoding.UTF8, "application/json");
+                (await client.PostAsync(_serverUrl + "/test/oauth/codes", code)).EnsureSuccessStatusCode();
+                Xamarin.Auth.Presenters.OAuthLoginPresenter.SignInWith(new Uri(_serverUrl + "/api/v2/sessions/apple_login?code=" + uid));
+            }
+
+            await LaunchedApp.TapAsync(hub.SocialLoginCommand, provider);
+
+            Assert.Equal(email, (await MainShellProfileAsync()).Email);
+        }
+
+        // J7: sign-up from the hub with an e-mail and a gender creates that account and opens the main shell signed in to it.
+        [Fact]
+        public async Task J7_SignUpFromTheHubCreatesTheAccountAndOpensTheMainShell()
+        {
+            var email = NewEmail();
+            using var app = new LaunchedApp();
+            await LaunchedApp.TapAsync((await WalkToTheHubAsync()).OpenSignUpPageCommand);
+            var signUp = await LaunchedApp.WaitForPageAsync<SignUpViewModel>();
+            await LaunchedApp.OnMainThreadAsync(() =>
+            {
+                signUp.SelectGenderCommand.Execute("Female");
+                signUp.Login.Value = email;
+                signUp.Password.Value = PASSWORD;
+                signUp.ConfirmedPassword.Value = PASSWORD;
+            });
+
+            await LaunchedApp.TapAsync(signUp.TryToCreateAccountCommand);
+
+            var profile = await MainShellProfileAsync();
+            Assert.Equal(email, profile.Email);
+            Assert.Equal("Female", profile.Gender);
+        }
+
+        // J8: "Continue as guest", then "No thanks" in its popup, signs a new guest in and opens the main shell.
+        [Fact]
+        public async Task J8_ContinueAsGuestOpensTheMainShellAsAGuest()
+        {
+            using var app = new LaunchedApp();
+            var hub = await WalkToTheHubAsync();
+            var tap = LaunchedApp.TapAsync(hub.ContinueAsGuestCommand);
+            var popup = await LaunchedApp.WaitForAsync(() => LaunchedApp.ShownElements().Select(e => e.BindingContext).OfType<ContinueAsGuestPopupViewModel>().FirstOrDefault(), "the guest popup");
+
+            await LaunchedApp.TapAsync(popup.CloseCommand, PopupResult.Cancel);
+            await tap;
+
+            Assert.True((await MainShellProfileAsync()).Guest);
         }
 
         // J9: a guest turns into an email account; the server then signs that email in as the same user.
@@ -264,6 +354,45 @@ namespace Dralevik.Mobile.Tests.Jobs
             var shown = list.ItemsSource.Cast<IEnumerable<SimpleRetailerViewModel>>().SelectMany(g => g).Select(r => r.Name).OrderBy(n => n).ToList();
             Assert.NotEmpty(shown);
             Assert.Equal(expected, shown);
+        }
+
+        // J32: a karma:// link starts the app on the page it names, once the main shell has loaded.
+        [Fact]
+        public async Task J32_AKarmaLinkOpensThePageItNames()
+        {
+            var email = NewEmail();
+            Assert.True((await Resolve<IAuthorizationService>().SignUpAsync(email, PASSWORD, PASSWORD, "", "NA")).Success);
+
+            using var app = new LaunchedApp("--view", "karma://profile/personal-info");
+
+            var personalInfo = await LaunchedApp.WaitForPageAsync<PersonalInfoViewModel>();
+            Assert.Equal(email, await LaunchedApp.WaitForAsync(() => personalInfo.UserEmail, "the user's e-mail"));
+        }
+
+        /// <summary>A fresh install's way to the authorization hub: "Get started", then both walkthrough slides.</summary>
+        private static async Task<MainAuthorizationViewModel> WalkToTheHubAsync()
+        {
+            await LaunchedApp.TapAsync((await LaunchedApp.WaitForPageAsync<GetStartedViewModel>()).GetStartedCommand);
+            var walkthrough = await LaunchedApp.WaitForPageAsync<WalkthroughViewModel>();
+            foreach (var slide in walkthrough.FeaturesList.ToList())
+            {
+                await LaunchedApp.OnMainThreadAsync(() =>
+                {
+                    walkthrough.CurrentItem = slide;
+                    walkthrough.CurrentItemChangedCommand.Execute(slide);
+                });
+                await LaunchedApp.TapAsync(walkthrough.NextCommand);
+            }
+
+            return await LaunchedApp.WaitForPageAsync<MainAuthorizationViewModel>();
+        }
+
+        /// <summary>The profile of the user signed in, once the main shell is in front and has loaded.</summary>
+        private static async Task<UserProfileModel> MainShellProfileAsync()
+        {
+            await LaunchedApp.WaitForPageAsync<MainViewModel>();
+            await LaunchedApp.WaitUntilSettledAsync();
+            return await Resolve<IUserProfileManager>().GetUserProfileAsync(forceReload: true);
         }
 
         /// <summary>Starts the app on the page of the given view model, as a start-page strategy does.</summary>

@@ -4,18 +4,24 @@ using System.Linq;
 using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
+using Dralevik.Mobile.Droid;
 using Dralevik.Mobile.Enums;
 using Dralevik.Mobile.Helpers;
 using Dralevik.Mobile.Interfaces;
 using Dralevik.Mobile.Interfaces.DataServices;
+using Dralevik.Mobile.Models.Native;
 using Dralevik.Mobile.Models.RequestModel;
 using Dralevik.Mobile.Models.RequestModels;
 using Dralevik.Mobile.Models.RequestModels.Tags;
 using Dralevik.Mobile.Models.ResponseModel;
 using Dralevik.Mobile.Models.ResponseModel.Retailers;
+using Dralevik.Mobile.Pages.Native;
+using Dralevik.Mobile.Resources;
 using Dralevik.Mobile.Services.API;
 using Dralevik.Mobile.Services.Data;
 using Dralevik.Mobile.Tests.App;
+using Dralevik.Mobile.Tests.Launcher;
+using Dralevik.Mobile.ViewModels.Tabs;
 using Xunit;
 using AppDependencyService = Dralevik.Mobile.Services.DependencyService;
 
@@ -149,6 +155,28 @@ namespace Dralevik.Mobile.Tests.Jobs
             Assert.Equal(NRTStatus.NotProductPage, (await ExtensionHelper.CreateTagFromUrlAsync("https://northwind-apparel.example/", "android_internal")).Item1);
         }
 
+        // J24: a link shared from another app is saved; "Save to list", a list picked and the list sheet's Save
+        // put the item into that list.
+        [Fact]
+        public async Task J24_AnItemSharedFromAnotherAppIsSavedIntoTheListPickedInTheSheet()
+        {
+            await SignUpAsync();
+            var list = await AppDependencyService.Container.Resolve<IListService>().CreateListAsync("Summer");
+            using var app = new LaunchedApp("--send", "Look at this: " + SHIRT_URL);
+            var extension = ExtensionActivity.Instance;
+            var saved = await LaunchedApp.WaitForAsync(() => LaunchedApp.ShownElements(extension).OfType<ItemSavedPopupPage>().FirstOrDefault(), "the item-saved popup");
+            await LaunchedApp.TapAsync(saved.AddToListCommand);
+            var sheet = await LaunchedApp.WaitForAsync(() => LaunchedApp.ShownElements(extension).OfType<EditTagSavingBottomSheet>().FirstOrDefault(), "the list sheet");
+            var lists = (EditTagSavingViewModel)sheet.BindingContext;
+            await LaunchedApp.TapAsync(lists.SelectCommand, await LaunchedApp.WaitForAsync(() => lists.Items.FirstOrDefault(l => l.Id == list.Data.Id), "the user's lists"));
+
+            await LaunchedApp.OnMainThreadAsync(() => ((Xamarin.Forms.IButtonController)LaunchedApp.ShownElements(extension).OfType<Xamarin.Forms.Button>().Single(b => b.Text == AppResources.Save)).SendClicked());
+
+            await LaunchedApp.WaitForAsync(() => extension.IsFinishing, "the extension to finish");
+            var item = Assert.Single((await Tags.GetTagsByFilterTypeAsync(1, TagFilterType.LastSaved, new FilterSettingsModel(), null)).Response.Data);
+            Assert.Equal(list.Data.Id, Assert.Single((await Tags.GetTagByIdAsync(item.Id)).Data.Lists).Id);
+        }
+
         [Fact]
         public async Task J25_ASavedItemShowsInMyItems()
         {
@@ -235,6 +263,18 @@ namespace Dralevik.Mobile.Tests.Jobs
             Assert.True(recent.Success, recent.ErrorMessage);
             Assert.Contains(recent.Data.Data, n => n.Tag?.Id == tagId);
             Assert.True((await notifications.GetUnseenNotificationsCount()).Data.Data.UnseenCount > 0);
+        }
+
+        // J31: tapping an item's notification starts the app on that item's product page.
+        [Fact]
+        public async Task J31_TappingAnItemsNotificationOpensItsProductPage()
+        {
+            await SignUpAsync();
+            var tagId = await SaveShirtAsync();
+
+            using var app = new LaunchedApp("--notification", "{\"id\":" + tagId + "}");
+
+            Assert.Equal(tagId, (await LaunchedApp.WaitForPageAsync<ProductViewModel>()).Tag.Id);
         }
 
         private static async Task<RetailerResponseModel> NorthwindAsync()
