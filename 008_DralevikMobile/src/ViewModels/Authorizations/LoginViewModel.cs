@@ -175,7 +175,7 @@ namespace Dralevik.Mobile.ViewModels.Authorizations
                 // refreshed before the main screen opens.
                 if (GuestUserId.HasValue)
                 {
-                    await DependencyService.Container.Resolve<MainViewModel>().InvalidateCurrentUserPropertiesAsync();
+                    await DependencyService.Container.Resolve<MainViewModel>().InvalidateCurrentUserPropertiesAsync(false);
                 }
 
                 CompleteWalkthroughOnboarding();
