@@ -1727,7 +1727,7 @@ namespace Dralevik.Mobile.Resources
         }
 
         /// <summary>
-        ///   Looks up a localized string similar to Good afternoon, {0}.
+        ///   Looks up a localized string similar to Good afternoon{0}.
         /// </summary>
         public static string GoodAfternoon
         {
@@ -1738,7 +1738,7 @@ namespace Dralevik.Mobile.Resources
         }
 
         /// <summary>
-        ///   Looks up a localized string similar to Good evening, {0}.
+        ///   Looks up a localized string similar to Good evening{0}.
         /// </summary>
         public static string GoodEvening
         {
@@ -1749,7 +1749,7 @@ namespace Dralevik.Mobile.Resources
         }
 
         /// <summary>
-        ///   Looks up a localized string similar to Good morning, {0}.
+        ///   Looks up a localized string similar to Good morning{0}.
         /// </summary>
         public static string GoodMorning
         {
