@@ -14,6 +14,7 @@ using Dralevik.Mobile.Interfaces.Managers;
 using Dralevik.Mobile.Interfaces.Services;
 using Dralevik.Mobile.Models.ResponseModels.Authorization;
 using Dralevik.Mobile.Resources;
+using Dralevik.Mobile.Services.API;
 using Dralevik.Mobile.Services.Data;
 using Dralevik.Mobile.Storage.Interfaces;
 using Dralevik.Mobile.Tests.App;
@@ -247,6 +248,19 @@ namespace Dralevik.Mobile.Tests.Jobs
             var login = await authorization.LoginEmailAsync(email, PASSWORD);
             Assert.True(login.Success, login.ErrorMessage);
             Assert.Equal(guest.Data.UserId, login.Data.UserId);
+
+            // A later guest merged into the account by signing in with its email stays signed in as it.
+            authorization.ClearCurrentUserData();
+            AnalyticServiceInitializer.Initialize(Android.App.Application.Context);
+            var merge = new LoginViewModel { GuestUserId = (await authorization.SignUpAsGuestAsync()).Data.UserId, IsMerge = true };
+            await StartOnAsync(merge);
+            merge.Login.Value = email;
+            merge.Password.Value = PASSWORD;
+
+            await RunAsync(merge.EmailLoginCommand);
+
+            Assert.True(await authorization.CheckIsUserLoggedInAsync());
+            Assert.Equal(guest.Data.UserId, Resolve<ISharedPreferences>().UserId);
         }
 
         // J10 + J11: the reset request mails a token; resetting with it makes the new password the one that signs in.
@@ -292,6 +306,9 @@ namespace Dralevik.Mobile.Tests.Jobs
         public async Task J13_RefreshingHomeShowsTheStoresAndCoupons()
         {
             Assert.True((await Resolve<IAuthorizationService>().SignUpAsGuestAsync()).Success);
+            var profile = (await Resolve<ProfileAPIService>().GetUserProfileAsync()).Data;
+            profile.FirstName = "Bars";
+            Assert.True((await Resolve<ProfileAPIService>().UpdateUserProfileAsync(profile)).Success);
             await Resolve<RetailerService>().LoadAvailableRetailersAsync();
             var home = new HomeTabViewModel();
 
@@ -306,6 +323,7 @@ namespace Dralevik.Mobile.Tests.Jobs
             Assert.True(home.IsGetStartedVideosVisible);
             Assert.False(home.IsLastSavedTagsVisible);
             Assert.False(home.IsRefreshing);
+            Assert.Matches("^Good (morning|afternoon|evening), Bars$", home.WelcomeTitle);
         }
 
         // J14: the catalogue sync stores the server's retailers locally.
