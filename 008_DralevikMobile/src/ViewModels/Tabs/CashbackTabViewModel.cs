@@ -48,7 +48,6 @@ namespace Dralevik.Mobile.ViewModels.Tabs {
         private int _currentPageIndex = 1;
         private bool _hasMoreItems;
 
-        private SortOrderType _sortType = SortOrderType.CashbackPicksNone;
         private SortOrderType _selectedSort = SortOrderType.CashbackPicksNone;
         private bool _hasItems = true;
         private bool _isRefreshedByUser;
@@ -234,8 +233,8 @@ namespace Dralevik.Mobile.ViewModels.Tabs {
             TrackClickEvent("sort_by", sortTrackParameters);
             
             // Re-selecting the current sort is still tracked as a click but does not reload.
-            if (_sortType != type) {
-                _sortType = type;
+            if (SelectedSort != type) {
+                SelectedSort = type;
 
                 await LoadDataWithThrottlingAsync();
             }
