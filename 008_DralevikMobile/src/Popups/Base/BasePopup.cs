@@ -160,7 +160,7 @@ namespace Dralevik.Mobile.Popups.Base
             await Strategy.StartDisappearingAsync();
 
             var parent = (Layout<View>)Parent;
-            parent.Children.Remove(this);
+            parent?.Children.Remove(this);
             // TrySetResult keeps the first result when Close runs more than once.
             _tcs.TrySetResult(result);
         }

@@ -681,11 +681,13 @@ namespace Dralevik.Mobile.ViewModels.Tabs
             RemoveFromList(new[] { tag });
             RemovedTagManager.AddTagId(typeof(MyItemsViewModel), tag.Id);
 
-            var toast = new InformationToastViewModel(
+            InformationToastViewModel toast = null;
+            toast = new InformationToastViewModel(
                 InformationToastType.Deleted,
                 () =>
                 {
                     // Undo puts the item back where it was; nothing was deleted yet.
+                    toast.Cancel();
                     RemovedTagManager.RemoveTagId(typeof(MyItemsViewModel), tag.Id);
                     TagManager.UnMarkTagAsModified(typeof(MyItemsViewModel), tag.Id, MenuItem.Delete);
                     Tags.Insert(Math.Min(Math.Max(index, 0), Tags.Count), tag);
