@@ -54,7 +54,7 @@ namespace Dralevik.Mobile.ViewModels.TormeTor
             var spaceIndex = fullName.IndexOf(' ');
             FirstName.Value = spaceIndex < 0 ? fullName : fullName.Substring(0, spaceIndex);
             LastName.Value = spaceIndex < 0 ? string.Empty : fullName.Substring(spaceIndex + 1).Trim();
-            Phone.Value = address.PhoneNumber;
+            Phone.Value = address.PhoneNumber?.Replace("+1", string.Empty);
             Address.Value = address.AddressLine1;
             ApartmentOrSuite = address.AddressLine2;
             City.Value = address.City;
