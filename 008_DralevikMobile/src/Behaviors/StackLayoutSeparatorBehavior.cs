@@ -31,7 +31,7 @@ namespace Dralevik.Mobile.Behaviors
         {
             if (!_isUpdating && !(e.Element is Separator))
             {
-                UpdateSeparators((StackLayout)sender);
+                Device.BeginInvokeOnMainThread(() => UpdateSeparators((StackLayout)sender));
             }
         }
 
