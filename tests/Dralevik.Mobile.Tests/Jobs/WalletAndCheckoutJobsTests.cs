@@ -20,6 +20,7 @@ using Dralevik.Mobile.Services.Data;
 using Dralevik.Mobile.Tests.App;
 using Dralevik.Mobile.ViewModels.Details;
 using Dralevik.Mobile.ViewModels.Items;
+using Dralevik.Mobile.ViewModels.Popups;
 using Dralevik.Mobile.ViewModels.MyAccount;
 using Dralevik.Mobile.ViewModels.Tabs;
 using Dralevik.Mobile.ViewModels.TormeTor;
@@ -188,6 +189,15 @@ namespace Dralevik.Mobile.Tests.Jobs
             Assert.NotNull(address);
             Assert.Contains((await payments.GetPaymentInfoAsync()).Entity.Addresses, a => a.Id == address.Id && a.City == "Austin");
 
+            // Editing it saves the form as filled from the saved address, with only the city changed.
+            var edit = new EditShippingAddressViewModel(address, false, false);
+            await Device.InvokeOnMainThreadAsync(() => new Dralevik.Mobile.App());
+            Resolve<INavigationService>().Init(edit);
+            Assert.True(await WaitUntilAsync(() => Application.Current.MainPage is NavigationPage page && page.CurrentPage?.BindingContext == edit));
+            edit.City.Value = "Dallas";
+            await ((IAsyncCommand)edit.UpdateCommand).ExecuteAsync();
+            Assert.Contains((await payments.GetPaymentInfoAsync()).Entity.Addresses, a => a.Id == address.Id && a.City == "Dallas" && a.PhoneNumber == address.PhoneNumber);
+
             var (deleted, _) = await payments.DeleteShippingAddressAsync(address.Id);
 
             Assert.True(deleted);
@@ -256,6 +266,19 @@ namespace Dralevik.Mobile.Tests.Jobs
             Assert.Equal("female", reread.Gender);
             Assert.Equal("EUR", reread.PreferredCurrency);
             Assert.Equal(new DateTime(1990, 5, 17), reread.Birthday?.Date);
+
+            // The personal info page's gender picker opens and saves the gender chosen in it.
+            var personalInfo = new PersonalInfoViewModel();
+            await Device.InvokeOnMainThreadAsync(() => new Dralevik.Mobile.App());
+            Resolve<INavigationService>().Init(personalInfo);
+            Assert.True(await WaitUntilAsync(() => personalInfo.IsOnAppearingFinished && Application.Current.MainPage is NavigationPage page && page.CurrentPage?.BindingContext == personalInfo));
+            Task choosing = null;
+            await Device.InvokeOnMainThreadAsync(() => { choosing = ((IAsyncCommand)personalInfo.ChangeGenderCommand).ExecuteAsync(); });
+            Assert.True(await WaitUntilAsync(() => Resolve<IDialogService>().IsPopupActive<BottomSheetPickerViewModel>() != null));
+            var picker = (BottomSheetPickerViewModel)Resolve<IDialogService>().IsPopupActive<BottomSheetPickerViewModel>();
+            await Device.InvokeOnMainThreadAsync(() => picker.MenuItemSelectedСommand.Execute(picker.MenuItems.Single(i => i.Key == "NA")));
+            await choosing;
+            Assert.True(await WaitUntilAsync(async () => (await profiles.GetUserProfileAsync()).Data.Gender == "NA"));
         }
 
         [Fact]
