@@ -403,6 +403,7 @@ namespace Xamarin.Forms.Platform.Android
 
         public static IVisualElementRenderer GetRenderer(VisualElement bindable) => _renderers.TryGetValue(bindable, out var renderer) ? renderer : null;
 
+        /// <summary>Keeps the element's renderer; an element with one is platform-enabled (its queued alerts are then shown).</summary>
         public static void SetRenderer(VisualElement bindable, IVisualElementRenderer value)
         {
             _renderers.Remove(bindable);
@@ -410,6 +411,8 @@ namespace Xamarin.Forms.Platform.Android
             {
                 _renderers.Add(bindable, value);
             }
+
+            bindable.IsPlatformEnabled = value != null;
         }
     }
 

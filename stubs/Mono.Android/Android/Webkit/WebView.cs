@@ -1,6 +1,8 @@
 // Stand-in for Mono.Android's Android.Webkit: a web view that loads pages over HTTP (title taken
 // from the page), keeps its back/forward history and reports each load to its clients on the main
-// thread. It runs no JavaScript: an evaluation answers "null", as Android does for no result.
+// thread. A redirect is offered to the client (ShouldOverrideUrlLoading); unless it takes it, the
+// view moves to the new URL, which it reports as started, then failed (a site that can't be
+// reached, a scheme it can't load) or loaded, then finished. It runs no JavaScript: an evaluation answers "null", as Android does for no result.
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -14,7 +16,7 @@ namespace Android.Webkit
 {
     public class WebView : Android.Widget.FrameLayout
     {
-        private static readonly HttpClient _http = new HttpClient();
+        private static readonly HttpClient _http = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false });
 
         private readonly List<WebHistoryItem> _history = new List<WebHistoryItem>();
         private readonly Dictionary<string, Java.Lang.Object> _javascriptInterfaces = new Dictionary<string, Java.Lang.Object>();
@@ -137,12 +139,25 @@ namespace Android.Webkit
                 return;
             }
 
+            Fetch(number, item, uri);
+        }
+
+        private void Fetch(int number, WebHistoryItem item, Uri uri)
+        {
             Task.Run(async () =>
             {
                 try
                 {
                     using (var response = await _http.GetAsync(uri).ConfigureAwait(false))
                     {
+                        var status = (int)response.StatusCode;
+                        if (status >= 300 && status < 400 && response.Headers.Location != null)
+                        {
+                            var target = new Uri(uri, response.Headers.Location);
+                            Post(() => Redirect(number, item, target));
+                            return;
+                        }
+
                         var body = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
                         var title = Regex.Match(body, "<title[^>]*>(.*?)</title>", RegexOptions.IgnoreCase | RegexOptions.Singleline);
                         Post(() =>
@@ -174,6 +189,32 @@ namespace Android.Webkit
                     });
                 }
             });
+        }
+
+        /// <summary>The server sent the load on to another URL: the client may take it; else the view's entry moves there and loads it.</summary>
+        private void Redirect(int number, WebHistoryItem item, Uri target)
+        {
+            if (number != _loadNumber)
+            {
+                return;
+            }
+
+            if (_client.ShouldOverrideUrlLoading(this, new WebResourceRequest(target)))
+            {
+                Finish(number, item);
+                return;
+            }
+
+            item.Url = target.ToString();
+            _client.OnPageStarted(this, item.Url, null);
+            if (target.Scheme != "http" && target.Scheme != "https")
+            {
+                _client.OnReceivedError(this, new WebResourceRequest(target), new WebResourceError("net::ERR_UNKNOWN_URL_SCHEME"));
+                Finish(number, item);
+                return;
+            }
+
+            Fetch(number, item, target);
         }
 
         private void Finish(int number, WebHistoryItem item)
@@ -341,7 +382,7 @@ namespace Android.Webkit
             Url = url;
         }
 
-        public string Url { get; }
+        public string Url { get; internal set; }
 
         public string Title { get; internal set; }
     }
