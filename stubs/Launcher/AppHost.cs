@@ -1,8 +1,9 @@
 // The launcher's host: what Android's framework does to the app, on the main thread. It creates the
 // app's Application and calls its OnCreate, starts the activity an intent resolves to (OnCreate,
 // OnStart, OnResume; a single-top activity already in front gets OnNewIntent instead), starts the
-// app's own activities the app asks for, follows the pages the loaded Xamarin.Forms application
-// shows, and on stop takes the activities down (OnPause, OnStop, OnDestroy).
+// app's own activities the app asks for, takes down those that finish (the one below comes back),
+// follows the pages the loaded Xamarin.Forms application shows (and prints their alerts and the
+// renderers that fail here), and on stop takes the activities down (OnPause, OnStop, OnDestroy).
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -39,7 +40,10 @@ namespace Launcher
             _instrumentation.CallApplicationOnCreate(application);
 
             Instrumentation.ActivityStarted += OnActivityStarted;
+            Instrumentation.ActivityFinished += OnActivityFinished;
             PageDisplay.ShownPageChanged += OnShownPageChanged;
+            PageDisplay.AlertShown += (s, alert) => _output.Line("alert: " + alert.Title + " | " + alert.Message + " | " + string.Join(", ", alert.Buttons));
+            PageDisplay.RendererFailed += (s, e) => _output.Line("renderer failed: " + e.Element.GetType().FullName + ": " + e.Exception.GetBaseException().Message);
 
             Launch(intentFactory(application, _package));
         }
@@ -48,6 +52,7 @@ namespace Launcher
         public void Stop()
         {
             Instrumentation.ActivityStarted -= OnActivityStarted;
+            Instrumentation.ActivityFinished -= OnActivityFinished;
 
             // Only the front activity is still started; the ones behind it were stopped when it came.
             for (var i = _activities.Count - 1; i >= 0; i--)
@@ -117,6 +122,40 @@ namespace Launcher
             {
                 new Handler(Looper.MainLooper).Post(() => Launch(intent));
             }
+        }
+
+        private void OnActivityFinished(object sender, Activity activity)
+        {
+            new Handler(Looper.MainLooper).Post(() => Finish(activity));
+        }
+
+        /// <summary>A finished activity is taken down; when it was in front, the one below it comes back.</summary>
+        private void Finish(Activity activity)
+        {
+            var index = _activities.IndexOf(activity);
+            if (index < 0)
+            {
+                return;
+            }
+
+            var wasFront = index == _activities.Count - 1;
+            _activities.RemoveAt(index);
+            _output.Line("finish: " + activity.GetType().FullName);
+            if (wasFront)
+            {
+                _instrumentation.CallActivityOnPause(activity);
+                var next = _activities.LastOrDefault();
+                if (next != null)
+                {
+                    _instrumentation.CallActivityOnRestart(next);
+                    _instrumentation.CallActivityOnStart(next);
+                    _instrumentation.CallActivityOnResume(next);
+                }
+
+                _instrumentation.CallActivityOnStop(activity);
+            }
+
+            _instrumentation.CallActivityOnDestroy(activity);
         }
 
         private void OnShownPageChanged(object sender, Xamarin.Forms.Page page)

@@ -1,7 +1,8 @@
 // The launcher's view of the installed app, as Android's package manager has it from the manifest that
 // Xamarin.Android's build writes from the app's [Application], [Activity] and [IntentFilter] attributes:
 // which class is the application, which activity is the main launcher, and which activity an intent
-// goes to.
+// goes to. As the build merges the manifests of the Android libraries the app ships with, the
+// activities those declare (e.g. the chat SDK's) are the package's too.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -22,8 +23,11 @@ namespace Launcher
 
             ApplicationType = types.FirstOrDefault(t => typeof(Application).IsAssignableFrom(t) && t.GetCustomAttribute<ApplicationAttribute>() != null)
                 ?? typeof(Application);
-            _activities = types.Where(t => typeof(Activity).IsAssignableFrom(t) && t.GetCustomAttribute<ActivityAttribute>() != null).ToList();
-            MainActivityType = _activities.FirstOrDefault(t => t.GetCustomAttribute<ActivityAttribute>().MainLauncher)
+            var libraries = assembly.GetReferencedAssemblies().Select(Assembly.Load)
+                .Where(a => a.GetReferencedAssemblies().Any(r => r.Name == typeof(Activity).Assembly.GetName().Name));
+            _activities = types.Concat(libraries.SelectMany(a => a.GetTypes()))
+                .Where(t => typeof(Activity).IsAssignableFrom(t) && t.GetCustomAttribute<ActivityAttribute>() != null).ToList();
+            MainActivityType = types.Where(_activities.Contains).FirstOrDefault(t => t.GetCustomAttribute<ActivityAttribute>().MainLauncher)
                 ?? throw new InvalidOperationException(assembly.GetName().Name + " declares no activity with MainLauncher = true.");
         }
 

@@ -1,5 +1,6 @@
 // Stand-in for the chat SDK's messaging UI: the builder starts MessagingActivity with the engines and
-// configurations it was given.
+// configurations it was given. The activity is declared as the SDK's manifest declares it, so it is
+// part of the app's package.
 using System.Collections.Generic;
 using System.Linq;
 using Android.Content;
@@ -7,6 +8,7 @@ using Syravo.Configurations;
 
 namespace Syravo.Messaging
 {
+    [Android.App.Activity]
     public class MessagingActivity : AndroidX.AppCompat.App.AppCompatActivity
     {
         public static MessagingActivityBuilder Builder() => new MessagingActivityBuilder();

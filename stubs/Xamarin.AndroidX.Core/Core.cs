@@ -1,4 +1,5 @@
 // Stand-in for Xamarin.AndroidX.Core: the notification builder fills an Android.App.Notification;
+// whether the app's notifications are on is the device's setting (Android.App.NotificationManager);
 // permissions the app declares are granted; this host has no fingerprint hardware.
 using System.Linq;
 using Android.App;
@@ -102,14 +103,17 @@ namespace AndroidX.Core.App
 
     public sealed class NotificationManagerCompat : Java.Lang.Object
     {
-        private NotificationManagerCompat()
+        private readonly NotificationManager _notificationManager;
+
+        private NotificationManagerCompat(NotificationManager notificationManager)
         {
+            _notificationManager = notificationManager;
         }
 
-        public static NotificationManagerCompat From(Context context) => new NotificationManagerCompat();
+        public static NotificationManagerCompat From(Context context) => new NotificationManagerCompat(NotificationManager.FromContext(context));
 
-        /// <summary>Nothing here blocks the app's notifications.</summary>
-        public bool AreNotificationsEnabled() => true;
+        /// <summary>The device's setting for the app's notifications, as the notification manager has it.</summary>
+        public bool AreNotificationsEnabled() => _notificationManager.AreNotificationsEnabled();
     }
 
     public class ActivityCompat : AndroidX.Core.Content.ContextCompat

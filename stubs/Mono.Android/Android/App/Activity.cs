@@ -160,9 +160,14 @@ namespace Android.App
             Finish();
         }
 
+        /// <summary>The activity is done: the host takes it down (and brings back the one below it).</summary>
         public virtual void Finish()
         {
-            IsFinishing = true;
+            if (!IsFinishing)
+            {
+                IsFinishing = true;
+                Instrumentation.RecordFinishedActivity(this);
+            }
         }
 
         public virtual void FinishAffinity()
@@ -247,6 +252,9 @@ namespace Android.App
 
         public static event EventHandler<Activity> TaskMovedToBack;
 
+        /// <summary>Raised when an activity calls Finish; the host then takes it down.</summary>
+        public static event EventHandler<Activity> ActivityFinished;
+
         public static IReadOnlyList<Intent> StartedActivities
         {
             get
@@ -301,6 +309,8 @@ namespace Android.App
         public void CallActivityOnNewIntent(Activity activity, Intent intent) => activity.PerformNewIntent(intent);
 
         public void CallActivityOnBackPressed(Activity activity) => activity.OnBackPressed();
+
+        internal static void RecordFinishedActivity(Activity activity) => ActivityFinished?.Invoke(activity, activity);
 
         internal static void RecordStartedActivity(Context context, Intent intent, int requestCode = -1)
         {

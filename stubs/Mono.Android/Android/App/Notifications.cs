@@ -105,6 +105,11 @@ namespace Android.App
 
         public static NotificationManager FromContext(Context context) => (NotificationManager)context.GetSystemService(Context.NotificationService);
 
+        /// <summary>The device's setting for the app's notifications (Settings, Apps, Notifications): on unless a test's own call switches it off.</summary>
+        public static bool NotificationsEnabledSetting { get; set; } = true;
+
+        public bool AreNotificationsEnabled() => NotificationsEnabledSetting;
+
         public NotificationChannel GetNotificationChannel(string channelId)
         {
             lock (_channels)

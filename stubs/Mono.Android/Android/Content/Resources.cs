@@ -1,6 +1,8 @@
 // Stand-in for Mono.Android's resources and package manager. The app's resources come from its own
 // assembly, as an APK would give them: the ids from its Resource class, the manifest and the
 // layouts from its embedded AndroidManifest.xml and res/layout/*.xml, images from res/drawable*/.
+// A resource file (res/<type>/<name>.<ext>) that the Resource class doesn't name still has an id, as
+// aapt gives every resource one.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -40,6 +42,12 @@ namespace Android.Content.Res
 
         public static Stream Open(string name) => Assembly?.GetManifestResourceStream(name);
 
+        /// <summary>The resource files, in a fixed order: the ids the Resource class lacks are numbered by it.</summary>
+        public static List<string> ResourceFiles => Names.Where(n => n.StartsWith("res/", StringComparison.Ordinal)).OrderBy(n => n, StringComparer.Ordinal).ToList();
+
+        /// <summary>The type of a resource file: its folder, without qualifiers (res/drawable-hdpi/a.png is a drawable).</summary>
+        public static string TypeOf(string file) => file.Split('/')[1].Split('-')[0];
+
         public static IEnumerable<string> Names => Assembly?.GetManifestResourceNames() ?? Enumerable.Empty<string>();
 
         public static Type ResourceClass(string type)
@@ -52,6 +60,7 @@ namespace Android.Content.Res
     public sealed class Resources : Java.Lang.Object
     {
         private const string AndroidNamespace = "http://schemas.android.com/apk/res/android";
+        private const int FILE_RESOURCE_IDS = 0x7F200000;
 
         public Android.Util.DisplayMetrics DisplayMetrics { get; } = new Android.Util.DisplayMetrics();
 
@@ -59,7 +68,13 @@ namespace Android.Content.Res
         public int GetIdentifier(string name, string defType, string defPackage)
         {
             var field = AppPackage.ResourceClass(defType)?.GetField(name, BindingFlags.Public | BindingFlags.Static);
-            return field == null ? 0 : (int)field.GetValue(null);
+            if (field != null)
+            {
+                return (int)field.GetValue(null);
+            }
+
+            var index = AppPackage.ResourceFiles.FindIndex(f => AppPackage.TypeOf(f) == defType && Path.GetFileNameWithoutExtension(f) == name);
+            return index < 0 ? 0 : FILE_RESOURCE_IDS + index;
         }
 
         public Android.Graphics.Drawables.Drawable GetDrawable(int id)
@@ -75,8 +90,16 @@ namespace Android.Content.Res
 
         internal static string NameOf(string type, int id)
         {
-            return AppPackage.ResourceClass(type)?.GetFields(BindingFlags.Public | BindingFlags.Static)
+            var name = AppPackage.ResourceClass(type)?.GetFields(BindingFlags.Public | BindingFlags.Static)
                 .FirstOrDefault(f => f.FieldType == typeof(int) && (int)f.GetValue(null) == id)?.Name;
+            var files = AppPackage.ResourceFiles;
+            var index = id - FILE_RESOURCE_IDS;
+            if (name == null && index >= 0 && index < files.Count && AppPackage.TypeOf(files[index]) == type)
+            {
+                name = Path.GetFileNameWithoutExtension(files[index]);
+            }
+
+            return name;
         }
 
         /// <summary>Builds the views of a layout resource from its XML: each element becomes the widget it names.</summary>

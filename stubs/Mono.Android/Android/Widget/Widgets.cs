@@ -322,12 +322,17 @@ namespace Android.Widget
         public void SetOnErrorListener(Android.Media.MediaPlayer.IOnErrorListener listener) => ErrorListener = listener;
 
         /// <summary>
-        /// Opens the video: an android.resource:// address names a raw resource of the app; one that
-        /// isn't there is an error, else the player is prepared.
+        /// Opens the video: an android.resource:// address names a raw resource of the app, by id or
+        /// by name; one that isn't there is an error, else the player is prepared.
         /// </summary>
         private void Prepare()
         {
             var name = VideoUri?.LastPathSegment;
+            if (int.TryParse(name, out var id))
+            {
+                name = Android.Content.Res.Resources.NameOf("raw", id);
+            }
+
             var player = new Android.Media.MediaPlayer(p => CompletionListener?.OnCompletion(p));
             if (string.IsNullOrEmpty(name) || Context.Resources.GetIdentifier(name, "raw", Context.PackageName) == 0)
             {
