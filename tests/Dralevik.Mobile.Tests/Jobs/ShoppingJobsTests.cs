@@ -5,6 +5,7 @@ using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
 using Dralevik.Mobile.Droid;
+using Dralevik.Mobile.Controls.WebBrowserControls;
 using Dralevik.Mobile.Enums;
 using Dralevik.Mobile.Helpers;
 using Dralevik.Mobile.Interfaces;
@@ -27,6 +28,8 @@ using Dralevik.Mobile.ViewModels.Tabs;
 using Dralevik.Mobile.ViewModels;
 using Dralevik.Mobile.ViewModels.Popups.Toasts;
 using Xamarin.Forms;
+using Dralevik.Mobile.ViewModels.Items.Retailers;
+using Xamarin.Forms.Platform.Android;
 using Xunit;
 using AppDependencyService = Dralevik.Mobile.Services.DependencyService;
 
@@ -41,6 +44,8 @@ namespace Dralevik.Mobile.Tests.Jobs
     {
         private const string SHIRT_URL = "https://northwind-apparel.example/products/linen-shirt";
         private const int NORTHWIND_ID = 1;
+        private const int KETTLE_ID = 6;
+        private const string KETTLE_SITE = "https://kettleandco.example/";
 
         private readonly AppTestEnvironment _environment;
         private readonly BackendServerFixture _server;
@@ -157,17 +162,35 @@ namespace Dralevik.Mobile.Tests.Jobs
             Assert.Contains(popup.Data, a => !string.IsNullOrEmpty(a.PopupImageUrl));
         }
 
+        // J22: a store without a store page opens from the Stores tab in the in-app browser, which follows the
+        // click-out (recorded by the server) to the store's site; the menu's Refresh loads it again.
+        [Fact]
+        public async Task J22_AStoreFromTheStoresTabLoadsInTheInAppBrowserAndRefreshReloadsIt()
+        {
+            await SignUpAsync();
+            var (browser, control) = await OpenKettleInBrowserAsync();
+
+            Assert.Contains((await AppDependencyService.Container.Resolve<RetailerService>().GetRecentlyVisitedRetailersAsync(1, 10)).Data, r => r.Id == KETTLE_ID);
+            var loads = control.RedirectCounter;
+            await Device.InvokeOnMainThreadAsync(() => browser.RefreshCommand.Execute(null));
+            await AppTestEnvironment.WaitForAsync(() => control.RedirectCounter > loads && !browser.IsLoading, "the reload");
+            Assert.Equal(KETTLE_SITE, browser.CurrentUrl);
+        }
+
         [Fact]
         public async Task J23_AnItemSavedFromTheBrowserGoesIntoTheChosenList()
         {
             await SignUpAsync();
-            var (status, saved) = await ExtensionHelper.CreateTagFromUrlAsync(SHIRT_URL, "android_internal");
-            Assert.Equal(NRTStatus.Success, status);
+            var (browser, control) = await OpenKettleInBrowserAsync();
+            await Device.InvokeOnMainThreadAsync(() => control.OpenUrlCommand.Execute(SHIRT_URL));
+            await AppTestEnvironment.WaitForAsync(() => browser.CurrentUrl == SHIRT_URL && !browser.IsLoading, "the product page");
+            _ = Device.InvokeOnMainThreadAsync(() => ((IAsyncCommand)browser.SaveCommand).ExecuteAsync());
+            var saved = await AppTestEnvironment.WaitForAsync(async () => (await Tags.GetTagsByFilterTypeAsync(1, TagFilterType.LastSaved, new FilterSettingsModel(), null)).Response.Data?.SingleOrDefault(), "the saved item");
             var list = await AppDependencyService.Container.Resolve<IListService>().CreateListAsync("Summer");
 
-            Assert.Null((await Tags.SetListsToTag(saved.Tag.Id, new List<int> { list.Data.Id }))?.Error);
+            Assert.Null((await Tags.SetListsToTag(saved.Id, new List<int> { list.Data.Id }))?.Error);
 
-            var item = await Tags.GetTagByIdAsync(saved.Tag.Id);
+            var item = await Tags.GetTagByIdAsync(saved.Id);
             Assert.Equal(list.Data.Id, Assert.Single(item.Data.Lists).Id);
             Assert.Equal(NRTStatus.StoreNotSupported, (await ExtensionHelper.CreateTagFromUrlAsync("https://unknown-shop.example/products/lamp", "android_internal")).Item1);
             Assert.Equal(NRTStatus.NotProductPage, (await ExtensionHelper.CreateTagFromUrlAsync("https://northwind-apparel.example/", "android_internal")).Item1);
@@ -323,6 +346,22 @@ namespace Dralevik.Mobile.Tests.Jobs
         {
             var stores = await AppDependencyService.Container.Resolve<RetailerService>().GetRetailersAsync(1, 50);
             return Assert.Single(stores.Data, r => r.Id == NORTHWIND_ID);
+        }
+
+        /// <summary>Opens Kettle & Co (no store page) from the main shell's Stores tab and waits for its site in the in-app browser.</summary>
+        private async Task<(WebBrowserViewModel Browser, WebBrowserControl Control)> OpenKettleInBrowserAsync()
+        {
+            await _environment.StartAppAsync();
+            var main = await AppTestEnvironment.WaitForAsync(() => PageDisplay.ShownPage?.BindingContext as MainViewModel, "the main shell");
+            var stores = await AppTestEnvironment.WaitForAsync(() => main.ChildrenViewModels?.OfType<NavigationTabViewModel>().Select(t => t.RootTabViewModel).OfType<StoresViewModel>().FirstOrDefault(), "the Stores tab");
+            var kettle = (await AppDependencyService.Container.Resolve<RetailerService>().GetRetailersAsync(1, 50)).Data.Single(r => r.Id == KETTLE_ID);
+
+            await Device.InvokeOnMainThreadAsync(() => ((IAsyncCommand<RetailerCommandParameter>)stores.OpenRetailerCommand).ExecuteAsync(new RetailerCommandParameter(RetailerGroup.Cashback, kettle)));
+
+            var page = await AppTestEnvironment.WaitForAsync(() => PageDisplay.ShownPage as Pages.WebBrowserPage, "the in-app browser");
+            var browser = (WebBrowserViewModel)page.BindingContext;
+            await AppTestEnvironment.WaitForAsync(() => browser.CurrentUrl == KETTLE_SITE && !browser.IsLoading, "the store's site");
+            return (browser, page.FindByName<WebBrowserControl>("Browser"));
         }
 
         private static ITagService Tags => AppDependencyService.Container.Resolve<ITagService>();

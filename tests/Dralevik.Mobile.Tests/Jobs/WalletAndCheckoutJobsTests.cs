@@ -17,15 +17,19 @@ using Dralevik.Mobile.Models.RequestModels.Tags;
 using Dralevik.Mobile.Services;
 using Dralevik.Mobile.Services.API;
 using Dralevik.Mobile.Services.Data;
+using Dralevik.Mobile.Storage.Interfaces;
 using Dralevik.Mobile.Tests.App;
+using Dralevik.Mobile.ViewModels;
 using Dralevik.Mobile.ViewModels.Details;
 using Dralevik.Mobile.ViewModels.Items;
 using Dralevik.Mobile.ViewModels.Popups;
 using Dralevik.Mobile.ViewModels.MyAccount;
+using Dralevik.Mobile.ViewModels.Popups;
 using Dralevik.Mobile.ViewModels.Tabs;
 using Dralevik.Mobile.ViewModels.TormeTor;
 using Xamarin.Auth.Presenters;
 using Xamarin.Forms;
+using Xamarin.Forms.Platform.Android;
 using Xunit;
 using AppDependencyService = Dralevik.Mobile.Services.DependencyService;
 
@@ -80,6 +84,22 @@ namespace Dralevik.Mobile.Tests.Jobs
                 var options = (await profiles.GetUserProfileAsync()).Data.AccountOptionAttributes;
                 return (options.PersonalizedSalesAlertsMobile, options.PersonalizedSalesAlerts) != wasOn;
             }));
+
+            // With the device's notifications switched off, a later session's start prompts to enable them.
+            var settingsRepository = Resolve<ISettingsRepository>();
+            var appSettings = await settingsRepository.FirstAsync();
+            appSettings.CurrentAppSession = 1;
+            await settingsRepository.UpdateAsync(appSettings);
+            Android.App.NotificationManager.NotificationsEnabledSetting = false;
+            try
+            {
+                await _environment.StartAppAsync();
+                await AppTestEnvironment.WaitForAsync(() => Shown(Application.Current.MainPage).Any(e => e.BindingContext is EnableNotificationsPopupViewModel), "the prompt to enable notifications");
+            }
+            finally
+            {
+                Android.App.NotificationManager.NotificationsEnabledSetting = true;
+            }
         }
 
         [Fact]
@@ -177,6 +197,37 @@ namespace Dralevik.Mobile.Tests.Jobs
             Assert.NotNull(card);
             var info = await payments.GetPaymentInfoAsync();
             Assert.Contains(info.Entity.Cards, c => c.Id == card.Id && c.LastFourDigits == number.Substring(12));
+
+            // Through the form (Profile, Payment methods, Add card): the declined card's error, then its alert,
+            // which stays open until it is answered; then Save works again.
+            await _environment.StartAppAsync();
+            var main = await AppTestEnvironment.WaitForAsync(() => PageDisplay.ShownPage?.BindingContext as MainViewModel, "the main shell");
+            var profile = await AppTestEnvironment.WaitForAsync(() => main.ChildrenViewModels?.OfType<ProfileViewModel>().FirstOrDefault(), "the Profile tab");
+            _ = Device.InvokeOnMainThreadAsync(((IAsyncCommand)profile.OpenPaymentMethodsCommand).ExecuteAsync);
+            var methods = await AppTestEnvironment.WaitForAsync(() => PageDisplay.ShownPage?.BindingContext as PaymentMethodsViewModel, "the payment methods");
+            _ = Device.InvokeOnMainThreadAsync(((IAsyncCommand)methods.AddCardCommand).ExecuteAsync);
+            var form = await AppTestEnvironment.WaitForAsync(() => PageDisplay.ShownPage?.BindingContext as AddPaymentDetailsViewModel, "the card form");
+            var formNumber = NewCardNumber();
+            await Device.InvokeOnMainThreadAsync(() =>
+            {
+                (form.CardNumber.Value, form.ExpiryDate.Value, form.Cvv.Value, form.CardholderName.Value) = (formNumber, "12/30", "123", "Tee Bee");
+                (form.Address.Value, form.City.Value, form.State.Value, form.PostalCode.Value) = ("1 Main St", "Austin", "TX", "73301");
+            });
+            var save = (IAsyncCommand)form.SaveCommand;
+
+            var declined = Device.InvokeOnMainThreadAsync(save.ExecuteAsync);
+            var cardError = await AppTestEnvironment.WaitForAsync(() => Shown(Application.Current.MainPage).Select(e => e.BindingContext).OfType<AnimationPopupViewModel>().FirstOrDefault(), "the card error");
+            await Device.InvokeOnMainThreadAsync(() => cardError.CloseCommand.Execute(PopupResult.Close));
+            var alert = await AppTestEnvironment.WaitForAsync(() => PageDisplay.OpenAlerts.FirstOrDefault(), "the declined card's alert");
+            Assert.False(string.IsNullOrEmpty(alert.Message));
+            Assert.False(save.CanExecute());
+            alert.Choose(alert.Buttons.Single());
+            await declined;
+            Assert.True(save.CanExecute());
+
+            await ApproveBillingAsync(formNumber);
+            await Device.InvokeOnMainThreadAsync(save.ExecuteAsync);
+            await AppTestEnvironment.WaitForAsync(() => methods.Cards?.Any(c => c.LastFourDigits == formNumber.Substring(12)) == true, "the new card in the list");
         }
 
         [Fact]
@@ -309,6 +360,11 @@ namespace Dralevik.Mobile.Tests.Jobs
         private static Task LoadProfileAsAtStartUpAsync()
         {
             return Resolve<IUserProfileManager>().GetUserProfileAsync(true, false);
+        }
+
+        private static IEnumerable<Element> Shown(Element element)
+        {
+            return new[] { element }.Concat(((IElementController)element).LogicalChildren.SelectMany(Shown));
         }
 
         private static Task<bool> WaitUntilAsync(Func<bool> condition)
