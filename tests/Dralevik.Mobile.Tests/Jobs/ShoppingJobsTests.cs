@@ -186,6 +186,7 @@ namespace Dralevik.Mobile.Tests.Jobs
             await AppTestEnvironment.WaitForAsync(() => browser.CurrentUrl == SHIRT_URL && !browser.IsLoading, "the product page");
             _ = Device.InvokeOnMainThreadAsync(() => ((IAsyncCommand)browser.SaveCommand).ExecuteAsync());
             var saved = await AppTestEnvironment.WaitForAsync(async () => (await Tags.GetTagsByFilterTypeAsync(1, TagFilterType.LastSaved, new FilterSettingsModel(), null)).Response.Data?.SingleOrDefault(), "the saved item");
+            Assert.Equal(SHIRT_URL, saved.OriginUrl);
             var list = await AppDependencyService.Container.Resolve<IListService>().CreateListAsync("Summer");
 
             Assert.Null((await Tags.SetListsToTag(saved.Id, new List<int> { list.Data.Id }))?.Error);
