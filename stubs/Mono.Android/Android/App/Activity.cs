@@ -1,6 +1,7 @@
 // Stand-in for Mono.Android's Android.App activities, application and services. Lifecycle methods
 // are called by the host through Instrumentation (as Android's framework does), in order, and the
-// base implementations report each step to the Application's registered lifecycle callbacks.
+// base implementations report each step to the Application's registered lifecycle callbacks. An
+// activity that finishes is reported to the host (Instrumentation.ActivityFinished), which takes it down.
 using System;
 using System.Collections.Generic;
 using Android.Content;

@@ -1,6 +1,7 @@
 // Stand-in for Mono.Android's notifications and dialogs. The notification manager keeps the
-// channels and the notifications posted (active until cancelled); dialogs keep their texts and
-// buttons and raise their events when shown, clicked or dismissed.
+// channels and the notifications posted (active until cancelled) and has the device's setting for
+// the app's notifications (on unless a test's own call switches it off); dialogs keep their texts
+// and buttons and raise their events when shown, clicked or dismissed.
 using System;
 using System.Collections.Generic;
 using System.Linq;
