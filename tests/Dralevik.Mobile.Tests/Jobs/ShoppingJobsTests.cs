@@ -168,12 +168,13 @@ namespace Dralevik.Mobile.Tests.Jobs
         public async Task J22_AStoreFromTheStoresTabLoadsInTheInAppBrowserAndRefreshReloadsIt()
         {
             await SignUpAsync();
+            using var app = new LaunchedApp();
             var (browser, control) = await OpenKettleInBrowserAsync();
 
             Assert.Contains((await AppDependencyService.Container.Resolve<RetailerService>().GetRecentlyVisitedRetailersAsync(1, 10)).Data, r => r.Id == KETTLE_ID);
             var loads = control.RedirectCounter;
             await Device.InvokeOnMainThreadAsync(() => browser.RefreshCommand.Execute(null));
-            await AppTestEnvironment.WaitForAsync(() => control.RedirectCounter > loads && !browser.IsLoading, "the reload");
+            await LaunchedApp.WaitForAsync(() => control.RedirectCounter > loads && !browser.IsLoading, "the reload");
             Assert.Equal(KETTLE_SITE, browser.CurrentUrl);
         }
 
@@ -181,11 +182,12 @@ namespace Dralevik.Mobile.Tests.Jobs
         public async Task J23_AnItemSavedFromTheBrowserGoesIntoTheChosenList()
         {
             await SignUpAsync();
+            using var app = new LaunchedApp();
             var (browser, control) = await OpenKettleInBrowserAsync();
             await Device.InvokeOnMainThreadAsync(() => control.OpenUrlCommand.Execute(SHIRT_URL));
-            await AppTestEnvironment.WaitForAsync(() => browser.CurrentUrl == SHIRT_URL && !browser.IsLoading, "the product page");
+            await LaunchedApp.WaitForAsync(() => browser.CurrentUrl == SHIRT_URL && !browser.IsLoading, "the product page");
             _ = Device.InvokeOnMainThreadAsync(() => ((IAsyncCommand)browser.SaveCommand).ExecuteAsync());
-            var saved = await AppTestEnvironment.WaitForAsync(async () => (await Tags.GetTagsByFilterTypeAsync(1, TagFilterType.LastSaved, new FilterSettingsModel(), null)).Response.Data?.SingleOrDefault(), "the saved item");
+            var saved = await LaunchedApp.WaitForAsync(async () => (await Tags.GetTagsByFilterTypeAsync(1, TagFilterType.LastSaved, new FilterSettingsModel(), null)).Response.Data?.SingleOrDefault(), "the saved item");
             Assert.Equal(SHIRT_URL, saved.OriginUrl);
             var list = await AppDependencyService.Container.Resolve<IListService>().CreateListAsync("Summer");
 
@@ -352,16 +354,15 @@ namespace Dralevik.Mobile.Tests.Jobs
         /// <summary>Opens Kettle & Co (no store page) from the main shell's Stores tab and waits for its site in the in-app browser.</summary>
         private async Task<(WebBrowserViewModel Browser, WebBrowserControl Control)> OpenKettleInBrowserAsync()
         {
-            await _environment.StartAppAsync();
-            var main = await AppTestEnvironment.WaitForAsync(() => PageDisplay.ShownPage?.BindingContext as MainViewModel, "the main shell");
-            var stores = await AppTestEnvironment.WaitForAsync(() => main.ChildrenViewModels?.OfType<NavigationTabViewModel>().Select(t => t.RootTabViewModel).OfType<StoresViewModel>().FirstOrDefault(), "the Stores tab");
+            var main = await LaunchedApp.WaitForPageAsync<MainViewModel>();
+            var stores = await LaunchedApp.WaitForAsync(() => main.ChildrenViewModels?.OfType<NavigationTabViewModel>().Select(t => t.RootTabViewModel).OfType<StoresViewModel>().FirstOrDefault(), "the Stores tab");
             var kettle = (await AppDependencyService.Container.Resolve<RetailerService>().GetRetailersAsync(1, 50)).Data.Single(r => r.Id == KETTLE_ID);
 
             await Device.InvokeOnMainThreadAsync(() => ((IAsyncCommand<RetailerCommandParameter>)stores.OpenRetailerCommand).ExecuteAsync(new RetailerCommandParameter(RetailerGroup.Cashback, kettle)));
 
-            var page = await AppTestEnvironment.WaitForAsync(() => PageDisplay.ShownPage as Pages.WebBrowserPage, "the in-app browser");
+            var page = await LaunchedApp.WaitForAsync(() => PageDisplay.ShownPage as Pages.WebBrowserPage, "the in-app browser");
             var browser = (WebBrowserViewModel)page.BindingContext;
-            await AppTestEnvironment.WaitForAsync(() => browser.CurrentUrl == KETTLE_SITE && !browser.IsLoading, "the store's site");
+            await LaunchedApp.WaitForAsync(() => browser.CurrentUrl == KETTLE_SITE && !browser.IsLoading, "the store's site");
             return (browser, page.FindByName<WebBrowserControl>("Browser"));
         }
 

@@ -19,6 +19,7 @@ using Dralevik.Mobile.Services.API;
 using Dralevik.Mobile.Services.Data;
 using Dralevik.Mobile.Storage.Interfaces;
 using Dralevik.Mobile.Tests.App;
+using Dralevik.Mobile.Tests.Launcher;
 using Dralevik.Mobile.ViewModels;
 using Dralevik.Mobile.ViewModels.Details;
 using Dralevik.Mobile.ViewModels.Items;
@@ -93,8 +94,8 @@ namespace Dralevik.Mobile.Tests.Jobs
             Android.App.NotificationManager.NotificationsEnabledSetting = false;
             try
             {
-                await _environment.StartAppAsync();
-                await AppTestEnvironment.WaitForAsync(() => Shown(Application.Current.MainPage).Any(e => e.BindingContext is EnableNotificationsPopupViewModel), "the prompt to enable notifications");
+                using var app = new LaunchedApp();
+                await LaunchedApp.WaitForAsync(() => LaunchedApp.ShownElements().Any(e => e.BindingContext is EnableNotificationsPopupViewModel), "the prompt to enable notifications");
             }
             finally
             {
@@ -200,13 +201,13 @@ namespace Dralevik.Mobile.Tests.Jobs
 
             // Through the form (Profile, Payment methods, Add card): the declined card's error, then its alert,
             // which stays open until it is answered; then Save works again.
-            await _environment.StartAppAsync();
-            var main = await AppTestEnvironment.WaitForAsync(() => PageDisplay.ShownPage?.BindingContext as MainViewModel, "the main shell");
-            var profile = await AppTestEnvironment.WaitForAsync(() => main.ChildrenViewModels?.OfType<ProfileViewModel>().FirstOrDefault(), "the Profile tab");
+            using var app = new LaunchedApp();
+            var main = await LaunchedApp.WaitForPageAsync<MainViewModel>();
+            var profile = await LaunchedApp.WaitForAsync(() => main.ChildrenViewModels?.OfType<ProfileViewModel>().FirstOrDefault(), "the Profile tab");
             _ = Device.InvokeOnMainThreadAsync(((IAsyncCommand)profile.OpenPaymentMethodsCommand).ExecuteAsync);
-            var methods = await AppTestEnvironment.WaitForAsync(() => PageDisplay.ShownPage?.BindingContext as PaymentMethodsViewModel, "the payment methods");
+            var methods = await LaunchedApp.WaitForPageAsync<PaymentMethodsViewModel>();
             _ = Device.InvokeOnMainThreadAsync(((IAsyncCommand)methods.AddCardCommand).ExecuteAsync);
-            var form = await AppTestEnvironment.WaitForAsync(() => PageDisplay.ShownPage?.BindingContext as AddPaymentDetailsViewModel, "the card form");
+            var form = await LaunchedApp.WaitForPageAsync<AddPaymentDetailsViewModel>();
             var formNumber = NewCardNumber();
             await Device.InvokeOnMainThreadAsync(() =>
             {
@@ -216,9 +217,9 @@ namespace Dralevik.Mobile.Tests.Jobs
             var save = (IAsyncCommand)form.SaveCommand;
 
             var declined = Device.InvokeOnMainThreadAsync(save.ExecuteAsync);
-            var cardError = await AppTestEnvironment.WaitForAsync(() => Shown(Application.Current.MainPage).Select(e => e.BindingContext).OfType<AnimationPopupViewModel>().FirstOrDefault(), "the card error");
+            var cardError = await LaunchedApp.WaitForAsync(() => LaunchedApp.ShownElements().Select(e => e.BindingContext).OfType<AnimationPopupViewModel>().FirstOrDefault(), "the card error");
             await Device.InvokeOnMainThreadAsync(() => cardError.CloseCommand.Execute(PopupResult.Close));
-            var alert = await AppTestEnvironment.WaitForAsync(() => PageDisplay.OpenAlerts.FirstOrDefault(), "the declined card's alert");
+            var alert = await LaunchedApp.WaitForAsync(() => PageDisplay.OpenAlerts.FirstOrDefault(), "the declined card's alert");
             Assert.False(string.IsNullOrEmpty(alert.Message));
             Assert.False(save.CanExecute());
             alert.Choose(alert.Buttons.Single());
@@ -227,7 +228,7 @@ namespace Dralevik.Mobile.Tests.Jobs
 
             await ApproveBillingAsync(formNumber);
             await Device.InvokeOnMainThreadAsync(save.ExecuteAsync);
-            await AppTestEnvironment.WaitForAsync(() => methods.Cards?.Any(c => c.LastFourDigits == formNumber.Substring(12)) == true, "the new card in the list");
+            await LaunchedApp.WaitForAsync(() => methods.Cards?.Any(c => c.LastFourDigits == formNumber.Substring(12)) == true, "the new card in the list");
         }
 
         [Fact]
@@ -360,11 +361,6 @@ namespace Dralevik.Mobile.Tests.Jobs
         private static Task LoadProfileAsAtStartUpAsync()
         {
             return Resolve<IUserProfileManager>().GetUserProfileAsync(true, false);
-        }
-
-        private static IEnumerable<Element> Shown(Element element)
-        {
-            return new[] { element }.Concat(((IElementController)element).LogicalChildren.SelectMany(Shown));
         }
 
         private static Task<bool> WaitUntilAsync(Func<bool> condition)

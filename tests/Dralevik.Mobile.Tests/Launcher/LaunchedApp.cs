@@ -62,12 +62,15 @@ namespace Dralevik.Mobile.Tests.Launcher
         }
 
         /// <summary>Reads probe on the main thread until it gives a value (true or an object).</summary>
-        public static async Task<T> WaitForAsync<T>(Func<T> probe, string what)
+        public static Task<T> WaitForAsync<T>(Func<T> probe, string what) => WaitForAsync(() => OnMainThreadAsync(probe), what);
+
+        /// <summary>Awaits probe (a query of the server, say) until it gives a value.</summary>
+        public static async Task<T> WaitForAsync<T>(Func<Task<T>> probe, string what)
         {
             var deadline = DateTime.UtcNow + Timeout;
             while (true)
             {
-                var value = await OnMainThreadAsync(probe);
+                var value = await probe();
                 if (value is bool found ? found : value != null)
                 {
                     return value;
@@ -108,6 +111,9 @@ namespace Dralevik.Mobile.Tests.Launcher
         public void Dispose()
         {
             WaitUntilSettledAsync().Wait();
+            // The app's pages leave delayed work that no state shows (the in-app browser checks the sign-in 2 s after it
+            // appears, Personal info saves its fields 0.5 s after they fill in): it is let run with this app's session.
+            System.Threading.Thread.Sleep(TimeSpan.FromSeconds(2.5));
             OnMainThreadAsync(_host.Stop).Wait();
         }
     }
