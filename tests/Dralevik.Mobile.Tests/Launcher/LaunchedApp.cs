@@ -62,10 +62,10 @@ namespace Dralevik.Mobile.Tests.Launcher
         }
 
         /// <summary>Reads probe on the main thread until it gives a value (true or an object).</summary>
-        public static Task<T> WaitForAsync<T>(Func<T> probe, string what) => WaitForAsync(() => OnMainThreadAsync(probe), what);
+        public static Task<T> WaitForAsync<T>(Func<T> probe, string what, Func<string> state = null) => WaitForAsync(() => OnMainThreadAsync(probe), what, state);
 
         /// <summary>Awaits probe (a query of the server, say) until it gives a value.</summary>
-        public static async Task<T> WaitForAsync<T>(Func<Task<T>> probe, string what)
+        public static async Task<T> WaitForAsync<T>(Func<Task<T>> probe, string what, Func<string> state = null)
         {
             var deadline = DateTime.UtcNow + Timeout;
             while (true)
@@ -76,7 +76,7 @@ namespace Dralevik.Mobile.Tests.Launcher
                     return value;
                 }
 
-                Assert.True(DateTime.UtcNow < deadline, "waited " + Timeout.TotalSeconds + " s for " + what);
+                Assert.True(DateTime.UtcNow < deadline, "waited " + Timeout.TotalSeconds + " s for " + what + state?.Invoke());
                 await Task.Delay(50);
             }
         }
@@ -89,13 +89,19 @@ namespace Dralevik.Mobile.Tests.Launcher
         /// Waits until the view models of the app's pages, and of the main shell's tabs, have finished initializing,
         /// so that no work of this app reaches the next one's container.
         /// </summary>
-        public static Task WaitUntilSettledAsync() => WaitForAsync(() =>
+        public static Task WaitUntilSettledAsync()
         {
-            var pages = Xamarin.Forms.Application.Current?.MainPage?.Navigation.NavigationStack.Concat(PageDisplay.ShownPages) ?? PageDisplay.ShownPages;
-            var viewModels = pages.Select(p => p.BindingContext).OfType<BaseNavigationViewModel>().ToList();
-            var tabs = viewModels.OfType<MainViewModel>().SelectMany(main => main.ChildrenViewModels ?? new List<BaseTabViewModel>()).ToList();
-            return viewModels.Concat(tabs).Concat(tabs.OfType<NavigationTabViewModel>().SelectMany(tab => tab.ViewModelStack)).All(vm => !vm.IsInitializing);
-        }, "the app to settle");
+            var initializing = "";
+            return WaitForAsync(() =>
+            {
+                var pages = Xamarin.Forms.Application.Current?.MainPage?.Navigation.NavigationStack.Concat(PageDisplay.ShownPages) ?? PageDisplay.ShownPages;
+                var viewModels = pages.Select(p => p.BindingContext).OfType<BaseNavigationViewModel>().ToList();
+                var tabs = viewModels.OfType<MainViewModel>().SelectMany(main => main.ChildrenViewModels ?? new List<BaseTabViewModel>()).ToList();
+                var all = viewModels.Concat(tabs).Concat(tabs.OfType<NavigationTabViewModel>().SelectMany(tab => tab.ViewModelStack));
+                initializing = string.Join(", ", all.Where(vm => vm.IsInitializing).Select(vm => vm.GetType().Name).Distinct());
+                return initializing == "";
+            }, "the app to settle", () => "; still initializing: " + initializing);
+        }
 
         /// <summary>The elements of the pages shown and of the views an activity's dialog presenter laid over its content.</summary>
         public static IEnumerable<Element> ShownElements(Android.App.Activity activity = null)
