@@ -1,6 +1,11 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Dralevik.Mobile.Interfaces.Services;
+using Dralevik.Mobile.ViewModels.Base;
 using Xamarin.Forms;
+using Xunit;
 
 namespace Dralevik.Mobile.Tests.App
 {
@@ -39,6 +44,32 @@ namespace Dralevik.Mobile.Tests.App
         }
 
         public string DataFolder { get; }
+
+        /// <summary>Starts the app on the page of the given view model, as a start-page strategy does.</summary>
+        public static async Task StartOnAsync<TViewModel>(TViewModel viewModel) where TViewModel : BaseViewModel
+        {
+            var app = await Device.InvokeOnMainThreadAsync(() => new Dralevik.Mobile.App()).WaitAsync(TimeSpan.FromSeconds(30));
+            Dralevik.Mobile.Services.DependencyService.Container.Resolve<INavigationService>().Init(viewModel);
+            Assert.True(await WaitUntilAsync(() => app.MainPage is NavigationPage navigation && navigation.Navigation.NavigationStack.LastOrDefault()?.BindingContext == viewModel), "the start page did not open");
+        }
+
+        /// <summary>Whether the condition holds within 20 s.</summary>
+        public static Task<bool> WaitUntilAsync(Func<bool> condition) => WaitUntilAsync(() => Task.FromResult(condition()));
+
+        public static async Task<bool> WaitUntilAsync(Func<Task<bool>> condition)
+        {
+            for (var i = 0; i < 200; i++)
+            {
+                if (await condition())
+                {
+                    return true;
+                }
+
+                await Task.Delay(100);
+            }
+
+            return await condition();
+        }
 
         public void Dispose()
         {

@@ -18,6 +18,7 @@ using Dralevik.Mobile.Services.API;
 using Dralevik.Mobile.Services.Data;
 using Dralevik.Mobile.Storage.Interfaces;
 using Dralevik.Mobile.Tests.App;
+using static Dralevik.Mobile.Tests.App.AppTestEnvironment;
 using Dralevik.Mobile.Tests.Launcher;
 using Dralevik.Mobile.ViewModels;
 using Dralevik.Mobile.ViewModels.Base;
@@ -411,19 +412,6 @@ namespace Dralevik.Mobile.Tests.Jobs
             await LaunchedApp.WaitForPageAsync<MainViewModel>();
             await LaunchedApp.WaitUntilSettledAsync();
             return await Resolve<IUserProfileManager>().GetUserProfileAsync(forceReload: true);
-        }
-
-        /// <summary>Starts the app on the page of the given view model, as a start-page strategy does.</summary>
-        private static async Task StartOnAsync<TViewModel>(TViewModel viewModel) where TViewModel : BaseViewModel
-        {
-            var app = await Xamarin.Forms.Device.InvokeOnMainThreadAsync(() => new Dralevik.Mobile.App()).WaitAsync(TimeSpan.FromSeconds(30));
-            Resolve<INavigationService>().Init(viewModel);
-            var deadline = DateTime.UtcNow.AddSeconds(30);
-            while (!(app.MainPage is Xamarin.Forms.NavigationPage navigation && navigation.Navigation.NavigationStack.LastOrDefault()?.BindingContext == viewModel))
-            {
-                Assert.True(DateTime.UtcNow < deadline, "the start page did not open");
-                await Task.Delay(50);
-            }
         }
 
         private static async Task RunAsync(System.Windows.Input.ICommand command)

@@ -23,6 +23,7 @@ using Dralevik.Mobile.Services.API;
 using Dralevik.Mobile.Services.Data;
 using Dralevik.Mobile.Tabs;
 using Dralevik.Mobile.Tests.App;
+using static Dralevik.Mobile.Tests.App.AppTestEnvironment;
 using Dralevik.Mobile.Tests.Launcher;
 using Dralevik.Mobile.ViewModels.Tabs;
 using Dralevik.Mobile.ViewModels;
@@ -77,11 +78,11 @@ namespace Dralevik.Mobile.Tests.Jobs
             var cashback = new CashbackTabViewModel();
             var tab = await Device.InvokeOnMainThreadAsync(() => new CashbackTab { BindingContext = cashback });
             cashback.Initialize();
-            await UntilAsync(() => cashback.Categories != null && !cashback.IsRefreshing);
+            Assert.True(await WaitUntilAsync(() => cashback.Categories != null && !cashback.IsRefreshing));
             var sort = ((StackLayout)((Grid)tab.Container).Children[0]).Children.OfType<Button>().Single(b => Equals(b.CommandParameter, SortOrderType.Desc));
             await Device.InvokeOnMainThreadAsync(() => sort.Command.Execute(sort.CommandParameter));
             var all = (await retailers.GetRetailersAsync(1, 10, RetailerGroup.Cashback, RetailerSortType.CashbackStake, SortOrderType.Desc)).Data.Select(r => r.Id);
-            await UntilAsync(() => !cashback.IsRefreshing && cashback.CashbackRetailers.Select(r => r.Model.Id).SequenceEqual(all));
+            Assert.True(await WaitUntilAsync(() => !cashback.IsRefreshing && cashback.CashbackRetailers.Select(r => r.Model.Id).SequenceEqual(all)));
             await Device.InvokeOnMainThreadAsync(() => cashback.SetCategoriesIds(new List<int> { category.Id }));
             Assert.Equal(page.Data.Select(r => r.Id), cashback.CashbackRetailers.Select(r => r.Model.Id));
         }
@@ -275,22 +276,22 @@ namespace Dralevik.Mobile.Tests.Jobs
             var main = new MainViewModel();
             await StartOnAsync(main);
             main.Initialize();
-            await UntilAsync(() => main.ChildrenViewModels != null);
+            Assert.True(await WaitUntilAsync(() => main.ChildrenViewModels != null));
             var myItems = main.ChildrenViewModels.OfType<NavigationTabViewModel>().Select(t => t.RootTabViewModel).OfType<MyItemsViewModel>().Single();
             await ((IAsyncCommand)myItems.RefreshItemsCommand).ExecuteAsync();
             var dialogs = AppDependencyService.Container.Resolve<IDialogService>();
             foreach (var id in new[] { tagId, trousers.Data.Tag.Id })
             {
                 await Device.InvokeOnMainThreadAsync(() => myItems.Tags.Single(t => t.Id == id).TagAction(id, Enums.MenuItem.Delete));
-                await UntilAsync(() => dialogs.IsPopupActive<InformationToastViewModel>() != null);
+                Assert.True(await WaitUntilAsync(() => dialogs.IsPopupActive<InformationToastViewModel>() != null));
                 var toast = (InformationToastViewModel)dialogs.IsPopupActive<InformationToastViewModel>();
                 if (id == tagId)
                 {
                     await Device.InvokeOnMainThreadAsync(() => toast.ButtonCommand.Execute(null));
-                    await UntilAsync(() => dialogs.IsPopupActive<InformationToastViewModel>() == null);
+                    Assert.True(await WaitUntilAsync(() => dialogs.IsPopupActive<InformationToastViewModel>() == null));
                 }
             }
-            await UntilAsync(() => dialogs.IsPopupActive<InformationToastViewModel>() == null && Tags.GetTagByIdAsync(trousers.Data.Tag.Id).Result?.IsSuccess != true);
+            Assert.True(await WaitUntilAsync(() => dialogs.IsPopupActive<InformationToastViewModel>() == null && Tags.GetTagByIdAsync(trousers.Data.Tag.Id).Result?.IsSuccess != true));
             Assert.Contains(myItems.Tags, t => t.Id == tagId);
             Assert.True((await Tags.GetTagByIdAsync(tagId))?.IsSuccess);
 
@@ -389,23 +390,6 @@ namespace Dralevik.Mobile.Tests.Jobs
             using var client = new HttpClient();
             var body = new StringContent("{\"advance_days\":" + days + "}", Encoding.UTF8, "application/json");
             (await client.PostAsync(_server.Url.TrimEnd('/') + "/test/clock", body)).EnsureSuccessStatusCode();
-        }
-
-        private static async Task StartOnAsync<TViewModel>(TViewModel viewModel) where TViewModel : ViewModels.Base.BaseViewModel
-        {
-            var app = await Device.InvokeOnMainThreadAsync(() => new Dralevik.Mobile.App());
-            AppDependencyService.Container.Resolve<INavigationService>().Init(viewModel);
-            await UntilAsync(() => app.MainPage is NavigationPage navigation && navigation.Navigation.NavigationStack.LastOrDefault()?.BindingContext == viewModel);
-        }
-
-        private static async Task UntilAsync(Func<bool> condition)
-        {
-            var deadline = DateTime.UtcNow.AddSeconds(20);
-            while (!condition())
-            {
-                Assert.True(DateTime.UtcNow < deadline, "the app did not get there");
-                await Task.Delay(50);
-            }
         }
 
         public void Dispose() => _environment.Dispose();

@@ -19,6 +19,7 @@ using Dralevik.Mobile.Services.API;
 using Dralevik.Mobile.Services.Data;
 using Dralevik.Mobile.Storage.Interfaces;
 using Dralevik.Mobile.Tests.App;
+using static Dralevik.Mobile.Tests.App.AppTestEnvironment;
 using Dralevik.Mobile.Tests.Launcher;
 using Dralevik.Mobile.ViewModels;
 using Dralevik.Mobile.ViewModels.Details;
@@ -361,26 +362,6 @@ namespace Dralevik.Mobile.Tests.Jobs
         private static Task LoadProfileAsAtStartUpAsync()
         {
             return Resolve<IUserProfileManager>().GetUserProfileAsync(true, false);
-        }
-
-        private static Task<bool> WaitUntilAsync(Func<bool> condition)
-        {
-            return WaitUntilAsync(() => Task.FromResult(condition()));
-        }
-
-        private static async Task<bool> WaitUntilAsync(Func<Task<bool>> condition)
-        {
-            for (var i = 0; i < 100; i++)
-            {
-                if (await condition())
-                {
-                    return true;
-                }
-
-                await Task.Delay(100);
-            }
-
-            return await condition();
         }
 
         private Task ApproveBillingAsync(string number)
