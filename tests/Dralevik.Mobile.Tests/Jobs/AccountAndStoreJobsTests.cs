@@ -1,11 +1,11 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
 using System.Text.Json;
 using System.Threading.Tasks;
-using Dralevik.Mobile.Droid.Platform.AnalyticServices;
+using System;
 using Dralevik.Mobile.Controls.RetailersComponents;
+using Dralevik.Mobile.Droid.Platform.AnalyticServices;
 using Dralevik.Mobile.Enums;
 using Dralevik.Mobile.Helpers;
 using Dralevik.Mobile.Helpers.StartPageStrategies;
@@ -18,17 +18,17 @@ using Dralevik.Mobile.Services.API;
 using Dralevik.Mobile.Services.Data;
 using Dralevik.Mobile.Storage.Interfaces;
 using Dralevik.Mobile.Tests.App;
-using static Dralevik.Mobile.Tests.App.AppTestEnvironment;
 using Dralevik.Mobile.Tests.Launcher;
 using Dralevik.Mobile.ViewModels;
+using Dralevik.Mobile.ViewModels.Authorizations;
 using Dralevik.Mobile.ViewModels.Base;
 using Dralevik.Mobile.ViewModels.Items;
 using Dralevik.Mobile.ViewModels.MyAccount;
 using Dralevik.Mobile.ViewModels.Onboarding;
 using Dralevik.Mobile.ViewModels.Popups;
 using Dralevik.Mobile.ViewModels.Tabs;
-using Dralevik.Mobile.ViewModels.Authorizations;
 using Xunit;
+using static Dralevik.Mobile.Tests.App.AppTestEnvironment;
 using AppDependencyService = Dralevik.Mobile.Services.DependencyService;
 
 namespace Dralevik.Mobile.Tests.Jobs

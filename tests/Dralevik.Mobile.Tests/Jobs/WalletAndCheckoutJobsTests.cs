@@ -1,9 +1,9 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
+using System;
 using Dralevik.Mobile.Enums;
 using Dralevik.Mobile.Helpers;
 using Dralevik.Mobile.Interfaces;
@@ -19,13 +19,12 @@ using Dralevik.Mobile.Services.API;
 using Dralevik.Mobile.Services.Data;
 using Dralevik.Mobile.Storage.Interfaces;
 using Dralevik.Mobile.Tests.App;
-using static Dralevik.Mobile.Tests.App.AppTestEnvironment;
 using Dralevik.Mobile.Tests.Launcher;
 using Dralevik.Mobile.ViewModels;
 using Dralevik.Mobile.ViewModels.Details;
 using Dralevik.Mobile.ViewModels.Items;
-using Dralevik.Mobile.ViewModels.Popups;
 using Dralevik.Mobile.ViewModels.MyAccount;
+using Dralevik.Mobile.ViewModels.Popups;
 using Dralevik.Mobile.ViewModels.Popups;
 using Dralevik.Mobile.ViewModels.Tabs;
 using Dralevik.Mobile.ViewModels.TormeTor;
@@ -33,6 +32,7 @@ using Xamarin.Auth.Presenters;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using Xunit;
+using static Dralevik.Mobile.Tests.App.AppTestEnvironment;
 using AppDependencyService = Dralevik.Mobile.Services.DependencyService;
 
 namespace Dralevik.Mobile.Tests.Jobs
