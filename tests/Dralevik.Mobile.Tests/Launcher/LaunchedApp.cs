@@ -26,6 +26,8 @@ namespace Dralevik.Mobile.Tests.Launcher
 
         private readonly AppHost _host = new AppHost(AppPackage.Load("Dralevik.Mobile.Droid"), new Output(TextWriter.Null));
 
+        private readonly List<string> _failedRenderers = new List<string>();
+
         public LaunchedApp(params string[] launcherArgs)
         {
             Assert.True(LaunchOptions.TryParse(launcherArgs, out var options, out var error), error);
@@ -33,6 +35,7 @@ namespace Dralevik.Mobile.Tests.Launcher
             // A new process: the container is built afresh, no application is loaded yet and the app is loading.
             Dralevik.Mobile.Services.DependencyService.Invalidate();
             SQLite.SQLiteAsyncConnection.ResetPool();
+            PageDisplay.RendererFailed += OnRendererFailed;
             OnMainThreadAsync(() =>
             {
                 Xamarin.Forms.Application.Current = null;
@@ -114,6 +117,9 @@ namespace Dralevik.Mobile.Tests.Launcher
         private static IEnumerable<Element> Descendants(Element element) =>
             new[] { element }.Concat(((IElementController)element).LogicalChildren.SelectMany(Descendants));
 
+        private void OnRendererFailed(object sender, RendererFailedEventArgs e) =>
+            _failedRenderers.Add(e.Element.GetType().FullName + ": " + e.Exception.GetBaseException().Message);
+
         public void Dispose()
         {
             WaitUntilSettledAsync().Wait();
@@ -121,6 +127,9 @@ namespace Dralevik.Mobile.Tests.Launcher
             // appears, Personal info saves its fields 0.5 s after they fill in): it is let run with this app's session.
             System.Threading.Thread.Sleep(TimeSpan.FromSeconds(2.5));
             OnMainThreadAsync(_host.Stop).Wait();
+            PageDisplay.RendererFailed -= OnRendererFailed;
+            // On Android a renderer that throws stops the screen: a page the job showed had one that failed.
+            Assert.Empty(_failedRenderers);
         }
     }
 }
