@@ -78,14 +78,22 @@ namespace Dralevik.Mobile.Behaviors
                     }
                     else
                     {
-                        var firstGroup = itemsSource[0] as IList;
+                        IList previousGroup = null;
+                        for (var i = itemsSource.Count - 2; i >= 0 && previousGroup == null; i--)
+                        {
+                            var group = itemsSource[i] as IList;
+                            if (group != null && group.Count > 0)
+                            {
+                                previousGroup = group;
+                            }
+                        }
 
-                        // When the last group is empty, the last item of the first group counts
-                        // instead. For [[a,b],[]], the command fires when b appears.
-                        if (firstGroup != null
+                        // When the last group is empty, the last item of the last non-empty group
+                        // counts instead. For [[a,b],[]], the command fires when b appears.
+                        if (previousGroup != null
                             && lastItemInLastGroup.Count == 0
-                            && firstGroup.Count > 0
-                            && firstGroup[firstGroup.Count - 1] == e.Item)
+                            && previousGroup.Count > 0
+                            && previousGroup[previousGroup.Count - 1] == e.Item)
                         {
                             if (LoadMoreCommand != null && LoadMoreCommand.CanExecute(null))
                             {
