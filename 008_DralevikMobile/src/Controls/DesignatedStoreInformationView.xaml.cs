@@ -83,6 +83,10 @@ namespace Dralevik.Mobile.Controls
                 TapGestureRecognizer.CommandProperty,
                 new Binding(nameof(SeeMoreCommand), source: this));
 
+            tapGestureRecognizer.SetBinding(
+                TapGestureRecognizer.CommandParameterProperty,
+                new Binding(nameof(CommandParameter), source: this));
+
             TitleTextLabel.SetBinding(
                 Label.TextProperty,
                 new Binding(nameof(Title), source: this));
