@@ -221,6 +221,7 @@ namespace Dralevik.Mobile.Controls
             if (propertyName == TitleProperty.PropertyName)
             {
                 TitleLabel.Text = Title;
+                _seeAllTapGestureRecognizer.CommandParameter = SeeAllCommandParameter ?? Title;
             }
             else if (propertyName == ItemsSourceProperty.PropertyName)
             {
@@ -272,8 +273,7 @@ namespace Dralevik.Mobile.Controls
             }
             else if (propertyName == SeeAllCommandParameterProperty.PropertyName)
             {
-                // Title is read only when the parameter changes. Later Title changes do not update
-                // it.
+                // Title is the fallback parameter. Title changes also refresh it.
                 _seeAllTapGestureRecognizer.CommandParameter = SeeAllCommandParameter ?? Title;
             }
             else if (propertyName == IsPageIndicatorVisibleProperty.PropertyName)
