@@ -55,13 +55,14 @@ namespace Dralevik.Mobile.Controls.ProgressControl
             // A new value restarts the animation from an empty ring instead of from the current
             // arc.
             _stopatch?.Stop();
-            _stopatch = new Stopwatch();
+            var stopwatch = new Stopwatch();
+            _stopatch = stopwatch;
             _progress = 0;
             // Larger targets use shorter cycles. For 0.7 the cycle is 1.5 s, and sin(x·π/2)
             // reaches 0.7 at x ≈ 0.49, about 0.74 s in.
             var cycleTime = GetCycleTimeBasedOnValue(tatgetValue);
             double previousTickerValue = 0;
-            _stopatch.Start();
+            stopwatch.Start();
 
             if (tatgetValue > 0)
             {
@@ -69,7 +70,7 @@ namespace Dralevik.Mobile.Controls.ProgressControl
                 // stays true. The loop only ends through the wrap-around break.
                 while (_progress <= tatgetValue)
                 {
-                    var secondsSinceStart = _stopatch.Elapsed.TotalSeconds;
+                    var secondsSinceStart = stopwatch.Elapsed.TotalSeconds;
                     // The modulo wraps each cycle back to 0, so at 1.9 s into a 1.8 s cycle the
                     // fraction is about 0.056. The eased value then drops, and the check below
                     // ends the loop.
@@ -82,6 +83,8 @@ namespace Dralevik.Mobile.Controls.ProgressControl
                     InvalidateSurface();
                     // Redraws about 30 times per second.
                     await Task.Delay(TimeSpan.FromSeconds(0.03333333333333333));
+                    if (_stopatch != stopwatch)
+                        return;
                 }
             }
             else
