@@ -288,15 +288,19 @@ namespace Dralevik.Mobile.Controls.RetailersComponents
                     // handler while loading is in progress.
                     _isLoading = true;
                     var loadingView = new LoadingView();
-                    Services.DependencyService.Container.Resolve<RetailerService>().RetailersLoaded +=
-                        (sender, args) => DeviceExtensions.InvokeOnMainThreadIfRequired(() =>
+                    var retailerService = Services.DependencyService.Container.Resolve<RetailerService>();
+                    EventHandler onRetailersLoaded = null;
+                    onRetailersLoaded = (sender, args) => DeviceExtensions.InvokeOnMainThreadIfRequired(() =>
                     {
+                        // Runs once: the handler leaves the service, which outlives this view.
+                        retailerService.RetailersLoaded -= onRetailersLoaded;
                         _isLoading = false;
                         _emptySearchView.IsVisible = false;
                         Children.Remove(loadingView);
                         // Re-runs with the arguments of the call that started the wait.
                         UpdateResult(search, isCashback, selectedRetailers, isShowFavorite);
                     });
+                    retailerService.RetailersLoaded += onRetailersLoaded;
 
                     Children.Add(loadingView, 0, 0);
                     SetColumnSpan(loadingView, 2);
