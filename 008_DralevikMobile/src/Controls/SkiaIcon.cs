@@ -106,6 +106,11 @@ namespace Dralevik.Mobile.Controls
             {
                 using (var stream = GetType().Assembly.GetManifestResourceStream(Source))
                 {
+                    if (stream == null)
+                    {
+                        Logger.LogError($"{nameof(SkiaIcon)}: resource {Source} not found");
+                        return;
+                    }
                     DrawPicture(canvas, e.Info, stream);
                 }
             }
