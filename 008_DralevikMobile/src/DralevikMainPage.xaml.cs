@@ -447,8 +447,18 @@ namespace Dralevik.Mobile
 
 			if (_tabs[_currentTabIndex].Value.CustomNavigationBar != null)
 			{
-				MainLayout.Children.Add(_tabs[_currentTabIndex].Value.CustomNavigationBar, 0, 0);
-				Grid.SetColumnSpan(_tabs[_currentTabIndex].Value.CustomNavigationBar, 5);
+				var customNavBar = _tabs[_currentTabIndex].Value.CustomNavigationBar;
+				var oldCustomNavBar = MainLayout.Children.FirstOrDefault(x => x is CustomNavigationBarView && x != customNavBar);
+				if (oldCustomNavBar != null)
+				{
+					MainLayout.Children.Remove(oldCustomNavBar);
+				}
+
+				if (!MainLayout.Children.Contains(customNavBar))
+				{
+					MainLayout.Children.Add(customNavBar, 0, 0);
+					Grid.SetColumnSpan(customNavBar, 5);
+				}
 
 				NavigationBar.IsVisible = false;
 			}
