@@ -41,9 +41,9 @@ namespace Dralevik.Mobile.Extensions
 
         public static string GetQueryParameterFromURL(this string url, string parameter)
         {
-            string[] Parameters = url.Split(new string[] { "&" }, System.StringSplitOptions.RemoveEmptyEntries);
+            string[] Parameters = url.Substring(url.IndexOf('?') + 1).Split(new string[] { "&" }, System.StringSplitOptions.RemoveEmptyEntries);
 
-            string param = Parameters.FirstOrDefault(p => p.Contains(parameter));
+            string param = Parameters.FirstOrDefault(p => p.Split('=')[0] == parameter);
 
             if (!string.IsNullOrEmpty(param))
             {
