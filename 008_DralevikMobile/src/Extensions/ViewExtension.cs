@@ -19,7 +19,7 @@ namespace Dralevik.Mobile.Extensions
 
             if (!(view.Parent is Application))
             {
-                var parent = (VisualElement) view.Parent;
+                var parent = view.Parent as VisualElement;
                 while (parent != null)
                 {
                     x += parent.X;
@@ -48,7 +48,7 @@ namespace Dralevik.Mobile.Extensions
                         continue;   
                     }
                     
-                    parent = (VisualElement) parent.Parent;
+                    parent = parent.Parent as VisualElement;
                 }
             }
 
@@ -66,7 +66,7 @@ namespace Dralevik.Mobile.Extensions
 
             if (view.Parent != toParent)
             {
-                var parent = (VisualElement) view.Parent;
+                var parent = view.Parent as VisualElement;
                 while (parent != null)
                 {
                     x += parent.X;
@@ -93,7 +93,7 @@ namespace Dralevik.Mobile.Extensions
                         continue;
                     }
 
-                    parent = (VisualElement) parent.Parent;
+                    parent = parent.Parent as VisualElement;
                 }
             }
 
