@@ -51,7 +51,7 @@ namespace Dralevik.Mobile.Helpers
         public static string GetKeysAsString(this IEnumerable<TagPropertyModel> list, string separator = " ", string firstWord = "")
         {
 
-            var dictionary = list.ToDictionary(key => key.PropertyName, val => "");
+            var dictionary = list.Where(item => item.PropertyName != null).GroupBy(item => item.PropertyName).ToDictionary(group => group.Key, val => "");
             var stringBuilder = new StringBuilder();
 
             foreach (var item in dictionary.Where(item => !string.IsNullOrEmpty(item.Key)))
