@@ -82,9 +82,13 @@ namespace Dralevik.Mobile.Helpers
                 {
                     // Subtracts the time run since start or the last resume, e.g. due 5000 with
                     // 2000 elapsed resumes at 3000. Period 0 means one shot, so the original
-                    // period is not restored.
-                    _dueTime -= _stopwatch?.ElapsedMilliseconds ?? 0;
-                    _timer?.Change(_dueTime, 0);
+                    // period is not restored. With no time left the timer has already fired, so it
+                    // is not started again.
+                    _dueTime = Math.Max(0L, _dueTime - (_stopwatch?.ElapsedMilliseconds ?? 0));
+                    if (_dueTime > 0)
+                    {
+                        _timer?.Change(_dueTime, 0);
+                    }
                 }
                 // Restarts so the next pause subtracts only the new stretch.
                 _stopwatch?.Restart();
