@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Dralevik.Mobile.Services;
 using Dralevik.Mobile.Styles;
 using Xamarin.Forms;
@@ -163,9 +164,9 @@ namespace Dralevik.Mobile.Helpers
                 // Values mirrored by SetDynamicResource take precedence over the application
                 // dictionary.
                 var dynamicValue = ApplicationStylesHelper.Instance.Get<T>(resourceKey);
-                // For value types T, a non-null result always counts as found, so the dictionary
-                // fallback only applies to reference or nullable types.
-                if (dynamicValue != null)
+                // A default result counts as not found, so the dictionary fallback also applies
+                // to value types.
+                if (!EqualityComparer<T>.Default.Equals(dynamicValue, default(T)))
                 {
                     defaultValue = dynamicValue;
                 }
