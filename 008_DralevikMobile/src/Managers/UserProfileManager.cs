@@ -71,26 +71,31 @@ namespace Dralevik.Mobile.Managers
             // service request.
             await _semaphoreSlim.WaitAsync();
 
-            if (_userProfileMemoryCache == null || forceReload)
+            try
             {
-                await Task.Run(async () =>
+                if (_userProfileMemoryCache == null || forceReload)
                 {
-                    var response = await _userProfileService.GetUserProfileAsync();
-                    if (response != null)
+                    await Task.Run(async () =>
                     {
-                        _userProfileMemoryCache = response;
-                        _sharedPreferences.UserProfile = response;
-                    }
+                        var response = await _userProfileService.GetUserProfileAsync();
+                        if (response != null)
+                        {
+                            _userProfileMemoryCache = response;
+                            _sharedPreferences.UserProfile = response;
+                        }
 
-                    // When the request returns null, the stored preferences copy is returned
-                    // instead, which may be an older profile or null.
-                    result = _userProfileMemoryCache ?? _sharedPreferences.UserProfile;
-                });
+                        // When the request returns null, the stored preferences copy is returned
+                        // instead, which may be an older profile or null.
+                        result = _userProfileMemoryCache ?? _sharedPreferences.UserProfile;
+                    });
+                }
             }
-
-            // The release is not in a finally block, so an exception from the service leaves the
-            // semaphore held and blocks every later reload.
-            _semaphoreSlim.Release();
+            finally
+            {
+                // The release is in a finally block, so an exception from the service still
+                // frees the semaphore for later reloads.
+                _semaphoreSlim.Release();
+            }
 
             return result;
         }
