@@ -149,7 +149,13 @@ namespace Dralevik.Mobile.Models.Native
                 _shippingAddress = SharedPreferences.Addresses?.FirstOrDefault();
             }
 
-            DeviceExtensions.InvokeOnMainThreadIfRequired(() => SetAddress(_shippingAddress));
+            DeviceExtensions.InvokeOnMainThreadIfRequired(() =>
+            {
+                if (IsSameAsShippingAddress)
+                {
+                    SetAddress(_shippingAddress);
+                }
+            });
         }
 
         protected override void SetBillingAddress(bool hasAddress)
