@@ -164,6 +164,7 @@ namespace Dralevik.Mobile.Models.Native
             catch (Exception e)
             {
                 Console.WriteLine(e.Message);
+                IsLoading = false;
             }
         }
 
