@@ -87,6 +87,7 @@ namespace Dralevik.Mobile.Models.Native
         private void OnSelectActiveCardCommand(SelectableCardViewModel model)
         {
             TrackClickEvent("select_creditcard");
+            _selectedCard = model.Card;
             CardModels.ForEach(item =>
             {
                 // Only the tapped card stays selected, matched by Id. The notification is raised
