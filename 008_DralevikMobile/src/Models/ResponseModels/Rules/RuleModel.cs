@@ -70,9 +70,9 @@ namespace Dralevik.Mobile.Models.ResponseModels.Rules
         /// </summary>
         public string GetWaitFunction()
         {
-            // Drops the first eight characters of Wait; a Wait shorter than eight throws
-            // ArgumentOutOfRangeException here.
-            var base64Decoded = Wait?.Substring(8);
+            // Drops the first eight characters of Wait; a Wait of eight or fewer characters
+            // yields null here.
+            var base64Decoded = Wait?.Length > 8 ? Wait.Substring(8) : null;
             // Swaps the "$" shorthand for "jQuery", removes newlines and trims trailing semicolons
             // so exactly one "();" can be appended. Example: a remainder of "$.x;\n" becomes
             // "jQuery.x", then "jQuery.x();".
