@@ -712,11 +712,11 @@ namespace Dralevik.Mobile.Services
             // A Version whose Major is 0 counts as "no previous version". The previous_app_version
             // property is then left out, and the event can only be named Install, never Update.
             var isPreviousVersionEmpty = previousVersion.Major == 0;
-            // Install requires both an empty previous version and a logged-in user. The &&
+            // Install requires both an empty previous version and no logged-in user. The &&
             // short-circuits, so the authorization service is resolved and awaited only when the
             // previous version is empty. With a previous version present the event is always
             // reported as an Update.
-            var isInstalled = isPreviousVersionEmpty && await DependencyService.Container.Resolve<IAuthorizationService>().CheckIsUserLoggedInAsync();
+            var isInstalled = isPreviousVersionEmpty && !await DependencyService.Container.Resolve<IAuthorizationService>().CheckIsUserLoggedInAsync();
 
             var platform = DependencyService.Container.Resolve<IDeviceInfoService>().GetPlatformName();
             // The event name is built from "{0} {1} App" with the kind first and the platform name
