@@ -72,14 +72,16 @@ namespace Dralevik.Mobile.Services
 
         public async void ShowPleaseWaitView(bool indicatorVisibility = false)
         {
+            // Each call creates a new view model and drops the previous reference.
+            // ClosePleaseWaitView can then only reach the latest one.
+            var viewModel = new PleaseWaitViewModel() { IsIndicatorVisible = indicatorVisibility };
+            _pleaseWaitViewModel = viewModel;
+
             var popupView = await DependencyService.Container.ResolveViewForViewModelAsync<PleaseWaitViewModel>();
 
-            if (popupView is PleaseWaitView basePopup)
+            if (popupView is PleaseWaitView basePopup && _pleaseWaitViewModel == viewModel)
             {
-                // Each call creates a new view model and drops the previous reference.
-                // ClosePleaseWaitView can then only reach the latest one.
-                _pleaseWaitViewModel = new PleaseWaitViewModel() { IsIndicatorVisible = indicatorVisibility };
-                basePopup.BindingContext = _pleaseWaitViewModel;
+                basePopup.BindingContext = viewModel;
 
                 if (Application.Current?.MainPage.Navigation.NavigationStack.Last() is BaseContentPage contentPage)
                 {
