@@ -39,7 +39,8 @@ namespace Dralevik.Mobile.Services
 
             // Stored rules are matched by host only. A relative uri has no Host, so the lookup
             // finds no entity for it.
-            var ruleEntity = await _rulesRepository.FirstOrDefaultAsync(data => data.StoreUrl == uri.Host);
+            var host = uri.IsAbsoluteUri ? uri.Host : null;
+            var ruleEntity = await _rulesRepository.FirstOrDefaultAsync(data => data.StoreUrl == host);
 
             // IsRuleValid is true when the rule needs fetching, meaning it is missing or stale,
             // not when the stored copy can be used.
