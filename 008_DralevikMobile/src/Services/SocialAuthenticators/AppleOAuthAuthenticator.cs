@@ -72,8 +72,8 @@ namespace Dralevik.Mobile.Services.SocialAuthenticators
                     // Set before the awaited server call so that Cancel cannot resolve the task
                     // mid-exchange. The finally block clears it on every path.
                     _isAuthInProgress = true;
-                    // The indexer throws if the account has no "code" property. The finally block
-                    // then runs, but the task is left uncompleted.
+                    // The indexer throws if the account has no "code" property. The catch block
+                    // then completes the task with null.
                     var appleAuthCode = e.Account.Properties["code"];
                     
                     var finishAppleOAuthResponse = await DependencyService.Container.Resolve<AuthorizationAPIService>().FinishAppleOAuthAsync(appleAuthCode);
@@ -89,6 +89,10 @@ namespace Dralevik.Mobile.Services.SocialAuthenticators
                     }
                 }
 
+                _taskCompletionSource.TrySetResult(null);
+            }
+            catch (Exception)
+            {
                 _taskCompletionSource.TrySetResult(null);
             }
             finally
