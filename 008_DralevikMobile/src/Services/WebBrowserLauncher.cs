@@ -1,4 +1,5 @@
 using System;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Dralevik.Mobile.Enums;
 using Dralevik.Mobile.Extensions;
@@ -120,6 +121,7 @@ namespace Dralevik.Mobile.Services
 
 #pragma warning disable CS0618 // Type or member is obsolete
             url = Uri.EscapeUriString(url);
+            url = Regex.Replace(url, "%25([0-9A-Fa-f]{2})", "%$1");
 #pragma warning restore CS0618 // Type or member is obsolete
             var listOfUrlSlices = url.Split(new[] { URL_SEPARATOR }, StringSplitOptions.RemoveEmptyEntries);
             if (listOfUrlSlices.Length > 1)
