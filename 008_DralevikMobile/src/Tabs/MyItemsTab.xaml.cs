@@ -227,6 +227,7 @@ namespace Dralevik.Mobile.Tabs
                         // is not shown and the shown-flag is not persisted.
                         if (!_isOnScreen)
                         {
+                            SetCollectionIsEnabled(true);
                             return Task.CompletedTask;
                         }
 
