@@ -23,6 +23,7 @@ namespace Dralevik.Mobile.ViewModels
         private string _selectedTextFilter = AppResources.All;
         private bool _hasMoreItems = true;
         private int _currentPageIndex = 1;
+        private int _loadGeneration;
         private CashbacksFilter _selectedFilter = CashbacksFilter.All;
         private ICommand _selectPeriodsCommand;
         private ObservableRangeCollection<ClickJourneyViewModel> _clicks;
@@ -83,6 +84,7 @@ namespace Dralevik.Mobile.ViewModels
         private async Task LoadClicks()
         {
             IsRefreshing = true;
+            _loadGeneration++;
             _currentPageIndex = 1;
             _hasMoreItems = true;
             var (success, clicks) = await WalletService.GetClicksAsync(_selectedFilter.GetDescription(), 1);
@@ -103,7 +105,10 @@ namespace Dralevik.Mobile.ViewModels
             var newPageIndex = _currentPageIndex + 1;
             if (_hasMoreItems)
             {
+                var generation = _loadGeneration;
                 var (success, clicks) = await WalletService.GetClicksAsync(_selectedFilter.GetDescription(), newPageIndex);
+                if (generation != _loadGeneration)
+                    return;
                 if (clicks != null && clicks.Any())
                 {
                     var clickViewModels = clicks.Select(c => new ClickJourneyViewModel(c)).ToList();
