@@ -139,6 +139,7 @@ namespace Dralevik.Mobile.ViewModels.Items
             LogoUrl = couponModel.RetailerLogo;
             CouponCode = couponModel.Code;
             _offerType = couponModel.OfferType;
+            Id = _innerModel.Id;
             Stake = retailerStake;
             IsCashbackAvailable = Stake.IsCashbackAvailable();
         }
