@@ -75,6 +75,7 @@ namespace Dralevik.Mobile.ViewModels.MyAccount
                     {
                         Orders.AddRange(orders.orders);
                         HasOrders = true;
+                        _currentPageIndex = 1;
                     }
                     
                 }
@@ -93,8 +94,7 @@ namespace Dralevik.Mobile.ViewModels.MyAccount
 
         protected override async Task OnLoadMoreItemsCommand()
         {
-            // _currentPageIndex stays 0 after the first load, so the first load-more asks for page
-            // 1 again.
+            // The next page follows the last page that loaded.
             var pageToLoad = _currentPageIndex + 1;
             if (_hasMoreItems)
             {
@@ -136,9 +136,9 @@ namespace Dralevik.Mobile.ViewModels.MyAccount
                 {
                     _hasMoreItems = false;
                 }
-                // An empty later page sets HasOrders false even when earlier orders are still
+                // An empty later page keeps HasOrders true while earlier orders are still
                 // shown.
-                HasOrders = orders.orders?.Any() ?? false;
+                HasOrders = (orders.orders?.Any() ?? false) || (pageIndex > 1 && Orders.Any());
             }
         }
 
