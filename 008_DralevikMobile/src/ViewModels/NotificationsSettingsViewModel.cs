@@ -358,9 +358,9 @@ namespace Dralevik.Mobile.ViewModels
                     TrackClickEvent("mobile_push");
                     // The visible values are saved to the email list before showing mobile, so
                     // toggles made on one channel are not lost. Pressing the tab that is already
-                    // open would copy the visible mobile values into the email list.
+                    // open only saves the visible values into that tab's own list.
                     UpdateNotificationsPreferencesData(
-                        _emailPersonalizedNotificationsPreferences,
+                        _isMobilePersonalizedOpened ? _mobilePersonalizedNotificationsPreferences : _emailPersonalizedNotificationsPreferences,
                         _mobilePersonalizedNotificationsPreferences,
                         PersonalizedNotificationsPreferences
                     );
@@ -370,7 +370,7 @@ namespace Dralevik.Mobile.ViewModels
                 {
                     TrackClickEvent("email_push");
                     UpdateNotificationsPreferencesData(
-                        _mobilePersonalizedNotificationsPreferences,
+                        _isMobilePersonalizedOpened ? _mobilePersonalizedNotificationsPreferences : _emailPersonalizedNotificationsPreferences,
                         _emailPersonalizedNotificationsPreferences,
                         PersonalizedNotificationsPreferences
                     );
@@ -387,7 +387,7 @@ namespace Dralevik.Mobile.ViewModels
                 {
                     TrackClickEvent("mobile_push");
                     UpdateNotificationsPreferencesData(
-                        _emailRetailerNotificationsPreferences,
+                        _isMobileRetailerOpened ? _mobileRetailerNotificationsPreferences : _emailRetailerNotificationsPreferences,
                         _mobileRetailerNotificationsPreferences,
                         RetailerNotificationsPreferences
                     );
@@ -397,7 +397,7 @@ namespace Dralevik.Mobile.ViewModels
                 {
                     TrackClickEvent("email_push");
                     UpdateNotificationsPreferencesData(
-                        _mobileRetailerNotificationsPreferences,
+                        _isMobileRetailerOpened ? _mobileRetailerNotificationsPreferences : _emailRetailerNotificationsPreferences,
                         _emailRetailerNotificationsPreferences,
                         RetailerNotificationsPreferences
                     );
