@@ -38,6 +38,7 @@ namespace Dralevik.Mobile.ViewModels
             // The initial collection is treated as page one: exactly 20 items suggests more pages,
             // anything less stops load-more.
             _hasMoreItems = Orders.Count == 20;
+            _currentPageIndex = 1;
         }
 
         protected override async Task InitializeAsync()
