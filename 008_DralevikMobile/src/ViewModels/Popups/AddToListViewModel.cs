@@ -226,20 +226,22 @@ namespace Dralevik.Mobile.ViewModels.Popups
             if (IsEntryVisible && _listName.Validate())
             {
                 // A case-insensitive match with an existing list selects that list instead of
-                // creating a duplicate. It does not check whether it is already selected, so it
-                // toggles the id.
+                // creating a duplicate. The id is only added when it is not already selected.
                 var similar = Items.FirstOrDefault(l => l.Text.ToLower().Equals(ListName.Value.Trim().ToLower()));
 
                 if (similar != null)
                 {
                     Items.Remove(similar);
-                    // Index 1 places the list just under the create row, assuming that row sits at
-                    // index 0.
-                    Items.Insert(1, similar);
+                    // The list goes just under the create row when it is present, otherwise to the
+                    // top.
+                    Items.Insert(Items.Contains(_createItem) ? 1 : 0, similar);
                     ListName.Value = string.Empty;
                     IsEntryVisible = false;
                     similar.IsSelected = true;
-                    AddOrRemoveSelectedId(similar.Id);
+                    if (!SelectedIds.Contains(similar.Id))
+                    {
+                        AddOrRemoveSelectedId(similar.Id);
+                    }
                 }
                 else
                 {
