@@ -257,9 +257,9 @@ namespace Dralevik.Mobile.ViewModels.Popups
                 if (oldList != null)
                 {
                     Items.Remove(oldList);
-                    // Index 1 puts the match just below the "create new" row, which is restored by
-                    // the hidden entry's getter path.
-                    Items.Insert(1, oldList);
+                    // The match goes just below the "create new" row, or first if that row is
+                    // absent; the row is restored by the hidden entry's getter path.
+                    Items.Insert(Items.Contains(_createItem) ? 1 : 0, oldList);
                     ListName.Value = string.Empty;
                     IsEntryVisible = false;
                     oldList.IsSelected = true;
