@@ -26,12 +26,11 @@ namespace Dralevik.Mobile.ViewModels.Popups
 		public bool IsAddToListEnabled { get; }
 
 		/// <summary>
-		/// A null tag id is stored as -1, but IsAddToListEnabled is computed from the raw argument,
-		/// so null leaves the button enabled while TagId is -1.
+		/// A null tag id is stored as -1, and IsAddToListEnabled is false whenever TagId is -1.
 		/// </summary>
 		public ItemSavedPopupViewModel(int? tagId)
 		{
-			IsAddToListEnabled = tagId != -1;
+			IsAddToListEnabled = (tagId ?? -1) != -1;
 			TagId = tagId ?? -1;
 			PageName = "tag_saved";
 		}
