@@ -35,13 +35,21 @@ namespace Dralevik.Mobile.ViewModels.Popups
 		}
 
 		/// <summary>
-		/// async void: a failed task throws out of this method uncaught. Dates and Prices are
+		/// async void: a failed task leaves the chart unfilled. Dates and Prices are
 		/// assumed to have the same length.
 		/// </summary>
 		public override async void OnAppearing()
 		{
 			float summary = 0;
-			var response = await _getPriceEvolutionTaskResponse;
+			PriceEvolutionModel response;
+			try
+			{
+				response = await _getPriceEvolutionTaskResponse;
+			}
+			catch (Exception)
+			{
+				return;
+			}
 
 			var entries = new List<ChartEntry>();
 			for (int i = 0; i < response.Dates.Count; i++)
@@ -57,8 +65,8 @@ namespace Dralevik.Mobile.ViewModels.Popups
 			}
 
 			// A single point is repeated so the chart has a line to draw, e.g. [5] becomes [5, 5,
-			// 5]. With no points at all, entries[0] throws.
-			if (entries.Count() < 2)
+			// 5]. With no points at all, the list is left empty.
+			if (entries.Count() == 1)
             {
 				entries.Insert(0, entries[0]);
 				entries.Add(entries.Last());
