@@ -201,8 +201,13 @@ namespace Dralevik.Mobile.ViewModels.Popups
                     IsSelected = true
                 });
 
-                // ListModels is only set in OnAppearing when lists were returned, so this insert
-                // assumes that load succeeded.
+                // ListModels is only set in OnAppearing when lists were returned, so it is
+                // created here when that load did not set it.
+                if (ListModels == null)
+                {
+                    ListModels = new List<ListModel>();
+                }
+
                 ListModels.Insert(0, new ListModel
                 {
                     Id = response.Data.Id,
