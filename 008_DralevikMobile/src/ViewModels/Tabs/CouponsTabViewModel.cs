@@ -403,7 +403,7 @@ namespace Dralevik.Mobile.ViewModels.Tabs
 
 					foreach (int storeId in favoriteIds)
 					{
-						RemoveSelectedRetailerCoupons(storeId);
+						RemoveRetailer(storeId);
 					}
 				}
 			}
