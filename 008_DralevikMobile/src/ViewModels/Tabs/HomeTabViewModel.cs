@@ -464,7 +464,7 @@ namespace Dralevik.Mobile.ViewModels.Tabs
                 {
                     await DralevikPreLaunchService.ShowPopup();
                 }
-                else if (redirectionData.Tab == TabType.Home && redirectionData.Data.GetType() == typeof(DralevikSectionType))
+                else if (redirectionData.Tab == TabType.Home && redirectionData.Data is DralevikSectionType)
                 {
                     // Waits in 50 ms steps until initialisation ends, so the section lists passed
                     // to the pushed view models are already filled.
@@ -1374,7 +1374,7 @@ namespace Dralevik.Mobile.ViewModels.Tabs
             }
 
             // Handling item in the section "Last saved"
-            if (lastSavedItem != null && lastSavedItem.IsFavorite && this.FavoriteTags.All(f => f.Id != lastSavedItem.Id))
+            if (lastSavedItem != null && lastSavedItem.IsFavorite && this.FavoriteTags != null && this.FavoriteTags.All(f => f.Id != lastSavedItem.Id))
             {
                 var index = 0;
 
