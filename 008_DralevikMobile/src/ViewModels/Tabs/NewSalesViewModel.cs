@@ -129,6 +129,8 @@ namespace Dralevik.Mobile.ViewModels.Tabs
         /// </summary>
         protected override async Task OnRefreshItemsCommand()
         {
+            var previousPageIndex = _currentPageIndex;
+            var previousHasMoreItems = _hasMoreItems;
             IsRefreshing = true;
             _hasMoreItems = true;
             _currentPageIndex = 0;
@@ -137,8 +139,13 @@ namespace Dralevik.Mobile.ViewModels.Tabs
             if (data != null)
             {
                 // A new collection replaces the old one through the setter, so bindings see the
-                // change. If the load fails or is skipped, the old items stay.
+                // change. If the load fails or is skipped, the old items and their paging stay.
                 NewSales = new ObservableRangeCollection<NewSaleViewModel>(data);
+            }
+            else
+            {
+                _currentPageIndex = previousPageIndex;
+                _hasMoreItems = previousHasMoreItems;
             }
 
             IsRefreshing = false;
@@ -231,7 +238,9 @@ namespace Dralevik.Mobile.ViewModels.Tabs
                 }
 
 
-                _hasMoreItems = response?.Data?.Data != null && !response.Data.IsSuccess;
+                // A failed response keeps paging enabled so a later load can retry; a null
+                // response stops it.
+                _hasMoreItems = response?.Data != null && !response.Data.IsSuccess;
             }
 
             _loadingPages.TryPop(out newPageIndex);
