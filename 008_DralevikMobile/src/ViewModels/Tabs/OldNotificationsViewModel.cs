@@ -244,9 +244,12 @@ namespace Dralevik.Mobile.ViewModels.Tabs
 
         protected override async Task OnRefreshItemsCommand()
         {
+            var previousPageIndex = _currentPageIndex;
+            var previousHasMoreItems = _hasMoreItems;
             IsRefreshing = true;
             // Paging restarts at 1 on refresh; load-more then asks for page 2 onward.
             _currentPageIndex = 1;
+            _hasMoreItems = true;
 
             var items = await NotificationsService.GetNotificationsAsync(true, ITEMS_PER_RETAILER, _currentPageIndex, 20);
             if (items != null && items.Any())
@@ -255,8 +258,10 @@ namespace Dralevik.Mobile.ViewModels.Tabs
             }
             else
             {
-                // On an empty or failed response the current list is kept, and HasItems reflects
-                // whatever is still shown.
+                // On an empty or failed response the current list is kept with its paging, and
+                // HasItems reflects whatever is still shown.
+                _currentPageIndex = previousPageIndex;
+                _hasMoreItems = previousHasMoreItems;
                 HasItems = Items.Any();
             }
 
