@@ -250,7 +250,10 @@ namespace Dralevik.Mobile.ViewModels.Tabs
         public override void OnPopped()
         {
             base.OnPopped();
-            Tag.PageName = _previousPageName;
+            if (Tag != null)
+            {
+                Tag.PageName = _previousPageName;
+            }
         }
 
         protected override async Task InitializeAsync()
@@ -324,7 +327,7 @@ namespace Dralevik.Mobile.ViewModels.Tabs
         /// </summary>
         private void ValidateSelectedProperties()
         {
-            if (Tag.SelectedProperties == null)
+            if (Tag.SelectedProperties == null || Tag.AllProperties == null)
             {
                 return;
             }
