@@ -116,6 +116,8 @@ namespace Dralevik.Mobile.ViewModels.Tabs
         /// </summary>
         protected override async Task OnRefreshItemsCommand()
         {
+            var previousPageIndex = _currentPageIndex;
+            var previousHasMoreItems = _hasMoreItems;
             IsRefreshing = true;
             _hasMoreItems = true;
             _currentPageIndex = 0;
@@ -123,6 +125,11 @@ namespace Dralevik.Mobile.ViewModels.Tabs
             if (response != null)
             {
                 Retailers = new ObservableRangeCollection<RecentlyVisitedRetailerViewModel>(response);
+            }
+            else
+            {
+                _currentPageIndex = previousPageIndex;
+                _hasMoreItems = previousHasMoreItems;
             }
             IsRefreshing = false;
         }
