@@ -138,6 +138,7 @@ namespace Dralevik.Mobile.ViewModels.Tabs.Retailers
             // Resetting paging state before loading makes LoadData fetch page one again; the whole
             // collection is replaced only on success.
             HasMoreItems = true;
+            var previousPageIndex = CurrentPageIndex;
             CurrentPageIndex = 0;
 
             var data = await LoadData();
@@ -145,6 +146,10 @@ namespace Dralevik.Mobile.ViewModels.Tabs.Retailers
             if (data != null)
             {
                 Retailers = new ObservableRangeCollection<T>(data);
+            }
+            else
+            {
+                CurrentPageIndex = previousPageIndex;
             }
 
             IsRefreshing = false;
