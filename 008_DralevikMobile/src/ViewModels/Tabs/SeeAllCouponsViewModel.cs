@@ -190,7 +190,7 @@ namespace Dralevik.Mobile.ViewModels.Tabs
                 {
                     // An empty result ends paging; a null response leaves it enabled so a later
                     // scroll can retry.
-                    _hasMoreItems = couponsResponse != null;
+                    _hasMoreItems = couponsResponse == null;
                 }
             }
         }
