@@ -399,9 +399,9 @@ namespace Dralevik.Mobile.ViewModels.TormeTor
         private async Task GetShippingEstimationAsync()
         {
             ShippingRates = await PaymentManager.GetShippingRatesAsync(RuleId);
-            // A null response, null Methods or an empty Methods list all count as having no
-            // shipping rate.
-            HasShippingRate = ShippingRates?.Methods != null && ShippingRates.Methods.Any();
+            // A null response, null Methods or no method with a rate for this price all count as
+            // having no shipping rate.
+            HasShippingRate = ShippingRates?.Methods != null && FilterDeliveryMethodsByPrice(ShippingRates.Methods, Price).Any();
             if (HasShippingRate)
             {
                 InitDeliveryMethods();
@@ -425,7 +425,7 @@ namespace Dralevik.Mobile.ViewModels.TormeTor
         private void SetShippingEstimation(TagDataModel tagDataModel)
         {
             ShippingRates = tagDataModel?.ShippingRates;
-            HasShippingRate = ShippingRates?.Methods != null && ShippingRates.Methods.Any();
+            HasShippingRate = ShippingRates?.Methods != null && FilterDeliveryMethodsByPrice(ShippingRates.Methods, Price).Any();
             if (HasShippingRate)
             {
                 InitDeliveryMethods();
@@ -534,9 +534,8 @@ namespace Dralevik.Mobile.ViewModels.TormeTor
         private void InitDeliveryMethods()
         {
             AvailableDeliveries = FilterDeliveryMethodsByPrice(ShippingRates.Methods, Price).ToList();
-            // The cheapest remaining method is picked by default. First throws if the price filter
-            // removed every method, which happens when no method has a rate whose Minimum is at or
-            // below the price.
+            // The cheapest remaining method is picked by default. The callers come here only when
+            // the price filter leaves a method, so First finds one.
             CurrentDelivery = AvailableDeliveries.OrderBy(x => x.Cost).First();
             ApplyDeliverySettings(CurrentDelivery);
         }
