@@ -109,16 +109,15 @@ namespace Dralevik.Mobile.ViewModels.TormeTor
         protected virtual Task OnMainActionCommand()
         {
             TrackClickEvent(AloomaMainActionEvent);
-            // With no main action this returns a null Task instead of a finished one, so whatever
-            // awaits it must accept null.
-            return _mainAction?.Invoke();
+            // With no main action this returns a finished Task, so the click is only logged.
+            return _mainAction?.Invoke() ?? Task.CompletedTask;
         }
 
         protected virtual Task OnSecondaryActionCommand()
         {
             TrackClickEvent(AloomaSecondaryActionEvent);
-            // Same null-Task rule as the main action.
-            return _secondaryAction?.Invoke();
+            // Same finished-Task rule as the main action.
+            return _secondaryAction?.Invoke() ?? Task.CompletedTask;
         }
     }
 }
