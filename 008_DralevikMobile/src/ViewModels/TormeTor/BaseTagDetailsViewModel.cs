@@ -105,7 +105,8 @@ namespace Dralevik.Mobile.ViewModels.TormeTor
             // property is valid.
             if (_isValidationMode)
             {
-                _setValidationMode?.Invoke(!PropertiesList.TrueForAll(x => x.IsValid));
+                _isValidationMode = !PropertiesList.TrueForAll(x => x.IsValid);
+                _setValidationMode?.Invoke(_isValidationMode);
             }
         }
 
@@ -125,6 +126,7 @@ namespace Dralevik.Mobile.ViewModels.TormeTor
             }
             else
             {
+                _isValidationMode = true;
                 _setValidationMode?.Invoke(true);
                 ScrollToProperties?.Invoke();
             }
