@@ -161,6 +161,10 @@ namespace Dralevik.Mobile.ViewModels.TormeTor
                 // Exactly one card ends up selected: the tapped model. If the model is not in the
                 // list, every card is cleared.
                 card.IsSelected = card == model;
+                if (card.IsSelected)
+                {
+                    UpdateSelectedCard(card.Card);
+                }
                 OnPropertyChanged(nameof(card.IsSelected));
             }
         }
