@@ -201,7 +201,7 @@ namespace Dralevik.Mobile.ViewModels
             // the first page is still loading.
             _isInitialising = true;
 
-            IsStoreTabInvoker = url.Contains("MOBILE_STORES_page");
+            IsStoreTabInvoker = CurrentUrl.Contains("MOBILE_STORES_page");
             // Logged after _sessionId is set, so the open event carries the same session id as
             // every later event.
             LogEvent("inapp_open");
@@ -224,12 +224,12 @@ namespace Dralevik.Mobile.ViewModels
         {
             DeviceExtensions.InvokeOnMainThreadIfRequired(() => {
                 LoadingProgress = value ?? 1.0;
-                if (value > 0.4)
+                if (LoadingProgress > 0.4)
                 {
                     IsLoadingRedirectPage = false;
                 }
 
-                if (value > 0.7)
+                if (LoadingProgress > 0.7)
                 {
                     _isInitialising = false;
                 }
