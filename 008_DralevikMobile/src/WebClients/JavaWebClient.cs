@@ -127,9 +127,12 @@ namespace Dralevik.Mobile.WebClients
 			var result = await GetExecutionStrategy().ExecuteAsync<TResponse>(async () =>
 			{
 				string bodyContent = body != null ? JsonConvert.SerializeObject(body) : string.Empty;
-				var content = new StringContent(bodyContent, System.Text.Encoding.UTF8, "application/json");
 
-				using (HttpResponseMessage response = await _retryPolicy.ExecuteAsync(async () => await _httpClient.PostAsync(requestUri, content).ConfigureAwait(false)))
+				using (HttpResponseMessage response = await _retryPolicy.ExecuteAsync(async () =>
+				{
+					var content = new StringContent(bodyContent, System.Text.Encoding.UTF8, "application/json");
+					return await _httpClient.PostAsync(requestUri, content).ConfigureAwait(false);
+				}))
 				{
 					return await WrapResponse<TResponse>(requestUri, response);
 				}
@@ -142,9 +145,11 @@ namespace Dralevik.Mobile.WebClients
 		{
 			var result = await GetExecutionStrategy().ExecuteAsync<TResponse>(async () =>
 			{
-				var content = new StringContent(body, System.Text.Encoding.UTF8, "text/plain");
-
-				using (HttpResponseMessage response = await _retryPolicy.ExecuteAsync(async () => await _httpClient.PostAsync(requestUri, content).ConfigureAwait(false)))
+				using (HttpResponseMessage response = await _retryPolicy.ExecuteAsync(async () =>
+				{
+					var content = new StringContent(body, System.Text.Encoding.UTF8, "text/plain");
+					return await _httpClient.PostAsync(requestUri, content).ConfigureAwait(false);
+				}))
 				{
 					return await WrapResponse<TResponse>(requestUri, response);
 				}
@@ -198,9 +203,11 @@ namespace Dralevik.Mobile.WebClients
 				// {"value":""}.
 				string bodyContent = body != null ? JsonConvert.SerializeObject(body) : DEFAULT_PUT_BODY;
 
-				var content = new StringContent(bodyContent, System.Text.Encoding.UTF8, "application/json");
-
-				using (HttpResponseMessage response = await _retryPolicy.ExecuteAsync(async () => await _httpClient.PutAsync(requestUri, content).ConfigureAwait(false)))
+				using (HttpResponseMessage response = await _retryPolicy.ExecuteAsync(async () =>
+				{
+					var content = new StringContent(bodyContent, System.Text.Encoding.UTF8, "application/json");
+					return await _httpClient.PutAsync(requestUri, content).ConfigureAwait(false);
+				}))
 				{
 					return await WrapResponse<TResponse>(requestUri, response);
 				}
