@@ -40,11 +40,15 @@ namespace Dralevik.Mobile.Droid.Adapters
         {
             if (tags != null)
             {
-	            _tags = tags.ToList();
+	            var newTags = tags.ToList();
 
-	            // The list may be replaced from a background thread, so the refresh is posted to
-	            // the main thread; a null list keeps the old items.
-	            MainThread.BeginInvokeOnMainThread(NotifyDataSetChanged);
+	            // The list may be handed over from a background thread, so the swap and refresh are
+	            // posted to the main thread; a null list keeps the old items.
+	            MainThread.BeginInvokeOnMainThread(() =>
+	            {
+		            _tags = newTags;
+		            NotifyDataSetChanged();
+	            });
             }
         }
 
