@@ -17,6 +17,10 @@ namespace Dralevik.Mobile.Droid.Dialogs
     {
         private readonly Activity _activity;
 
+        public DralevikProgress()
+        {
+        }
+
         public DralevikProgress(Activity activity)
         {
             _activity = activity;
@@ -32,7 +36,7 @@ namespace Dralevik.Mobile.Droid.Dialogs
             var view = inflater.Inflate(Resource.Layout.progress_placeholder, null);
             view.LayoutParameters = new FrameLayout.LayoutParams(ViewGroup.LayoutParams.WrapContent, ViewGroup.LayoutParams.WrapContent) { Gravity = GravityFlags.Center };
             // The inflated view's wrap-content, centred parameters apply inside this FrameLayout.
-            var layout = new FrameLayout(_activity);
+            var layout = new FrameLayout(_activity ?? inflater.Context);
             layout.AddView(view);
             return layout;
         }

@@ -589,6 +589,8 @@ namespace Android.Views
 
         public static LayoutInflater From(Context context) => new LayoutInflater(context);
 
+        public Context Context => _context;
+
         /// <summary>Builds the view tree of a layout resource, as Resources' layouts describe it.</summary>
         public View Inflate(int resource, ViewGroup root)
         {
