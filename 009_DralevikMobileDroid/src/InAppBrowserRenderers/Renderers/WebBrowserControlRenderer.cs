@@ -80,6 +80,11 @@ namespace Dralevik.Mobile.Droid.InAppBrowserRenderers.Renderers
                     _extendedWebChromeClient = new ExtendedWebChromeClient(Context, _webBrowserControl.UnsupportedAuthentication, _tabsStack);
                 }
 
+                if (e.NewElement == null)
+                {
+                    return;
+                }
+
                 Control.AddJavascriptInterface(this, "Android");
                 Control.Settings.JavaScriptEnabled = true;
                 Control.Settings.DomStorageEnabled = true;
