@@ -49,9 +49,9 @@ namespace Dralevik.Mobile.Droid.Platform.AnalyticServices
                 // device_id. Before SetupUser they are sent as null.
                 var parameters = new Dictionary<string, string>(arguments ?? new Dictionary<string, string>())
                 {
-                    { "user_id", _id },
-                    { "user_email", _email },
-                    { "device_id", _deviceId }
+                    ["user_id"] = _id,
+                    ["user_email"] = _email,
+                    ["device_id"] = _deviceId
                 };
 
                 var json = new JSONObject(JsonConvert.SerializeObject(parameters));
