@@ -58,7 +58,7 @@ namespace Dralevik.Mobile.Droid.Platform.AnalyticServices
         {
             var detailsString = JsonConvert.SerializeObject(e?.Report?.AndroidDetails);
             if (!string.IsNullOrEmpty(detailsString))
-                MainActivity.Instance?.SharedPreferences?.Edit()?.PutString("ErrorSendReportKey", detailsString);
+                MainActivity.Instance?.SharedPreferences?.Edit()?.PutString("ErrorSendReportKey", detailsString)?.Apply();
         }
     }
 }
