@@ -54,6 +54,7 @@ namespace Dralevik.Mobile.Droid.Platform
         public async Task OpenApplicationSettingsAsync()
         {
             Intent intent = new Intent(Android.Provider.Settings.ActionApplicationDetailsSettings)
+                .AddFlags(ActivityFlags.NewTask)
                 .SetData(Uri.FromParts("package", _context.PackageName, null));
 
             // Applying new settings page in Android 8
