@@ -49,15 +49,15 @@ namespace Dralevik.Mobile.Droid.Platform
         }
 
         /// <summary>
-        /// The task completes only through the handler callbacks. If fingerprint is unavailable or
-        /// the cipher can't be made, it never completes, so callers should check GetBiometryType
-        /// first.
+        /// The task completes through the handler callbacks, or with false when the prompt can't be
+        /// shown (fingerprint unavailable, API below 28, or the cipher can't be made). Callers
+        /// should still check GetBiometryType first.
         /// </summary>
         public Task<bool> AuthenticateAsync()
         {
             var taskCompletionSource = new TaskCompletionSource<bool>();
 
-            if (IsFingerprintEnabled())
+            if ((int)Build.VERSION.SdkInt >= 28 && IsFingerprintEnabled())
             {
                 // A fresh key is generated under the same alias on every call, replacing the
                 // previous one, so each authentication gets a newly created key.
@@ -71,6 +71,14 @@ namespace Dralevik.Mobile.Droid.Platform
                     var handle = new BiometricHandler(_context, taskCompletionSource);
                     handle.StartAuthentication(new BiometricPrompt.CryptoObject(cipher));
                 }
+                else
+                {
+                    taskCompletionSource.TrySetResult(false);
+                }
+            }
+            else
+            {
+                taskCompletionSource.TrySetResult(false);
             }
 
             return taskCompletionSource.Task;
@@ -217,8 +225,8 @@ namespace Dralevik.Mobile.Droid.Platform
         }
 
         /// <summary>
-        /// The negative button has an empty action, so Cancel closes the prompt without completing
-        /// the task from this listener.
+        /// The negative button completes the task with false, so Cancel closes the prompt and ends
+        /// the authentication.
         /// </summary>
         public void StartAuthentication(BiometricPrompt.CryptoObject cryptoObject)
         {
@@ -226,7 +234,7 @@ namespace Dralevik.Mobile.Droid.Platform
                             .SetTitle(AppResources.BuyWithTormeTor)
                             .SetNegativeButton(AppResources.Cancel,
                                 MainActivity.Instance,
-                                new ClickListener(null))
+                                new ClickListener(() => _taskCompletionSource?.TrySetResult(false)))
                             .Build();
 
             prompt.Authenticate(cryptoObject,
@@ -248,6 +256,13 @@ namespace Dralevik.Mobile.Droid.Platform
         public override void OnAuthenticationFailed()
         {
             base.OnAuthenticationFailed();
+            _taskCompletionSource?.TrySetResult(false);
+        }
+
+        public override void OnAuthenticationError(BiometricErrorCode errorCode, Java.Lang.ICharSequence errString)
+        {
+            base.OnAuthenticationError(errorCode, errString);
+            Logger.LogError($"{nameof(OnAuthenticationError)} Code:{errorCode} String:{errString}");
             _taskCompletionSource?.TrySetResult(false);
         }
 

@@ -289,6 +289,10 @@ namespace Android.Hardware.Biometrics
             public virtual void OnAuthenticationHelp(BiometricAcquiredStatus helpCode, Java.Lang.ICharSequence helpString)
             {
             }
+
+            public virtual void OnAuthenticationError(BiometricErrorCode errorCode, Java.Lang.ICharSequence errString)
+            {
+            }
         }
 
         public class AuthenticationResult : Java.Lang.Object
@@ -299,6 +303,11 @@ namespace Android.Hardware.Biometrics
     public enum BiometricAcquiredStatus
     {
         Good = 0,
+    }
+
+    public enum BiometricErrorCode
+    {
+        HwUnavailable = 1,
     }
 }
 
