@@ -83,6 +83,11 @@ namespace Dralevik.Mobile.Droid.Platform
                 // script still running before Destroy.
                 Device.BeginInvokeOnMainThread(() =>
                 {
+                    if (_webView == null)
+                    {
+                        return;
+                    }
+
                     _webView.ClearHistory();
                     _webView.ClearCache(true);
                     _webView.LoadUrl("about:blank");
