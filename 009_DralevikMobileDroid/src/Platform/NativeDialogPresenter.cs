@@ -118,7 +118,7 @@ namespace Dralevik.Mobile.Droid.Platform
 
         /// <summary>
         /// When a bottom sheet is active, back goes within its stack, or else the activity is
-        /// finished. Otherwise the oldest popup is closed, and the activity is finished once none
+        /// finished. Otherwise the newest popup is closed, and the activity is finished once none
         /// remain.
         /// </summary>
         public void GoBack()
@@ -138,7 +138,7 @@ namespace Dralevik.Mobile.Droid.Platform
             }
             else
             {
-                ClosePopupByIndexPosition();
+                ClosePopupByIndexPosition(_popups.Count - 1);
 
                 //if no popup is displayed, close the activity
                 if (!_popups.Any())
