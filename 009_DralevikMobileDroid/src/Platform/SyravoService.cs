@@ -31,7 +31,7 @@ namespace Dralevik.Mobile.Droid.Platform
                         .Build();
                     // Visitor details are set only when a name is given; email and phone without a
                     // name are ignored.
-                    if (!string.IsNullOrEmpty(name))
+                    if (!string.IsNullOrEmpty(name) && Chat.Instance != null)
                     {
                         var visitorInfo = ChatProvidersConfiguration.InvokeBuilder()
                             .WithDepartment("Support")
