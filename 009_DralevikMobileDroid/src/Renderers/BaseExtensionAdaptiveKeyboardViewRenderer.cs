@@ -22,13 +22,15 @@ namespace Dralevik.Mobile.Droid.Renderers
         private int _usableHeightPrevious;
         private readonly Android.App.Activity _activity;
         private readonly float _density;
+        private ViewTreeObserver _layoutObserver;
+        private EventHandler _globalLayoutHandler;
 
         public BaseExtensionAdaptiveKeyboardViewRenderer(Context context) : base(context)
         {
             _activity = (Android.App.Activity)context;
             _density = context?.Resources?.DisplayMetrics?.Density ?? 3;
 
-            this.RootView.ViewTreeObserver.GlobalLayout += (sender, e) => 
+            _globalLayoutHandler = (sender, e) => 
             {
                 try
                 {
@@ -39,6 +41,21 @@ namespace Dralevik.Mobile.Droid.Renderers
                     AnalyticsService.TrackException(ex);
                 }
             };
+            _layoutObserver = (_activity.Window?.DecorView ?? this.RootView).ViewTreeObserver;
+            _layoutObserver.GlobalLayout += _globalLayoutHandler;
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && _layoutObserver != null)
+            {
+                if (_layoutObserver.IsAlive)
+                {
+                    _layoutObserver.GlobalLayout -= _globalLayoutHandler;
+                }
+                _layoutObserver = null;
+            }
+            base.Dispose(disposing);
         }
 
         private void PossiblyResizeChildOfContent(View view)

@@ -384,6 +384,9 @@ namespace Android.Views
     {
         public event EventHandler GlobalLayout;
 
+        /// <summary>Each root view keeps its one observer for good, so none is ever merged away.</summary>
+        public bool IsAlive => true;
+
         internal void RaiseGlobalLayout(View source) => GlobalLayout?.Invoke(source, EventArgs.Empty);
     }
 
