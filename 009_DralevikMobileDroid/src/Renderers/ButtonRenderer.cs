@@ -138,7 +138,8 @@ namespace Dralevik.Mobile.Droid.Renderers
 
                     // The file name is resolved as a drawable resource in the app package; images
                     // of any other source type are ignored.
-                    var image = Context.Resources.GetDrawable(Context.Resources.GetIdentifier(iconName, "drawable", Context.PackageName));
+                    var imageId = Context.Resources.GetIdentifier(iconName, "drawable", Context.PackageName);
+                    var image = imageId != 0 ? Context.Resources.GetDrawable(imageId) : null;
                     if (image != null)
                     {
                         imageHeight = image.IntrinsicHeight;
