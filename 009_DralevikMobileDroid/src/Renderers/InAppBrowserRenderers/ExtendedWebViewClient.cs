@@ -141,14 +141,18 @@ namespace Dralevik.Mobile.Droid.Renderers.InAppBrowserRenderers
                     try
                     {
                         var intent = new Intent(String.Empty, request.Url);
-                        var intentData = intent.Data.Fragment.Split(';', StringSplitOptions.RemoveEmptyEntries);
-                        var fallbackUrlRaw = intentData.FirstOrDefault(x => x.Contains("S.browser_fallback_url"));
-                        var fallbackUrl = fallbackUrlRaw.Substring(fallbackUrlRaw.IndexOf('=') + 1);
+                        var intentData = intent.Data.Fragment?.Split(';', StringSplitOptions.RemoveEmptyEntries);
+                        var fallbackUrlRaw = intentData?.FirstOrDefault(x => x.Contains("S.browser_fallback_url"));
+                        var fallbackUrl = fallbackUrlRaw?.Substring(fallbackUrlRaw.IndexOf('=') + 1);
 
                         if (!string.IsNullOrEmpty(fallbackUrl))
                         {
                             _webBrowserControl.OpenUrlCommand?.Execute(fallbackUrl);
                             Logger.LogInfo($"Handle FallBack Url {fallbackUrl}");
+                        }
+                        else
+                        {
+                            TrackUnexpectedRedirect(request);
                         }
                     }
                     catch (Exception ex)
