@@ -72,6 +72,10 @@ namespace AndroidX.RecyclerView.Widget
 
         public Adapter GetAdapter() => _adapter;
 
+        public int ComputeHorizontalScrollOffset() => ScrollX;
+
+        public int ComputeVerticalScrollOffset() => ScrollY;
+
         public void AddOnScrollListener(OnScrollListener listener) => _scrollListeners.Add(listener);
 
         public void RemoveOnScrollListener(OnScrollListener listener) => _scrollListeners.Remove(listener);

@@ -66,6 +66,7 @@ namespace Dralevik.Mobile.Droid.Renderers
             else if (e.PropertyName == MyItemsCollectionView.SpanProperty.PropertyName)
             {
                 MyGridLayoutManager gridLayoutManager = new MyGridLayoutManager(Context, Element.Span, GridLayoutManager.Vertical, false);
+                gridLayoutManager.IsScrollEnabled = Element.IsScrollingEnabled;
                 Control.SetLayoutManager(gridLayoutManager);
                 // The adapter gets the new span too, so its column count matches the new layout
                 // manager.
@@ -188,6 +189,7 @@ namespace Dralevik.Mobile.Droid.Renderers
                 (int)(newElement.ContentPadding.Bottom * density));
 
             _layoutManager = new MyGridLayoutManager(Context, newElement.Span, GridLayoutManager.Vertical, false);
+            _layoutManager.IsScrollEnabled = newElement.IsScrollingEnabled;
             Control.SetLayoutManager(_layoutManager);
 
             _scrollListener = new MyItemsScrollListener(OnScrolled, OnScrollStateChanged);
@@ -315,7 +317,7 @@ namespace Dralevik.Mobile.Droid.Renderers
                 base.OnScrolled(recyclerView, dx, dy);
 
                 // Passes the view's absolute scroll offsets, not this callback's dx/dy deltas.
-                _onScrolled?.Invoke(recyclerView.ScrollX, recyclerView.ScrollY);
+                _onScrolled?.Invoke(recyclerView.ComputeHorizontalScrollOffset(), recyclerView.ComputeVerticalScrollOffset());
             }
 
             public override void OnScrollStateChanged(RecyclerView recyclerView, int newState)
