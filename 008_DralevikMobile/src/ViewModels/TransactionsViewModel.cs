@@ -27,6 +27,7 @@ namespace Dralevik.Mobile.ViewModels
         private string _selectedTextFilter = AppResources.All;
         private bool _hasMoreItems = true;
         private int _currentPageIndex = 1;
+        private int _loadGeneration;
         private CashbacksFilter _selectedFilter = CashbacksFilter.All;
         public Action PopupClosedAction;
         private ICommand _selectPeriodsCommand;
@@ -110,6 +111,7 @@ namespace Dralevik.Mobile.ViewModels
         private async Task LoadTransactions()
         {
             IsRefreshing = true;
+            _loadGeneration++;
             // Reset paging before the fetch so load-more after a filter change starts from page 2
             // of the new filter.
             _currentPageIndex = 1;
@@ -131,7 +133,10 @@ namespace Dralevik.Mobile.ViewModels
             var pageIndex = _currentPageIndex + 1;
             if (_hasMoreItems)
             {
+                var generation = _loadGeneration;
                 var (isSuccess, transactions) = await WalletService.GetTransactionsAsync(_selectedFilter.GetDescription(), pageIndex);
+                if (generation != _loadGeneration)
+                    return;
                 if (transactions != null && transactions.Any())
                 {
                     var transactionsViewModelList = transactions.Select(c => new TransactionViewModel(c)).ToList();
