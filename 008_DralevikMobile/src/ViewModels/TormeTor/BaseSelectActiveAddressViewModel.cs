@@ -75,6 +75,7 @@ namespace Dralevik.Mobile.ViewModels.TormeTor
         private void OnSelectActiveAddressCommand(SelectableAddressViewModel model)
         {
             TrackClickEvent("select_shipping_address");
+            _selectedAddress = model.Address;
             // Exactly one row ends selected: the tapped one. If the tapped model is not in the
             // list, every row is cleared.
             foreach (var item in Addresses)
