@@ -125,13 +125,13 @@ namespace Dralevik.Mobile.WebClients
         {
             var result = await _executionStrategy.ExecuteAsync<TResponse>(async () =>
             {
-                // A null body is sent as an empty string, still labelled application/json. The
-                // content is built once and shared by every retry attempt.
+                // A null body is sent as an empty string, still labelled application/json. Each
+                // retry attempt gets new content, as sent content can't be sent again.
                 var postForBody = body != null ? JsonConvert.SerializeObject(body) : string.Empty;
-                var content = new StringContent(postForBody, Encoding.UTF8, "application/json");
 
                 using (var response = await _retryPolicy.ExecuteAsync(async () =>
                 {
+                    var content = new StringContent(postForBody, Encoding.UTF8, "application/json");
                     return await _httpClient.PostAsync(requestUri, content).ConfigureAwait(false);
                 }))
                 {
@@ -182,13 +182,13 @@ namespace Dralevik.Mobile.WebClients
             var result = await _executionStrategy.ExecuteAsync<TResponse>(async () =>
             {
                 var postForBody = body != null ? JsonConvert.SerializeObject(body) : string.Empty;
-                var content = new StringContent(postForBody, Encoding.UTF8, "application/json");
-                // HttpClient.DeleteAsync takes no content, so a DELETE with a body needs its own
-                // HttpRequestMessage.
-                var requestMessage = new HttpRequestMessage(HttpMethod.Delete, requestUri) {Content = content};
                 
                 using (var response = await _retryPolicy.ExecuteAsync(async () =>
                 {
+                    var content = new StringContent(postForBody, Encoding.UTF8, "application/json");
+                    // HttpClient.DeleteAsync takes no content, so a DELETE with a body needs its own
+                    // HttpRequestMessage, new for each attempt.
+                    var requestMessage = new HttpRequestMessage(HttpMethod.Delete, requestUri) {Content = content};
                     return await _httpClient.SendAsync(requestMessage).ConfigureAwait(false);
                 }))
                 {
@@ -210,9 +210,9 @@ namespace Dralevik.Mobile.WebClients
                 // Unlike POST and DELETE, a null PUT body sends DEFAULT_PUT_BODY instead of an
                 // empty string.
                 var postForBody = body != null ? JsonConvert.SerializeObject(body) : DEFAULT_PUT_BODY;
-                var content = new StringContent(postForBody, Encoding.UTF8, "application/json");
                 using (var response = await _retryPolicy.ExecuteAsync(async () =>
                 {
+                    var content = new StringContent(postForBody, Encoding.UTF8, "application/json");
                     return await _httpClient.PutAsync(requestUri, content).ConfigureAwait(false);
                 }))
                 {
