@@ -16,7 +16,7 @@ namespace Dralevik.Mobile.Controls.ProgressControl
         private readonly string EndLineColor = "#0027DA";
         private readonly string ShadowColor = "#3028C1B4";
         private readonly string BackgroundCircleColor = "#F3F4F7";
-        private Stopwatch _stopatch;
+        private Stopwatch _stopwatch;
 
 
         private const float SweepAngle = 360;
@@ -50,25 +50,25 @@ namespace Dralevik.Mobile.Controls.ProgressControl
 
         private async Task AnimationLoop()
         {
-            var tatgetValue = Progress;
+            var targetValue = Progress;
 
             // A new value restarts the animation from an empty ring instead of from the current
             // arc.
-            _stopatch?.Stop();
+            _stopwatch?.Stop();
             var stopwatch = new Stopwatch();
-            _stopatch = stopwatch;
+            _stopwatch = stopwatch;
             _progress = 0;
             // Larger targets use shorter cycles. For 0.7 the cycle is 1.5 s, and sin(x·π/2)
             // reaches 0.7 at x ≈ 0.49, about 0.74 s in.
-            var cycleTime = GetCycleTimeBasedOnValue(tatgetValue);
+            var cycleTime = GetCycleTimeBasedOnValue(targetValue);
             double previousTickerValue = 0;
             stopwatch.Start();
 
-            if (tatgetValue > 0)
+            if (targetValue > 0)
             {
                 // Once _progress is clamped to the target it stays equal to it, so this condition
                 // stays true. The loop only ends through the wrap-around break.
-                while (_progress <= tatgetValue)
+                while (_progress <= targetValue)
                 {
                     var secondsSinceStart = stopwatch.Elapsed.TotalSeconds;
                     // The modulo wraps each cycle back to 0, so at 1.9 s into a 1.8 s cycle the
@@ -79,23 +79,23 @@ namespace Dralevik.Mobile.Controls.ProgressControl
                     if (previousTickerValue > currentTickerValue)
                         break;
                     previousTickerValue = currentTickerValue;
-                    _progress = currentTickerValue > tatgetValue ? tatgetValue : currentTickerValue;
+                    _progress = currentTickerValue > targetValue ? targetValue : currentTickerValue;
                     InvalidateSurface();
                     // Redraws about 30 times per second.
                     await Task.Delay(TimeSpan.FromSeconds(0.03333333333333333));
-                    if (_stopatch != stopwatch)
+                    if (_stopwatch != stopwatch)
                         return;
                 }
             }
             else
             {
                 // Zero and negative targets skip the animation and draw an empty ring.
-                tatgetValue = 0;
+                targetValue = 0;
             }
 
-            _progress = tatgetValue;
+            _progress = targetValue;
             InvalidateSurface();
-            _stopatch.Stop();
+            _stopwatch.Stop();
         }
 
         private double GetCycleTimeBasedOnValue(double progress)
