@@ -14,7 +14,7 @@ namespace Dralevik.Mobile.Models
         public Dictionary<string, string> Options { get; }
 
         [JsonIgnore]
-        public string SocialDataReponse { get; set; }
+        public string SocialDataResponse { get; set; }
         public SocialAuthType SocialAuthType { get; set; }
         public int? GuestMergeId { get; set; }
         

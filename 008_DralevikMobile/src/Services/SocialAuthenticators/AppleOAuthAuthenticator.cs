@@ -82,7 +82,7 @@ namespace Dralevik.Mobile.Services.SocialAuthenticators
                         var userInfo = finishAppleOAuthResponse.Data;
                         var socialModel = new SocialUserModel(userInfo.Uid, userInfo.UserToken, userInfo.FirstName, userInfo.LastName, userInfo.Email, null)
                         {
-                            SocialDataReponse = $"IsAuthenticated {e.IsAuthenticated}; {e.Account.Serialize()}"
+                            SocialDataResponse = $"IsAuthenticated {e.IsAuthenticated}; {e.Account.Serialize()}"
                         };
                         _taskCompletionSource.TrySetResult(socialModel);
                         return;

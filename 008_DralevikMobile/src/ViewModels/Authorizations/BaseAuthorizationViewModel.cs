@@ -162,7 +162,7 @@ namespace Dralevik.Mobile.ViewModels.Authorizations
                             {
                                 {"element_name", "social_login_without_email"},
                                 {"social_login_payload", JsonConvert.SerializeObject(user)},
-                                {"social_login_response", JsonConvert.SerializeObject(user.SocialDataReponse)},
+                                {"social_login_response", JsonConvert.SerializeObject(user.SocialDataResponse)},
                             };
                             
                             AnalyticsService.Instance.LogAloomaEvent("dev_log", PageName, false, aloomaParams);

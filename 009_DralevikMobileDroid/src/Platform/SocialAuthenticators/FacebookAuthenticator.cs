@@ -139,7 +139,7 @@ namespace Dralevik.Mobile.Droid.Platform.SocialAuthenticators
                 // The token is read from the current global session, not the login result.
                 var result = new SocialUserModel(id, AccessToken.CurrentAccessToken.Token, firstName, lastName, email)
                 {
-                    SocialDataReponse = jsonObject.ToString()
+                    SocialDataResponse = jsonObject.ToString()
                 };
 
                 _taskCompletionSource?.TrySetResult(result);

@@ -78,7 +78,7 @@ namespace Dralevik.Mobile.Droid.Platform.SocialAuthenticators
                             signedInAccount.Email,
                             signedInAccount.DisplayName)
                         {
-                            SocialDataReponse = signedInAccount?.ToStringGoogleModel()
+                            SocialDataResponse = signedInAccount?.ToStringGoogleModel()
                         };
 
                         _taskCompletionSource?.TrySetResult(user);
