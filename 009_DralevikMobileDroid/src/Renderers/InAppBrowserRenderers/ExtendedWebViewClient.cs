@@ -175,13 +175,13 @@ namespace Dralevik.Mobile.Droid.Renderers.InAppBrowserRenderers
 
         void TrackUnexpectedRedirect(IWebResourceRequest request)
         {
-            var parameteres = new Dictionary<string, string>
+            var parameters = new Dictionary<string, string>
             {
                 { "Scheme", request.Url.Scheme },
                 { "Fragment", request.Url.Fragment },
                 { "Query", request.Url.Query },
             };
-            AnalyticsService.TrackException(new LogException("Unexpected redirect"), nameof(TrackUnexpectedRedirect), parameteres);
+            AnalyticsService.TrackException(new LogException("Unexpected redirect"), nameof(TrackUnexpectedRedirect), parameters);
         }
 
         public override void OnPageFinished(WebView view, string url)
