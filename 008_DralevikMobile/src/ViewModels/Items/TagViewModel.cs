@@ -117,7 +117,7 @@ namespace Dralevik.Mobile.ViewModels.Items
         /// CreatedAt in UTC, for comparing with DateTime.UtcNow; DateTime.MinValue when the server
         /// sent no date, so such a tag always counts as old.
         /// </summary>
-        public DateTime CreatedAtLocal { get; }
+        public DateTime CreatedAtUtc { get; }
 
         public DateTime? LastCheckedDate { get; }
 
@@ -288,7 +288,7 @@ namespace Dralevik.Mobile.ViewModels.Items
             OriginUrl = model.OriginUrl;
             SeoLink = model.SeoLink;
             CreatedAt = model.CreatedAt;
-            CreatedAtLocal = model.CreatedAt?.ToUniversalTime() ?? DateTime.MinValue;
+            CreatedAtUtc = model.CreatedAt?.ToUniversalTime() ?? DateTime.MinValue;
             LastCheckedDate = model.LastCheckedAt;
             AllProperties = model.AllProperties;
             CouponText = model.CouponText;

@@ -209,7 +209,7 @@ namespace Dralevik.Mobile.ViewModels.Tabs
             // An item created less than 30 minutes ago is shown straight from the passed-in model
             // with no loading state; otherwise Tag stays null and InitializeAsync fetches a fresh
             // copy by id.
-            if ((DateTime.UtcNow - _initialTag.CreatedAtLocal).TotalMinutes < 30)
+            if ((DateTime.UtcNow - _initialTag.CreatedAtUtc).TotalMinutes < 30)
             {
                 Tag = tag;
                 SetUpInitialData();
