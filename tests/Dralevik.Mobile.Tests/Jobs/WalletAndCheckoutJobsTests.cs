@@ -14,6 +14,7 @@ using Dralevik.Mobile.Managers;
 using Dralevik.Mobile.Models;
 using Dralevik.Mobile.Models.RequestModels;
 using Dralevik.Mobile.Models.RequestModels.Tags;
+using Dralevik.Mobile.Models.ResponseModels.Authorization;
 using Dralevik.Mobile.Services;
 using Dralevik.Mobile.Services.API;
 using Dralevik.Mobile.Services.Data;
@@ -102,6 +103,33 @@ namespace Dralevik.Mobile.Tests.Jobs
             {
                 Android.App.NotificationManager.NotificationsEnabledSetting = true;
             }
+        }
+
+        [Fact]
+        public async Task J33b_TappingTheOpenAlertsTabKeepsTheOtherChannelsSettings()
+        {
+            await SignUpAsync();
+            var profileTab = new ProfileViewModel();
+            var settings = new ItemAlertsNotificationViewModel((await Resolve<IUserProfileManager>().GetUserProfileAsync(true, false)).AccountOptionAttributes)
+            {
+                NotificationsSettingsChangedAction = profileTab.CallUserSettingsUpdate
+            };
+            var profiles = Resolve<ProfileAPIService>();
+            async Task<AccountOptionAttributes> SavedAsync() => (await profiles.GetUserProfileAsync()).Data.AccountOptionAttributes;
+            async Task ToggleAsync(NotificationPreferencesViewModel row) => await Device.InvokeOnMainThreadAsync(() =>
+            {
+                row.IsOn = !row.IsOn;
+                row.StateChangedCommand.Execute(row.IsOn);
+            });
+
+            // Sale alerts off on mobile only; then the open Mobile tab is tapped and another mobile alert is switched off.
+            await ToggleAsync(settings.PersonalizedNotificationsPreferences[0]);
+            Assert.True(await WaitUntilAsync(async () => !(await SavedAsync()).PersonalizedSalesAlertsMobile));
+            await Device.InvokeOnMainThreadAsync(() => settings.SwitchPersonalizedNotificationsTabsCommand.Execute("mobile_push"));
+            await ToggleAsync(settings.PersonalizedNotificationsPreferences[1]);
+            Assert.True(await WaitUntilAsync(async () => !(await SavedAsync()).SendBackInStockMobile));
+
+            Assert.True((await SavedAsync()).PersonalizedSalesAlerts == true, "the email sale alerts took the mobile value");
         }
 
         [Fact]
@@ -233,6 +261,44 @@ namespace Dralevik.Mobile.Tests.Jobs
         }
 
         [Fact]
+        public async Task J40b_TheCardPickedOnTheReviewIsKeptWhenACardIsAddedInThePicker()
+        {
+            await SignUpAsync();
+            var payments = Resolve<PaymentManager>();
+            await payments.AddShippingAddressAsync(NewAddress());
+            foreach (var number in new[] { NewCardNumber(), NewCardNumber() })
+            {
+                await ApproveBillingAsync(number);
+                await payments.AddCardAsync(NewCard(number), NewAddress());
+            }
+            payments.SaveLocalCache(await payments.GetPaymentInfoAsync());
+            var (_, saved) = await ExtensionHelper.CreateTagFromUrlAsync(PRODUCT_URL, "android_internal");
+            var review = new ReviewOrderViewModel(new TagViewModel((await Resolve<ITagService>().GetTagByIdAsync(saved.Tag.Id)).Data));
+            await StartOnAsync(review);
+            T Front<T>() where T : class => ((NavigationPage)Application.Current.MainPage).CurrentPage?.BindingContext as T;
+
+            // The review's card picker: the other card is tapped, then a third card is added from the picker.
+            var picking = Device.InvokeOnMainThreadAsync(((IAsyncCommand)review.Context.SelectCardCommand).ExecuteAsync);
+            Assert.True(await WaitUntilAsync(() => Front<SelectActivePaymentViewModel>() != null));
+            var picker = Front<SelectActivePaymentViewModel>();
+            var other = picker.CardModels.Single(c => !c.IsSelected);
+            await Device.InvokeOnMainThreadAsync(() => picker.SelectActiveCardCommand.Execute(other));
+            _ = Device.InvokeOnMainThreadAsync(((IAsyncCommand)picker.AddNewCardCommand).ExecuteAsync);
+            Assert.True(await WaitUntilAsync(() => Front<AddPaymentDetailsViewModel>() != null));
+            var form = Front<AddPaymentDetailsViewModel>();
+            var third = NewCardNumber();
+            await ApproveBillingAsync(third);
+            await Device.InvokeOnMainThreadAsync(() => (form.CardNumber.Value, form.ExpiryDate.Value, form.Cvv.Value, form.CardholderName.Value) = (third, "12/30", "123", "Tee Bee"));
+            await Device.InvokeOnMainThreadAsync(((IAsyncCommand)form.SaveCommand).ExecuteAsync);
+            Assert.True(await WaitUntilAsync(() => picker.CardModels.Count == 3));
+
+            await Device.InvokeOnMainThreadAsync(((IAsyncCommand)picker.GoBackCommand).ExecuteAsync);
+            await picking;
+
+            Assert.Equal(other.Card.LastFourDigits, review.Context.Card.LastFourDigits);
+        }
+
+        [Fact]
         public async Task J41_AnAddedShippingAddressIsListedAndDeletingRemovesIt()
         {
             await SignUpAsync();
@@ -298,6 +364,24 @@ namespace Dralevik.Mobile.Tests.Jobs
             var order = Assert.Single((await orders.GetOrdersAsync(1, 20)).Item2);
             Assert.Equal(PRODUCT_URL, order.Url);
             Assert.Equal(Math.Round(review.TotalPrice, 2), double.Parse(order.FinalAmount, System.Globalization.CultureInfo.InvariantCulture));
+
+            // J43: with more orders than a page holds (20), My orders loads the rest on scrolling down.
+            for (var placed = 1; placed < 21; placed++)
+            {
+                Assert.True(await WaitUntilAsync(async () => (await FrontAsync())?.BindingContext == product));
+                await Device.InvokeOnMainThreadAsync(() => product.BuyCommand.Execute(null));
+                Assert.True(await WaitUntilAsync(async () => (await FrontAsync())?.BindingContext is ReviewOrderViewModel next && next.Context != review && next.Context.IsDeliveryOptionsLoaded && next.Context.IsPaymentPossible));
+                review = ((ReviewOrderViewModel)(await FrontAsync()).BindingContext).Context;
+                await Device.InvokeOnMainThreadAsync(() => review.BuyCommand.Execute(null));
+            }
+            Assert.True(await WaitUntilAsync(async () => (await orders.GetOrdersAsync(2, 20)).Item2?.Any() == true));
+            var myOrders = new MyOrdersViewModel();
+            Assert.True(await WaitUntilAsync(() => !myOrders.IsLoading));
+
+            await Device.InvokeOnMainThreadAsync(((IAsyncCommand)myOrders.LoadMoreItemsCommand).ExecuteAsync);
+
+            Assert.Equal(21, myOrders.Orders.Count);
+            Assert.True(myOrders.HasOrders);
         }
 
         [Fact]
