@@ -185,19 +185,54 @@ namespace Dralevik.Mobile.Tests.Jobs
             await SignUpAsync();
             using var app = new LaunchedApp();
             var (browser, control) = await OpenKettleInBrowserAsync();
+            var list = await AppDependencyService.Container.Resolve<IListService>().CreateListAsync("Summer");
             await Device.InvokeOnMainThreadAsync(() => control.OpenUrlCommand.Execute(SHIRT_URL));
             await LaunchedApp.WaitForAsync(() => browser.CurrentUrl == SHIRT_URL && !browser.IsLoading, "the product page");
             _ = Device.InvokeOnMainThreadAsync(() => ((IAsyncCommand)browser.SaveCommand).ExecuteAsync());
             var saved = await LaunchedApp.WaitForAsync(async () => (await Tags.GetTagsByFilterTypeAsync(1, TagFilterType.LastSaved, new FilterSettingsModel(), null)).Response.Data?.SingleOrDefault(), "the saved item");
             Assert.Equal(SHIRT_URL, saved.OriginUrl);
-            var list = await AppDependencyService.Container.Resolve<IListService>().CreateListAsync("Summer");
 
-            Assert.Null((await Tags.SetListsToTag(saved.Id, new List<int> { list.Data.Id }))?.Error);
+            // "Add to list" on the item-saved popup: the list picked, then its name typed under "Create new", stays picked.
+            var popup = await LaunchedApp.WaitForAsync(() => LaunchedApp.ShownElements().OfType<Popups.InAppBrowserPopups.ItemSavedPopupView>().FirstOrDefault(), "the item-saved popup");
+            _ = LaunchedApp.OnMainThreadAsync(() => ((ViewModels.Popups.ItemSavedPopupViewModel)popup.BindingContext).AddToListCommand.Execute(null));
+            var lists = await LaunchedApp.WaitForAsync(() => LaunchedApp.ShownElements().Select(e => e.BindingContext).OfType<ViewModels.Popups.EditTagSavingViewModel>().FirstOrDefault(l => l.Items.Any(i => i.Id == list.Data.Id)), "the list sheet");
+            await LaunchedApp.TapAsync(lists.SelectCommand, lists.Items.Single(i => i.Id == list.Data.Id));
+            await LaunchedApp.TapAsync(lists.SelectCommand, lists.Items.Single(i => i.IsDefault));
+            await LaunchedApp.OnMainThreadAsync(() => lists.ListName.Value = "summer");
+            await LaunchedApp.TapAsync(lists.CreateNewListCommand);
+            await LaunchedApp.TapAsync(lists.CloseCommand, PopupResult.Ok);
 
-            var item = await Tags.GetTagByIdAsync(saved.Id);
-            Assert.Equal(list.Data.Id, Assert.Single(item.Data.Lists).Id);
+            await LaunchedApp.WaitForAsync(async () => (await Tags.GetTagByIdAsync(saved.Id)).Data.Lists?.FirstOrDefault(), "the item in the list");
+            Assert.Equal(list.Data.Id, Assert.Single((await Tags.GetTagByIdAsync(saved.Id)).Data.Lists).Id);
             Assert.Equal(NRTStatus.StoreNotSupported, (await ExtensionHelper.CreateTagFromUrlAsync("https://unknown-shop.example/products/lamp", "android_internal")).Item1);
             Assert.Equal(NRTStatus.NotProductPage, (await ExtensionHelper.CreateTagFromUrlAsync("https://northwind-apparel.example/", "android_internal")).Item1);
+        }
+
+        // J23b: My items' "Add to list" for the selected items; the list picked, then its name typed under "Create new", stays picked.
+        [Fact]
+        public async Task J23b_ItemsAddedToAListFromMyItemsGoIntoItWhenItsNameIsTypedAgain()
+        {
+            await SignUpAsync();
+            var tagId = await SaveShirtAsync();
+            var list = await AppDependencyService.Container.Resolve<IListService>().CreateListAsync("Summer");
+            var myItems = await StartOnMyItemsAsync();
+            await Device.InvokeOnMainThreadAsync(() => myItems.Tags.Single(t => t.Id == tagId).MultiselectActivateCommand.Execute(null));
+            var adding = Device.InvokeOnMainThreadAsync(() => ((IAsyncCommand<ViewModels.Items.Menu.MenuItemModel>)myItems.ToolbarItemSelectedCommand).ExecuteAsync(myItems.ToolbarItems.Single(m => m.MenuItem == Enums.MenuItem.AddToList)));
+            var dialogs = AppDependencyService.Container.Resolve<IDialogService>();
+            Assert.True(await WaitUntilAsync(() => (dialogs.IsPopupActive<ViewModels.Popups.AddToListViewModel>() as ViewModels.Popups.AddToListViewModel)?.Items.Any(l => l.Id == list.Data.Id) == true));
+            var lists = (ViewModels.Popups.AddToListViewModel)dialogs.IsPopupActive<ViewModels.Popups.AddToListViewModel>();
+
+            await Device.InvokeOnMainThreadAsync(async () =>
+            {
+                lists.SelectCommand.Execute(lists.Items.Single(l => l.Id == list.Data.Id));
+                lists.SelectCommand.Execute(lists.Items.Single(l => l.IsDefault));
+                lists.ListName.Value = "summer";
+                await ((IAsyncCommand)lists.CreateNewListCommand).ExecuteAsync();
+                lists.CloseCommand.Execute(PopupResult.Ok);
+            });
+
+            await adding.WaitAsync(TimeSpan.FromSeconds(30));
+            Assert.Equal(list.Data.Id, Assert.Single((await Tags.GetTagByIdAsync(tagId)).Data.Lists).Id);
         }
 
         // J24: a link shared from another app is saved; "Save to list", a list picked and the list sheet's Save
@@ -236,6 +271,21 @@ namespace Dralevik.Mobile.Tests.Jobs
             Assert.Equal("Linen Shirt", item.Name);
         }
 
+        // J25b: My items' "Filter by" opens its sheet (its list buttons name icons the app package lacks).
+        [Fact]
+        public async Task J25b_TheFilterBySheetOpensFromMyItems()
+        {
+            await SignUpAsync();
+            await SaveShirtAsync();
+            using var app = new LaunchedApp();
+            var main = await LaunchedApp.WaitForPageAsync<MainViewModel>();
+            var myItems = await LaunchedApp.WaitForAsync(() => main.ChildrenViewModels?.OfType<NavigationTabViewModel>().Select(t => t.RootTabViewModel).OfType<MyItemsViewModel>().FirstOrDefault(), "the My items tab");
+
+            _ = LaunchedApp.OnMainThreadAsync(() => myItems.FilterByCommand.Execute(null));
+
+            await LaunchedApp.WaitForAsync(() => LaunchedApp.ShownElements().OfType<Popups.FilterBySheet>().FirstOrDefault(), "the Filter by sheet");
+        }
+
         [Fact]
         public async Task J26_TheProductPageShowsThePriceHistoryEndingAtTheCurrentPrice()
         {
@@ -249,6 +299,26 @@ namespace Dralevik.Mobile.Tests.Jobs
             Assert.Equal(history.Dates.Count, history.Prices.Count);
             Assert.Equal(item.Data.Price.CurrentPrice.Full, history.Prices.Last(), 2);
             Assert.NotEmpty(await Tags.GetSimilarTagsAsync(tagId));
+        }
+
+        // J26b: the product page of an item saved long ago (loaded afresh) can be left before it has loaded.
+        [Fact]
+        public async Task J26b_TheProductPageOfAnOldItemCanBeLeftBeforeItLoads()
+        {
+            await SignUpAsync();
+            await AdvanceClockAsync(days: -40);
+            var tagId = await SaveShirtAsync();
+            await AdvanceClockAsync(days: 40);
+            var myItems = await StartOnMyItemsAsync();
+            var navigation = AppDependencyService.Container.Resolve<INavigationService>();
+            await Device.InvokeOnMainThreadAsync(() => myItems.Tags.Single(t => t.Id == tagId).ItemTapCommand.Execute(null));
+            Assert.True(await WaitUntilAsync(() => navigation.CurrentPage.BindingContext is ProductViewModel));
+            var product = (ProductViewModel)navigation.CurrentPage.BindingContext;
+            Assert.Null(product.Tag);
+
+            await Device.InvokeOnMainThreadAsync(() => ((IAsyncCommand)product.GoBackCommand).ExecuteAsync());
+
+            Assert.IsType<MainViewModel>(navigation.CurrentPage.BindingContext);
         }
 
         [Fact]
@@ -273,12 +343,7 @@ namespace Dralevik.Mobile.Tests.Jobs
 
             // My items: Undo on the first delete's toast keeps that item; the second delete goes through.
             var trousers = await AppDependencyService.Container.Resolve<TagAPIService>().CreateTagFromUrlAsync(new CreateTagFromUrlRequestModel { Url = "https://northwind-apparel.example/products/chino-trousers" });
-            var main = new MainViewModel();
-            await StartOnAsync(main);
-            main.Initialize();
-            Assert.True(await WaitUntilAsync(() => main.ChildrenViewModels != null));
-            var myItems = main.ChildrenViewModels.OfType<NavigationTabViewModel>().Select(t => t.RootTabViewModel).OfType<MyItemsViewModel>().Single();
-            await ((IAsyncCommand)myItems.RefreshItemsCommand).ExecuteAsync();
+            var myItems = await StartOnMyItemsAsync();
             var dialogs = AppDependencyService.Container.Resolve<IDialogService>();
             foreach (var id in new[] { tagId, trousers.Data.Tag.Id })
             {
@@ -365,6 +430,18 @@ namespace Dralevik.Mobile.Tests.Jobs
             var browser = (WebBrowserViewModel)page.BindingContext;
             await LaunchedApp.WaitForAsync(() => browser.CurrentUrl == KETTLE_SITE && !browser.IsLoading, "the store's site");
             return (browser, page.FindByName<WebBrowserControl>("Browser"));
+        }
+
+        /// <summary>Starts the app on the main shell and loads its My items tab.</summary>
+        private static async Task<MyItemsViewModel> StartOnMyItemsAsync()
+        {
+            var main = new MainViewModel();
+            await StartOnAsync(main);
+            main.Initialize();
+            Assert.True(await WaitUntilAsync(() => main.ChildrenViewModels != null));
+            var myItems = main.ChildrenViewModels.OfType<NavigationTabViewModel>().Select(t => t.RootTabViewModel).OfType<MyItemsViewModel>().Single();
+            await ((IAsyncCommand)myItems.RefreshItemsCommand).ExecuteAsync();
+            return myItems;
         }
 
         private static ITagService Tags => AppDependencyService.Container.Resolve<ITagService>();
