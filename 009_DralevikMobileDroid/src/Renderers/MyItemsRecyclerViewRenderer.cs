@@ -66,8 +66,8 @@ namespace Dralevik.Mobile.Droid.Renderers
             else if (e.PropertyName == MyItemsCollectionView.SpanProperty.PropertyName)
             {
                 MyGridLayoutManager gridLayoutManager = new MyGridLayoutManager(Context, Element.Span, GridLayoutManager.Vertical, false);
-                gridLayoutManager.IsScrollEnabled = Element.IsScrollingEnabled;
                 Control.SetLayoutManager(gridLayoutManager);
+                EnableScrolling(Element.IsScrollingEnabled);
                 // The adapter gets the new span too, so its column count matches the new layout
                 // manager.
                 _adapter.SetSpan(Element.Span);
@@ -189,8 +189,8 @@ namespace Dralevik.Mobile.Droid.Renderers
                 (int)(newElement.ContentPadding.Bottom * density));
 
             _layoutManager = new MyGridLayoutManager(Context, newElement.Span, GridLayoutManager.Vertical, false);
-            _layoutManager.IsScrollEnabled = newElement.IsScrollingEnabled;
             Control.SetLayoutManager(_layoutManager);
+            EnableScrolling(newElement.IsScrollingEnabled);
 
             _scrollListener = new MyItemsScrollListener(OnScrolled, OnScrollStateChanged);
             Control.AddOnScrollListener(_scrollListener);
