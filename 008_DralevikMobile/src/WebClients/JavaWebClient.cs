@@ -76,11 +76,12 @@ namespace Dralevik.Mobile.WebClients
 			var backendUrl = Environment.GetEnvironmentVariable("DRALEVIK_BACKEND_URL");
 			_httpClient.BaseAddress = new Uri(string.IsNullOrEmpty(backendUrl) ? "https://www.shop-api.example/ws/" : $"{backendUrl.TrimEnd('/')}/ws/");
 
-			// Any exception is retried, not only network errors. Two retries after 1 s and then 2
-			// s give at most three attempts and about 3 s of added waiting.
+			// Any exception but a timeout is retried, not only network errors: a request that timed
+			// out may have reached the server, so it is not sent again. Two retries after 1 s and
+			// then 2 s give at most three attempts and about 3 s of added waiting.
 			_retryPolicy = Policy
 				.Handle<HttpRequestException>()
-				.Or<Exception>()
+				.Or<Exception>(exception => !(exception is TimeoutException))
 				.OrInner<HttpRequestException>()
 				.WaitAndRetryAsync(new[]
 				{

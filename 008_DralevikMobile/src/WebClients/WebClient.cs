@@ -63,12 +63,13 @@ namespace Dralevik.Mobile.WebClients
                 BaseAddress = new Uri(string.IsNullOrEmpty(backendUrl) ? "https://www.storefront.example/api/" : $"{backendUrl.TrimEnd('/')}/api/")
             };
 
-            // Or<Exception> makes every exception retryable, with up to three attempts in all,
-            // waiting 1 s and then 2 s. Only thrown exceptions are retried; a reply with an error
-            // status is returned as is.
+            // Or<Exception> makes every exception but a timeout retryable, with up to three
+            // attempts in all, waiting 1 s and then 2 s. A request that timed out may have reached
+            // the server, so it is not sent again. Only thrown exceptions are retried; a reply with
+            // an error status is returned as is.
             _retryPolicy = Policy
                 .Handle<HttpRequestException>()
-                .Or<Exception>()
+                .Or<Exception>(exception => !(exception is TimeoutException))
                 .OrInner<HttpRequestException>()
                 .WaitAndRetryAsync(new[]
                 {

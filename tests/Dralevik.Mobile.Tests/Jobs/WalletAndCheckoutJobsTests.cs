@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
 using System.Net.Http;
+using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
 using System;
@@ -382,6 +384,48 @@ namespace Dralevik.Mobile.Tests.Jobs
 
             Assert.Equal(21, myOrders.Orders.Count);
             Assert.True(myOrders.HasOrders);
+        }
+
+        // J42b: an order whose reply comes later than the checkout client's time limit (30 s) is sent once, not again.
+        [Fact]
+        public async Task J42b_AnOrderWhoseReplyComesTooLateIsSentOnlyOnce()
+        {
+            var checkout = new TcpListener(IPAddress.Loopback, 0);
+            checkout.Start();
+            var connections = new List<TcpClient>();
+            _ = Task.Run(async () =>
+            {
+                while (true)
+                {
+                    var connection = await checkout.AcceptTcpClientAsync();
+                    lock (connections)
+                    {
+                        connections.Add(connection);
+                    }
+                }
+            });
+            try
+            {
+                Environment.SetEnvironmentVariable("DRALEVIK_BACKEND_URL", "http://127.0.0.1:" + ((IPEndPoint)checkout.LocalEndpoint).Port);
+                var orders = Resolve<OrderAPIService>();
+                Environment.SetEnvironmentVariable("DRALEVIK_BACKEND_URL", _serverUrl);
+
+                var placed = await orders.DoOrderAsync(1, "device", new OrderRequestModel());
+
+                Assert.False(placed.Success);
+                lock (connections)
+                {
+                    Assert.Single(connections);
+                }
+            }
+            finally
+            {
+                checkout.Stop();
+                lock (connections)
+                {
+                    connections.ForEach(c => c.Dispose());
+                }
+            }
         }
 
         [Fact]
