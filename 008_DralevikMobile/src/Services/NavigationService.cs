@@ -36,9 +36,9 @@ namespace Dralevik.Mobile.Services
                 // If there are issues, nulling the navigation can fix it
                 _nativeNavigation = null;
             }
-            // Not awaited, so Init returns before _nativeNavigation is set. Navigation calls made
-            // right after Init can find it still null.
-            SetupRootPageAsync(viewModel);
+            // Waited for, so _nativeNavigation is set when Init returns, and a page that can't be
+            // set up throws to the caller.
+            SetupRootPageAsync(viewModel).GetAwaiter().GetResult();
         }
 
         public async Task NavigateToAsync<TViewModel>(TViewModel viewModel, bool needShowAnimation = true) where TViewModel : BaseViewModel

@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Threading.Tasks;
 using Autofac;
 using Dralevik.Mobile.Interfaces;
+using Dralevik.Mobile.Interfaces.Services;
 using Dralevik.Mobile.Tabs;
 using Dralevik.Mobile.ViewModels.Base;
 using Xamarin.Forms;
@@ -73,7 +74,24 @@ namespace Dralevik.Mobile.Tests.App
             Assert.NotNull(sheet);
         }
 
+        [Fact]
+        public async Task InitShowsTheStartPageBeforeItReturnsAndThrowsForAViewModelWithNoPage()
+        {
+            await Device.InvokeOnMainThreadAsync(() => new Dralevik.Mobile.App()).WaitAsync(TimeSpan.FromSeconds(30));
+            var navigation = AppDependencyService.Container.Resolve<INavigationService>();
+            var start = new Dralevik.Mobile.ViewModels.GetStartedViewModel();
+
+            navigation.Init(start);
+
+            Assert.Same(start, navigation.CurrentPage.BindingContext);
+            Assert.Throws<ArgumentNullException>(() => navigation.Init(new ViewModelWithNoPage()));
+        }
+
         public void Dispose() => _environment.Dispose();
+
+        private sealed class ViewModelWithNoPage : BaseViewModel
+        {
+        }
 
         /// <summary>Keeps the view model to view bindings a registrator makes and nothing else.</summary>
         private sealed class BindingRecorder : IDependencyContainer
