@@ -279,12 +279,12 @@ namespace Dralevik.Mobile.ViewModels.MyAccount
             OnPropertyChanged(nameof(BirthdayText));
 
             // The first entry has a null key and stands for the default currency; a profile with
-            // no preferred currency matches it.
+            // no preferred currency, or one that is no longer offered, gets it.
             _currencyOptions.Clear();
             _currencyOptions.Add(new SelectionItemModel(AppResources.MainProfileDefaultCurrencyText, null, CurrencyImageSourceResolver.Resolve(AppResources.MainProfileDefaultCurrencyText)));
             _currencyOptions.AddRange(userProfileModel.AvailableCurrencies.Select(currencyCode =>
                 new SelectionItemModel(currencyCode, currencyCode, CurrencyImageSourceResolver.Resolve(currencyCode, userProfileModel.CountryCode))));
-            SelectedCurrency = _currencyOptions.FirstOrDefault(model => model.Key == userProfileModel.PreferredCurrency);
+            SelectedCurrency = _currencyOptions.FirstOrDefault(model => model.Key == userProfileModel.PreferredCurrency) ?? _currencyOptions.First();
         }
 
         private async Task OnChangeGenderCommand()
@@ -372,8 +372,14 @@ namespace Dralevik.Mobile.ViewModels.MyAccount
                         else
                         {
                             var updatedModel = await UserProfileManager.GetUserProfileAsync(forceReload: false);
-                            // This runs off the main thread.
-                            UpdatePropertiesFromModel(updatedModel);
+                            // Bound properties change on the main thread, and only from a profile.
+                            await DeviceExtensions.InvokeOnMainThreadAsync(() =>
+                            {
+                                if (updatedModel != null)
+                                {
+                                    UpdatePropertiesFromModel(updatedModel);
+                                }
+                            });
                         }
 
                         // Tells listeners to refresh prices only when the currency really changed,
