@@ -79,10 +79,13 @@ namespace Dralevik.Mobile.ViewModels
 
         /// <summary>
         /// Resets paging state before fetching page 1. On failure or a null result the existing
-        /// Clicks collection is kept as it is, so the previous filter's items can stay on screen.
+        /// Clicks collection is kept as it is, with its paging, so the previous filter's items can
+        /// stay on screen.
         /// </summary>
         private async Task LoadClicks()
         {
+            var previousPageIndex = _currentPageIndex;
+            var previousHasMoreItems = _hasMoreItems;
             IsRefreshing = true;
             _loadGeneration++;
             _currentPageIndex = 1;
@@ -92,6 +95,11 @@ namespace Dralevik.Mobile.ViewModels
             {
                 Clicks = new ObservableRangeCollection<ClickJourneyViewModel>(
                     clicks.Select(c => new ClickJourneyViewModel(c)));
+            }
+            else
+            {
+                _currentPageIndex = previousPageIndex;
+                _hasMoreItems = previousHasMoreItems;
             }
             IsRefreshing = false;
         }

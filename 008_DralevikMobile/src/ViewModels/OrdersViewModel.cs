@@ -64,10 +64,9 @@ namespace Dralevik.Mobile.ViewModels
         {
             IsRefreshing = true;
             // Refresh restarts at page 1, which replaces the whole collection rather than
-            // appending.
-            _currentPageIndex = 1;
-
-            await LoadAndAddToCollection(_currentPageIndex);
+            // appending. The page index moves to 1 only when it loads, so a failed refresh keeps
+            // the paging of the list still shown.
+            await LoadAndAddToCollection(1);
 
             IsRefreshing = false;
         }

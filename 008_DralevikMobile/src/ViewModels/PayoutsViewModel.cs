@@ -74,17 +74,25 @@ public class PayoutsViewModel : ExtendedBasePageViewModel
 
     private async Task LoadPayouts()
     {
+        var previousPageIndex = _currentPageIndex;
+        var previousHasMoreItems = _hasMoreItems;
         IsRefreshing = true;
         // Paging restarts from page 1, so the next load-more asks for page 2.
         _currentPageIndex = 1;
         _hasMoreItems = true;
         var (success, payoutModels) = await WalletService.GetPayoutsAsync(1);
 
-        // On failure or null the existing list stays shown instead of being cleared.
+        // On failure or null the existing list stays shown with its paging instead of being
+        // cleared.
         if (success && payoutModels != null)
         {
             Payouts = new ObservableRangeCollection<PayoutViewModel>(
                 payoutModels.Select(p => new PayoutViewModel(p, _paypalEmail)));
+        }
+        else
+        {
+            _currentPageIndex = previousPageIndex;
+            _hasMoreItems = previousHasMoreItems;
         }
 
         IsRefreshing = false;

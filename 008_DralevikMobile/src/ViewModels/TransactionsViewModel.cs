@@ -110,6 +110,8 @@ namespace Dralevik.Mobile.ViewModels
 
         private async Task LoadTransactions()
         {
+            var previousPageIndex = _currentPageIndex;
+            var previousHasMoreItems = _hasMoreItems;
             IsRefreshing = true;
             _loadGeneration++;
             // Reset paging before the fetch so load-more after a filter change starts from page 2
@@ -117,12 +119,18 @@ namespace Dralevik.Mobile.ViewModels
             _currentPageIndex = 1;
             _hasMoreItems = true;
             var (isSuccess, transactions) = await WalletService.GetTransactionsAsync(_selectedFilter.GetDescription(), 1);
-            // On failure the previous list stays on screen rather than being cleared.
+            // On failure the previous list stays on screen with its paging rather than being
+            // cleared.
             if (isSuccess && transactions != null)
             {
                 // A new collection replaces the old one instead of being cleared and refilled, so
                 // the binding is notified once.
                 Transactions = new ObservableRangeCollection<TransactionViewModel>(transactions.Select(c => new TransactionViewModel(c)));
+            }
+            else
+            {
+                _currentPageIndex = previousPageIndex;
+                _hasMoreItems = previousHasMoreItems;
             }
             IsRefreshing = false;
         }

@@ -105,8 +105,9 @@ namespace Dralevik.Mobile.ViewModels.MyAccount
         private async Task LoadOrders()
         {
             IsRefreshing = true;
-            _currentPageIndex = 1;
-            await LoadAndAddToCollection(_currentPageIndex);
+            // Page 1 sets the page index only when it loads, so a failed refresh keeps the
+            // paging of the list still shown.
+            await LoadAndAddToCollection(1);
             IsRefreshing = false;
         }
 
