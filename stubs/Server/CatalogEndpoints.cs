@@ -272,7 +272,7 @@ namespace Server
             }
 
             text = text.Replace(' ', '+');
-            if (DateTimeOffset.TryParseExact(text, "yyyy-MM-ddTHH:mm:ss.fffzz", CultureInfo.InvariantCulture, DateTimeStyles.None, out var exact))
+            if (DateTimeOffset.TryParseExact(text, "yyyy-MM-ddTHH:mm:ss.fffzzz", CultureInfo.InvariantCulture, DateTimeStyles.None, out var exact))
             {
                 return exact;
             }

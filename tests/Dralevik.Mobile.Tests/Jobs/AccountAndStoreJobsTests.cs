@@ -1,8 +1,11 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Net.Http;
+using System.Reflection;
 using System.Text.Json;
 using System.Threading.Tasks;
+using System.Web;
 using System;
 using Dralevik.Mobile.Controls.RetailersComponents;
 using Dralevik.Mobile.Droid.Platform.AnalyticServices;
@@ -347,6 +350,31 @@ namespace Dralevik.Mobile.Tests.Jobs
             }
         }
 
+        // J14b: the sync asks for the stores changed since its last run at that very time, also where the clock is
+        // half an hour off the hour.
+        [Fact]
+        public async Task J14b_TheSyncAsksForChangesSinceTheLastRunInAHalfHourTimeZone()
+        {
+            var zone = Environment.GetEnvironmentVariable("TZ");
+            Environment.SetEnvironmentVariable("TZ", "Asia/Kolkata");
+            TimeZoneInfo.ClearCachedData();
+            try
+            {
+                var client = DispatchProxy.Create<IWebClient, RecordingWebClient>();
+                var lastRun = new DateTime(2026, 12, 17, 10, 0, 0, DateTimeKind.Local);
+
+                await new RetailerAPIService(client).GetRetailersDifferenceAsync(lastRun);
+
+                var query = HttpUtility.ParseQueryString(((RecordingWebClient)(object)client).RequestUri.Split('?')[1]);
+                Assert.Equal(new DateTime(2026, 12, 17, 4, 30, 0, DateTimeKind.Utc), DateTimeOffset.Parse(query["timestamp"], CultureInfo.InvariantCulture).UtcDateTime);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("TZ", zone);
+                TimeZoneInfo.ClearCachedData();
+            }
+        }
+
         // J15: store search lists the synced stores whose names hold the typed text, in any case.
         [Fact]
         public async Task J15_StoreSearchListsTheSyncedStoresMatchingTheText()
@@ -431,5 +459,18 @@ namespace Dralevik.Mobile.Tests.Jobs
         }
 
         public void Dispose() => _environment.Dispose();
+
+        /// <summary>A web client that keeps the address asked for and answers nothing.</summary>
+        public class RecordingWebClient : DispatchProxy
+        {
+            public string RequestUri { get; private set; }
+
+            protected override object Invoke(MethodInfo targetMethod, object[] args)
+            {
+                RequestUri = (string)args[0];
+                var result = targetMethod.ReturnType.GetGenericArguments()[0];
+                return typeof(Task).GetMethod(nameof(Task.FromResult)).MakeGenericMethod(result).Invoke(null, new object[] { null });
+            }
+        }
     }
 }
