@@ -50,8 +50,9 @@ namespace Dralevik.Mobile.Droid.Platform
             handler.PostDelayed(() =>
             {
                 var notificationManager = NotificationManager.FromContext(_context);
-                // The default delay of 1 second becomes 1000 ms; a value of 0 posts right away.
-                notificationManager.Notify(notificationId, builder.Build());
+                // The default delay of 1 second becomes 1000 ms; a value of 0 posts right away. The
+                // category is the notification's tag, so Cancel finds it by category.
+                notificationManager.Notify(categoryId, notificationId, builder.Build());
             }, scheduleInSeconds * 1000);
         }
 
@@ -62,12 +63,12 @@ namespace Dralevik.Mobile.Droid.Platform
 
             if (Build.VERSION.SdkInt >= BuildVersionCodes.O)
             {
-                // Only the first active notification on the local channel is cancelled, whatever
-                // categoryId is passed; before Android O nothing is cancelled.
-                var notification = notifications?.FirstOrDefault(sbn => sbn.Notification.ChannelId?.Equals("local_notifications_channel") ?? false);
+                // Only the first active notification of this category on the local channel is
+                // cancelled; before Android O nothing is cancelled.
+                var notification = notifications?.FirstOrDefault(sbn => sbn.Tag == categoryId && (sbn.Notification.ChannelId?.Equals("local_notifications_channel") ?? false));
                 if (notification != null)
                 {
-                    notificationManager.Cancel(notification.Id);
+                    notificationManager.Cancel(categoryId, notification.Id);
                 }
             }
         }

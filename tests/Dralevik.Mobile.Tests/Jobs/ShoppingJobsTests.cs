@@ -179,6 +179,30 @@ namespace Dralevik.Mobile.Tests.Jobs
             Assert.Equal(KETTLE_SITE, browser.CurrentUrl);
         }
 
+        // J22b: the in-app browser's "open in browser" reminder is cancelled by its category; another category's stays shown.
+        [Fact]
+        public async Task J22b_AReminderCancelledByItsCategoryLeavesTheOtherCategoriesShown()
+        {
+            var reminders = AppDependencyService.Container.Resolve<Interfaces.Platform.ILocalNotificationService>();
+            var manager = Android.App.NotificationManager.FromContext(Android.App.Application.Context);
+            bool Shown(string title) => manager.GetActiveNotifications().Any(n => n.Notification.Title == title);
+            try
+            {
+                reminders.ScheduleNotification("local.notification.inappbrowser", "Back to the store", "Your cart is waiting", null, 0);
+                reminders.ScheduleNotification("local.notification.other", "Another reminder", "Something else", null, 0);
+                Assert.True(await WaitUntilAsync(() => Shown("Back to the store") && Shown("Another reminder")), "both reminders are not shown");
+
+                reminders.Cancel("local.notification.other");
+
+                Assert.False(Shown("Another reminder"));
+                Assert.True(Shown("Back to the store"));
+            }
+            finally
+            {
+                manager.CancelAll();
+            }
+        }
+
         [Fact]
         public async Task J23_AnItemSavedFromTheBrowserGoesIntoTheChosenList()
         {

@@ -102,7 +102,7 @@ namespace Android.App
         internal static readonly NotificationManager Instance = new NotificationManager();
 
         private readonly Dictionary<string, NotificationChannel> _channels = new Dictionary<string, NotificationChannel>();
-        private readonly SortedDictionary<int, Notification> _active = new SortedDictionary<int, Notification>();
+        private readonly Dictionary<(string Tag, int Id), Notification> _active = new Dictionary<(string Tag, int Id), Notification>();
 
         public static NotificationManager FromContext(Context context) => (NotificationManager)context.GetSystemService(Context.NotificationService);
 
@@ -127,19 +127,24 @@ namespace Android.App
             }
         }
 
-        public void Notify(int id, Notification notification)
+        public void Notify(int id, Notification notification) => Notify(null, id, notification);
+
+        /// <summary>A notification is known by its tag and id together, as on Android.</summary>
+        public void Notify(string tag, int id, Notification notification)
         {
             lock (_active)
             {
-                _active[id] = notification;
+                _active[(tag, id)] = notification;
             }
         }
 
-        public void Cancel(int id)
+        public void Cancel(int id) => Cancel(null, id);
+
+        public void Cancel(string tag, int id)
         {
             lock (_active)
             {
-                _active.Remove(id);
+                _active.Remove((tag, id));
             }
         }
 
@@ -155,7 +160,7 @@ namespace Android.App
         {
             lock (_active)
             {
-                return _active.Select(n => new StatusBarNotification(n.Key, n.Value)).ToArray();
+                return _active.OrderBy(n => n.Key.Id).Select(n => new StatusBarNotification(n.Key.Tag, n.Key.Id, n.Value)).ToArray();
             }
         }
     }
@@ -282,11 +287,14 @@ namespace Android.Service.Notification
 {
     public class StatusBarNotification : Java.Lang.Object
     {
-        internal StatusBarNotification(int id, Android.App.Notification notification)
+        internal StatusBarNotification(string tag, int id, Android.App.Notification notification)
         {
+            Tag = tag;
             Id = id;
             Notification = notification;
         }
+
+        public string Tag { get; }
 
         public int Id { get; }
 
