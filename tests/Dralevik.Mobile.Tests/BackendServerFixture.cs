@@ -42,6 +42,18 @@ namespace Dralevik.Mobile.Tests
             }
         }
 
+        /// <summary>Keeps the server from answering, as a stalled network does, until Resume.</summary>
+        public void Pause() => Signal("STOP");
+
+        public void Resume() => Signal("CONT");
+
+        private void Signal(string signal)
+        {
+            // "dotnet run" and the server it started both hold the address in their command lines.
+            using var kill = Process.Start("pkill", new[] { "-" + signal, "-f", "--", "--urls " + Url });
+            kill.WaitForExit();
+        }
+
         public void Dispose()
         {
             var process = _process;

@@ -51,10 +51,12 @@ namespace Dralevik.Mobile.Tests.Jobs
         private const string PRODUCT_URL = "https://northwind-apparel.example/products/linen-shirt";
 
         private readonly AppTestEnvironment _environment;
+        private readonly BackendServerFixture _server;
         private readonly string _serverUrl;
 
         public WalletAndCheckoutJobsTests(BackendServerFixture server)
         {
+            _server = server;
             _serverUrl = server.Url;
             _environment = new AppTestEnvironment(_serverUrl);
         }
@@ -149,6 +151,38 @@ namespace Dralevik.Mobile.Tests.Jobs
 
             Assert.True(await WaitUntilAsync(() => wallet.HasTransactions));
             await Device.InvokeOnMainThreadAsync(() => wallet.OnDisappearing());
+        }
+
+        // J34b: the wallet's transactions keep their paging when a pull-to-refresh fails (the server does not answer in
+        // time), so the next page after it brings new transactions, not page 2 again.
+        [Fact]
+        public async Task J34b_AFailedRefreshOfTheTransactionsKeepsTheirPaging()
+        {
+            await SignUpAsync();
+            var userId = Resolve<ISharedPreferences>().UserId;
+            for (var i = 0; i < 45; i++)
+            {
+                await PostTestControlAsync("/test/affiliate/orders", "{\"user_id\":" + userId + ",\"retailer_id\":1,\"amount\":" + (10 + i) + "}");
+            }
+
+            var transactions = new TransactionsViewModel();
+            await Device.InvokeOnMainThreadAsync(((IAsyncCommand)transactions.RefreshItemsCommand).ExecuteAsync);
+            await Device.InvokeOnMainThreadAsync(((IAsyncCommand)transactions.LoadMoreItemsCommand).ExecuteAsync);
+            Assert.Equal(40, transactions.Transactions.Count);
+
+            _server.Pause();
+            try
+            {
+                await Device.InvokeOnMainThreadAsync(((IAsyncCommand)transactions.RefreshItemsCommand).ExecuteAsync);
+            }
+            finally
+            {
+                _server.Resume();
+            }
+
+            await Device.InvokeOnMainThreadAsync(((IAsyncCommand)transactions.LoadMoreItemsCommand).ExecuteAsync);
+            Assert.Equal(46, transactions.Transactions.Select(t => t.OrderId).Distinct().Count());
+            Assert.Equal(46, transactions.Transactions.Count);
         }
 
         [Fact]
