@@ -374,6 +374,9 @@ namespace Dralevik.Mobile.Tests.Jobs
                 await Device.InvokeOnMainThreadAsync(() => myItems.Tags.Single(t => t.Id == id).TagAction(id, Enums.MenuItem.Delete));
                 Assert.True(await WaitUntilAsync(() => dialogs.IsPopupActive<InformationToastViewModel>() != null));
                 var toast = (InformationToastViewModel)dialogs.IsPopupActive<InformationToastViewModel>();
+                // The toast closes by itself even when a garbage collection comes first.
+                GC.Collect();
+                GC.WaitForPendingFinalizers();
                 if (id == tagId)
                 {
                     await Device.InvokeOnMainThreadAsync(() => toast.ButtonCommand.Execute(null));

@@ -20,6 +20,7 @@ namespace Dralevik.Mobile.Popups.Base
     {
         protected Grid _contentLayout;
         private bool _isAlreadyClosing;
+        private DralevikTimer _closeTimer;
 
         private Grid _parent;
 
@@ -58,8 +59,9 @@ namespace Dralevik.Mobile.Popups.Base
         public Task StartAppearingAsync()
         {
             // Timeout comes from the view model, or 3000 ms without one; the flag keeps a manual
-            // close from being repeated by the timer.
-            var time = new DralevikTimer(_ =>
+            // close from being repeated by the timer. The field keeps the timer from being
+            // collected before it fires.
+            _closeTimer = new DralevikTimer(_ =>
             {
                 if (!_isAlreadyClosing)
                 {
