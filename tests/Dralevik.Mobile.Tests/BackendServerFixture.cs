@@ -49,8 +49,8 @@ namespace Dralevik.Mobile.Tests
 
         private void Signal(string signal)
         {
-            // "dotnet run" and the server it started both hold the address in their command lines.
-            using var kill = Process.Start("pkill", new[] { "-" + signal, "-f", "--", "--urls " + Url });
+            // The server is the child that "dotnet run" started; no other process is signalled.
+            using var kill = Process.Start("pkill", new[] { "-" + signal, "-P", _process.Id.ToString() });
             kill.WaitForExit();
         }
 
